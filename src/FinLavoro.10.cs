@@ -4,9 +4,6 @@ using System.Data;
 using System.Drawing;
 using welveVan;
 using welveVan.Topografia;
-using welveVan.Calcoli;
-using welveVan.MisureRaster;
-using welveVan.GIS;
 
 
 

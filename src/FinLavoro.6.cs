@@ -353,8 +353,10 @@ namespace welveVan
         // EditaArchivioLinee6: Creazione del file delle linee a 6 caratteri // ******************
         public void EditaArchivioLinee6() // ******************************************************
         {
-            // Unlike Note.txt, Linea6.txt is rewritten with the default list on every call before
-            // the editor opens.
+            // As with Note.txt, the default list is written only when Linea6.txt is missing, so
+            // edits made in the editor persist.
+            if (!File.Exists(SettaggiGlobali.DirProgramma + "Linea6.txt"))
+            {
             StreamWriter file = new StreamWriter(SettaggiGlobali.DirProgramma + "Linea6.txt");
             file.WriteLine(Trd.Trad("Nuova dividente£New partition") + "\r\n");
             file.WriteLine(Trd.Trad("Contorno mappale n°£Mapping unit n°") + "\r\n");
@@ -366,6 +368,7 @@ namespace welveVan
             file.WriteLine(Trd.Trad("Dividente£Divider") + "\r\n");
             file.WriteLine(Trd.Trad("Fabbricato£Building") + "\r\n");
             file.Close();
+            }
             if (Finestre.pfEditor != null) Finestre.pfEditor.Dispose();
             Finestre.pfEditor = new EditorTesti.Editor();
             Finestre.pfEditor.PathDelFile = SettaggiGlobali.DirProgramma + "Linea6.txt";

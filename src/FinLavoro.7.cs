@@ -29,10 +29,6 @@ namespace welveVan
 		private TextBox TB_PtTopNord;
 		private TextBox TB_PtTopQuota;
 		public Timer TmrChiusura;
-		public int TimeSaveWork;
-		public PuntoTopografico DatiPuntoTopografico;
-		private bool PassaggioDaLoad;
-		public bool DXFGeoriferitoBool;
 		/// <summary>
 		/// Turns a point in map units back into raster units, using the current DatiRotazioneRaster
 		/// calibration. The point is changed in place.
@@ -61,6 +57,8 @@ namespace welveVan
 
 		private void MI_File_Settaggi_Click(object sender, EventArgs e)
 		{
+			// File -> settings opens the graphic panel, as Tools -> settings -> graphics does.
+			SettaggiGlobali.Grafica = true;
 			// Each window slot in Finestre holds one instance; the old one is disposed before a
 			// new one replaces it.
 			if (Finestre.FinSettaggi != null)

@@ -235,11 +235,8 @@ namespace welveVan
             // All keys are read with defaults, so a missing or partial welveVan.INI still yields a
             // complete set of values.
             welveVan.Varie.FileIni FileIni;
-            // Skips the first three "/"-separated tokens of FullPath and appends each later token
-            // followed by a backslash. DirProgramma therefore always ends with "\". The loop
-            // appends to the current value (null concatenates as empty), so it must run only once
-            // per process or the path doubles.
-            for (int i = 4; i <= Stringhe.NumToken(DatiApplicazione.FullPath, "/"); i++) DirProgramma = DirProgramma + Stringhe.TokenF(DatiApplicazione.FullPath, "/", i) + "\\";
+            // DirProgramma is the executable's folder, ending with the path separator.
+            DirProgramma = AppDomain.CurrentDomain.BaseDirectory;
             // Every default folder below and the InMode.inf and Note.txt paths are built on
             // DirProgramma, so it must be set before any of them.
             SettaggiGlobali.FileIni = DirProgramma + "welveVan.INI";

@@ -1,6 +1,6 @@
 namespace welveVan.Libretto
 {
-    using Finestre;
+    using static welveVan.Finestre;
     using Pregeo;
     using System;
     using System.ComponentModel;

@@ -161,16 +161,19 @@ namespace welveVan.Libretto
 				// a separator. Example: "C:\Lavori\" plus " prova " gives "C:\Lavori\PROVA.PGC".
 				string nomefile=string.Format("{0}{1}.PGC",SettaggiGlobali.DirLavori,Tb_NomeLav.Text.ToUpper().Trim());
 
-				// These shared settings are reset before the existing-name check, so a rejected
-				// name still leaves the current project cleared and Mode set to 1.
-				Lavoro.PuliziaVariabili();
-				Finestre.FinWork.EliminaRaster();
-				Finestre.FinWork.EliminaDXF();
-				SettaggiGlobali.Mode=1;
-				SettaggiGlobali.LastModalitaInput=SettaggiGlobali.ModalitaInput=InputModeTmp;
+				// The shared settings are reset only for a name not yet in the archive, so a
+				// rejected name leaves the current project as it is.
+				if(!System.IO.File.Exists(nomefile))
+				{
+					Lavoro.PuliziaVariabili();
+					Finestre.FinWork.EliminaRaster();
+					Finestre.FinWork.EliminaDXF();
+					SettaggiGlobali.Mode=1;
+					SettaggiGlobali.LastModalitaInput=SettaggiGlobali.ModalitaInput=InputModeTmp;
+				}
 			
 				// Nuovo lavoro
-				if(TitoloSchermata=="Nuovo lavoro")
+				if(TitoloSchermata==Trd.Trad("Nuovo lavoro£New project"))
 				{
 					if(!System.IO.File.Exists(nomefile))
 					{
@@ -235,8 +238,7 @@ namespace welveVan.Libretto
 						sw.WriteLine("[#CONT>]");
 						sw.Close();
 
-						// This path never sets Conferma, unlike the duplicate and load paths.
-						this.Close();
+						Conferma=true;
 					}
 					else
 					{
@@ -244,7 +246,7 @@ namespace welveVan.Libretto
 						return;
 					}
 				}
-				else if(TitoloSchermata=="Duplica lavoro")
+				else if(TitoloSchermata==Trd.Trad("Duplica lavoro£Copy job"))
 				{
 					// Duplica Lavoro
 					if(!System.IO.File.Exists(nomefile))
@@ -260,7 +262,7 @@ namespace welveVan.Libretto
 						return;
 					}
 				}
-				else if(TitoloSchermata=="Carica lavoro")
+				else if(TitoloSchermata==Trd.Trad("Carica lavoro£Loading project"))
 				{
 					// Carica Lavoro
 					if(!System.IO.File.Exists(nomefile))

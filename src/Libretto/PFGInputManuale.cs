@@ -8,7 +8,6 @@ using System.IO;
 using welveVan.Strumento;
 using welveVan.EditorTesti;
 using welveVan.Topografia;
-using welveVan.TopoBase;
 
 namespace welveVan.Libretto
 {

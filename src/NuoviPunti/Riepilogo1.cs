@@ -7,7 +7,6 @@ namespace welveVan.NuoviPunti
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
-    using Topografia.Strumentazione;
     using Varie;
 
     public class Riepilogo1 : Form

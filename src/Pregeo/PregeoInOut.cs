@@ -251,7 +251,7 @@ namespace welveVan.Pregeo
 
             // Any title other than the exact load title leaves the window in mode 2, the export
             // layout.
-            if (TitoloFinestra == "Carica file pregeo") ModalitaFinestra = 1;
+            if (TitoloFinestra == Trd.Trad("Carica file pregeo£Load dat file")) ModalitaFinestra = 1;
 
             label4.Visible = ModalitaFinestra == 1;
             LB_TipoPregeo.Visible = ModalitaFinestra == 1;
@@ -271,7 +271,7 @@ namespace welveVan.Pregeo
             bool PF = false;
             bool PA = false;
             int TLinea = -1;
-            if (TitoloFinestra == "Carica file pregeo")
+            if (TitoloFinestra == Trd.Trad("Carica file pregeo£Load dat file"))
             {
                 // Every non-empty line is stored in dafile as "code|original line". CaricaDaFile
                 // later splits the code back off at the first pipe, so the code must stay the
@@ -766,7 +766,7 @@ namespace welveVan.Pregeo
 
         private void PB_Carica_Click(object sender, System.EventArgs e)
         {
-            if (TitoloFinestra == "Carica file pregeo")
+            if (TitoloFinestra == Trd.Trad("Carica file pregeo£Load dat file"))
             {
                 // CaricaDaFile may already have closed the window itself. A false result leaves
                 // the window open.

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using Pab;
-using Utilità;
 
 
 namespace welveVan.Strumento

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using welveVan.Varie;
 using welveVan.CAD;
-using welveVan.Lingue;
 
 namespace welveVan.Topografia
 {

@@ -1,5 +1,4 @@
 using System;
-using welveVan.Database;
 
 namespace welveVan.Topografia
 {

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Drawing;
-using welveVan.Finestre;
-using welveVan.Unita_di_misura;
 using System.Windows.Forms;
 
 namespace welveVan.Topografia

@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 using welveVan.CAD;
-using welveVan.Finestre;
+using static welveVan.Finestre;
 using welveVan.Libretto;
 using welveVan.Topografia;
 
@@ -14,6 +14,41 @@ namespace welveVan.Varie
     public class Grafica
     {
         public static bool LettoHeaderBMP = false;
+
+        /// <summary>
+        /// Shared pens, brushes and fonts of every drawing in the program. They are reached as
+        /// welveVan.Grafica.X, CAD.Grafica.X or Varie.Grafica.X, all of which name these fields.
+        /// They are never disposed. Pens are 1 pixel wide; the 1/2/3 of the Grigio?Cont pens number
+        /// the three lines of a bevelled border (1 light, 3 mid, 2 darkest outer line).
+        /// </summary>
+        public static Pen Pen_Nero = new Pen(Color.Black);
+        public static Pen Pen_Rosso = new Pen(Color.Red);
+        public static Pen Pen_Bianco = new Pen(Color.White);
+        public static Pen Pen_Grigio1Cont = new Pen(Color.FromArgb(212, 208, 200));
+        public static Pen Pen_Grigio2Cont = new Pen(Color.FromArgb(64, 64, 64));
+        public static Pen Pen_Grigio3Cont = new Pen(Color.FromArgb(128, 128, 128));
+        public static Pen Pen_Grigio = new Pen(Color.Silver);
+        public static Pen Pen_BluIcone = new Pen(Color.FromArgb(0, 84, 166));
+        public static Pen Pen_BluScuro = new Pen(Color.FromArgb(0, 0, 128));
+        public static Pen Pen_BluScuroIcone = new Pen(Color.FromArgb(0, 40, 110));
+        public static Pen Pen_BluChiaroIcone = new Pen(Color.FromArgb(120, 170, 235));
+        public static Pen Pen_BluChiaro = new Pen(Color.LightBlue);
+        public static Pen Pen_Verde = new Pen(Color.Green);
+        public static Pen Pen_VerdePF = new Pen(Color.FromArgb(0, 160, 0));
+        public static Brush Bru_Nero = new SolidBrush(Color.Black);
+        public static Brush Bru_Rosso = new SolidBrush(Color.Red);
+        public static Brush Bru_Bianco = new SolidBrush(Color.White);
+        public static Brush Bru_Blu = new SolidBrush(Color.Blue);
+        public static Brush Bru_Verde = new SolidBrush(Color.Green);
+        public static Brush Bru_VerdePF = new SolidBrush(Color.FromArgb(0, 160, 0));
+        public static Brush Bru_Azzurrino = new SolidBrush(Color.FromArgb(190, 230, 255));
+        public static Brush Bru_Grigio = new SolidBrush(Color.Gray);
+        public static Brush Bru_Yellow = new SolidBrush(Color.Yellow);
+        public static Font Fnt_Verdana = new Font("Verdana", 8F, FontStyle.Regular);
+        public static Font Fnt_Verdana2 = new Font("Verdana", 8F, FontStyle.Regular);
+        public static Font Fnt_Verdana3 = new Font("Verdana", 7F, FontStyle.Regular);
+        public static Font Fnt_VerdanaSmall = new Font("Verdana", 6.5F, FontStyle.Regular);
+        public static Font Fnt_Verdana_10_bold = new Font("Verdana", 10F, FontStyle.Bold);
         public Grafica()
         { }
 
@@ -33,7 +68,7 @@ namespace welveVan.Varie
         /// Each pass steps up by the current unit and, if the first step already fits, retries with
         /// a unit ten times smaller. The final length is one step back from the first one that
         /// reached the target. Returns early when the scale is infinite, which would make the
-        /// search run forever.
+        /// search run forever. The bar and its label are then drawn.
         /// </summary>
         public static void DisegnaScala(Graphics g)
         {
@@ -56,6 +91,15 @@ namespace welveVan.Varie
             i1 = i1 * 240 / DatiApplicazione.SchermoLarghezza;
             int D = Convert.ToInt32(g.MeasureString(string.Format("{0:F2} m", ScalaAccrescimento), welveVan.Grafica.Fnt_Verdana_10_bold).Width);
             int H = Convert.ToInt32(g.MeasureString(string.Format("{0:F2} m", ScalaAccrescimento), welveVan.Grafica.Fnt_Verdana_10_bold).Height);
+            // The bar sits at the bottom left of the drawing area, with end ticks and its length
+            // centred above it; positions are on the 240×320 reference grid like i1.
+            int X0 = SettaggiGlobali.AreaDisegno.Left + 5 * DatiApplicazione.SchermoLarghezza / 240;
+            int Y0 = SettaggiGlobali.AreaDisegno.Bottom - 5 * DatiApplicazione.SchermoAltezza / 320;
+            int L = i1 * DatiApplicazione.SchermoLarghezza / 240;
+            g.DrawLine(welveVan.Grafica.Pen_Nero, X0, Y0, X0 + L, Y0);
+            g.DrawLine(welveVan.Grafica.Pen_Nero, X0, Y0 - 3, X0, Y0);
+            g.DrawLine(welveVan.Grafica.Pen_Nero, X0 + L, Y0 - 3, X0 + L, Y0);
+            g.DrawString(string.Format("{0:F2} m", ScalaAccrescimento), welveVan.Grafica.Fnt_Verdana_10_bold, welveVan.Grafica.Bru_Nero, X0 + (L - D) / 2, Y0 - 3 - H);
         }
 
         /// <summary>
@@ -983,7 +1027,7 @@ namespace welveVan.Varie
                         LettoHeaderBMP = true;
                     }
                     else
-                        fs.Seek(Topografia.Raster.PosizioneFile, System.IO.SeekOrigin.Begin);
+                        fs.Seek((long)Topografia.Raster.PosizioneFile, System.IO.SeekOrigin.Begin);
                     BMPLettura(fs, SDG, AreaDis, ZoomMinEst, ZoomMaxEst, ZoomMinNord, ZoomMaxNord, RappDisegno);
                 }
                 catch

@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace welveVan.Attiva
+{
+    public class pf_AttivaProdotto : Form
+    {
+    }
+}

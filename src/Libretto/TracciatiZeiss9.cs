@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace welveVan.Libretto
+{
+    public class TracciatiZeiss9 : Form
+    {
+    }
+}
