@@ -45,7 +45,8 @@ namespace welveVan
             try
             {
                 // Creates the file or truncates an existing one, so the overwrite question must
-                // come before this call.
+                // come before this call. The folder is created on first use.
+                Directory.CreateDirectory(SettaggiGlobali.DirFileAscii);
                 SW = new StreamWriter(Path);
                 if (comboBox1.SelectedIndex == 0)
                 {
@@ -184,7 +185,12 @@ namespace welveVan
             {
                 Est = ".TXT";
             }
-            // The name is trimmed. An empty name yields a file made only of the extension.
+            // The name is trimmed. An empty name writes nothing.
+            if (Tb_NomeFile.Text.Trim() == "")
+            {
+                System.Windows.Forms.MessageBox.Show(Trd.Trad("Inserire il nome del file£Enter the file name"), DatiApplicazione.Titolo);
+                return;
+            }
             string Path = SettaggiGlobali.DirFileAscii + Tb_NomeFile.Text.Trim() + Est;
             this.Enabled = false;
             bool esito = false;
@@ -221,7 +227,7 @@ namespace welveVan
             {
                 Win32.sndPlaySound("Notify.WAV", 1);
                 if (esito)
-                    System.Windows.Forms.MessageBox.Show(Trd.Trad("Esportazione completata:\n£Export completed:\n") + string.Format(Trd.Trad("Il file {0}.{1} è stato salvato in {2}£The file {0}.{1} was saved in {2}"), Tb_NomeFile.Text, Est, SettaggiGlobali.DirFileAscii), DatiApplicazione.Titolo);
+                    System.Windows.Forms.MessageBox.Show(Trd.Trad("Esportazione completata:\n£Export completed:\n") + string.Format(Trd.Trad("Il file {0}{1} è stato salvato in {2}£The file {0}{1} was saved in {2}"), Tb_NomeFile.Text.Trim(), Est, SettaggiGlobali.DirFileAscii), DatiApplicazione.Titolo);
                 else
                     System.Windows.Forms.MessageBox.Show(Trd.Trad("Si è verificato un errore nella scrittura del file.\nVerificare i dati e riprovare£There was an error writing file.\nVerify the data and try again."), DatiApplicazione.Titolo);
             }

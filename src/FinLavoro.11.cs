@@ -703,11 +703,11 @@ namespace welveVan
                     // step, the offset and two notes. A square step of 0 or less resets the
                     // running distance to the alignment value. A positive one is added to the
                     // previous distance, so rows (10,0), (0,5), (0,5), (30,0) give 10, 15, 20, 30.
-                    allinea = Convert.ToDouble(Convert.ToString(DG_NP_AllineamentiSq[0, i].Value));
-                    sqdrdx = Convert.ToDouble(Convert.ToString(DG_NP_AllineamentiSq[1, i].Value));
-                    off = Convert.ToDouble(Convert.ToString(DG_NP_AllineamentiSq[2, i].Value));
-                    nota_1 = Convert.ToString(DG_NP_AllineamentiSq[3, i].Value);
-                    nota_2 = Convert.ToString(DG_NP_AllineamentiSq[4, i].Value);
+                    allinea = Convert.ToDouble(Convert.ToString(DG_NP_AllineamentiSq[i, 0]));
+                    sqdrdx = Convert.ToDouble(Convert.ToString(DG_NP_AllineamentiSq[i, 1]));
+                    off = Convert.ToDouble(Convert.ToString(DG_NP_AllineamentiSq[i, 2]));
+                    nota_1 = Convert.ToString(DG_NP_AllineamentiSq[i, 3]);
+                    nota_2 = Convert.ToString(DG_NP_AllineamentiSq[i, 4]);
                     // Sommo allineamenti e squadri
                     if (sqdrdx <= 0)
                         scosta_Off = allinea;

@@ -204,6 +204,7 @@ namespace welveVan
                         SettaggiGlobali.SalvaImpostazioni();
                         Tmr_AutoSalvataggio.Enabled = false;
                         Tmr_GestTime.Enabled = false;
+                        TmrChiusura.Enabled = true;
                     }
                 }
                 // Redraws after any key, not only arrows. The extents are passed by reference, so

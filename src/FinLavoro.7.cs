@@ -77,11 +77,13 @@ namespace welveVan
 				SettaggiGlobali.SalvaImpostazioni();
 				Tmr_AutoSalvataggio.Enabled = false;
 				Tmr_GestTime.Enabled = false;
+				TmrChiusura.Enabled = true;
 			}
 		}
 
 		private void FinLavoro_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			if (SalvaPerUscita) return;
 			string text = "Uscire dal Programma?";
 			string caption = "selviTra Mobile";
 			MessageBoxButtons buttons = MessageBoxButtons.YesNo;

@@ -297,5 +297,13 @@ namespace welveVan
         // Variabili Grafiche di Ausilio al disegno dei punti di calibrazione
         public static double[] PuntiPerInterrogazioneAngoli = new double[9];
         public static bool UtenteAvvisato = false; 
+
+		/// <summary>
+		/// Stake-out: the ground orientation opens first and starts Tracciamento on confirm.
+		/// </summary>
+		private void MI_Elabora_Tracciamento_Click(object sender, System.EventArgs e)
+		{
+			label64_Click(sender, e);
+		}
 	}
 }

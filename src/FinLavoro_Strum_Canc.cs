@@ -235,6 +235,8 @@ namespace welveVan
 				string Parameters = PathPDF + " -CALLAREL_Key";
 				System.Runtime.InteropServices.GCHandle ParametersHandle = System.Runtime.InteropServices.GCHandle.Alloc((Parameters + '\0').ToCharArray(), System.Runtime.InteropServices.GCHandleType.Pinned);
 				SEInfo.lpParameters = (System.IntPtr)((int)ParametersHandle.AddrOfPinnedObject() + 4);
+				SEInfo.File = PathPDFExe;
+				SEInfo.Parameters = Parameters;
 				Win32.ShellExecuteEx(SEInfo);
 			}
 		}

@@ -2,6 +2,7 @@ namespace welveVan.Libretto
 {
     using static welveVan.Finestre;
     using Pregeo;
+    using welveVan.Libretto.Celerimetrico;
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -56,7 +57,7 @@ namespace welveVan.Libretto
         private Graphics e;
         private ComboBox ComboBoxDaModificare = new ComboBox();
         private IContainer components;
-        private PictureBox PB_NuovaRiga, PB_EliminaRiga, PB_Elimina, PB_Chiudi, PB_Salva;
+        private PictureBox PB_NuovaRiga, PB_Appendi, PB_EliminaRiga, PB_Elimina, PB_Chiudi, PB_Salva;
 
 
 
@@ -102,6 +103,7 @@ namespace welveVan.Libretto
             this.PB_Elimina = new System.Windows.Forms.PictureBox();
             this.PB_EliminaRiga = new System.Windows.Forms.PictureBox();
             this.PB_NuovaRiga = new System.Windows.Forms.PictureBox();
+            this.PB_Appendi = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).BeginInit();
             this.TC_Menu.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.DG_Contorni)).BeginInit();
@@ -110,6 +112,7 @@ namespace welveVan.Libretto
             ((System.ComponentModel.ISupportInitialize)(this.PB_Elimina)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PB_EliminaRiga)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PB_NuovaRiga)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PB_Appendi)).BeginInit();
             this.SuspendLayout();
             // 
             // dataGrid1
@@ -278,6 +281,16 @@ namespace welveVan.Libretto
             this.PB_NuovaRiga.TabStop = false;
             this.PB_NuovaRiga.Click += new System.EventHandler(this.PB_NuovaRiga_Click);
             // 
+            // PB_Appendi
+            // 
+            this.PB_Appendi.Image = ((System.Drawing.Image)(resources.GetObject("PB_Appendi.Image")));
+            this.PB_Appendi.Location = new System.Drawing.Point(222, 465);
+            this.PB_Appendi.Name = "PB_Appendi";
+            this.PB_Appendi.Size = new System.Drawing.Size(65, 65);
+            this.PB_Appendi.TabIndex = 9;
+            this.PB_Appendi.TabStop = false;
+            this.PB_Appendi.Click += new System.EventHandler(this.PB_Appendi_Click);
+            // 
             // FinLavEdita
             // 
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
@@ -288,6 +301,7 @@ namespace welveVan.Libretto
             this.Controls.Add(this.PB_Elimina);
             this.Controls.Add(this.PB_EliminaRiga);
             this.Controls.Add(this.PB_NuovaRiga);
+            this.Controls.Add(this.PB_Appendi);
             this.Controls.Add(this.TC_Menu);
             this.Controls.Add(this.CellaContorni);
             this.Controls.Add(this.Cella);
@@ -310,6 +324,7 @@ namespace welveVan.Libretto
             ((System.ComponentModel.ISupportInitialize)(this.PB_Elimina)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PB_EliminaRiga)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PB_NuovaRiga)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PB_Appendi)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -1191,32 +1206,14 @@ namespace welveVan.Libretto
             if (dtContorni.Columns[DG_Contorni.CurrentCell.ColumnNumber].DataType == System.Type.GetType("System.Int32")) DG_Contorni[DG_Contorni.CurrentCell.RowNumber, DG_Contorni.CurrentCell.ColumnNumber] = Stringhe.ToInt(CellaContorni.Text);
             if (dtContorni.Columns[DG_Contorni.CurrentCell.ColumnNumber].DataType == System.Type.GetType("System.Double")) DG_Contorni[DG_Contorni.CurrentCell.RowNumber, DG_Contorni.CurrentCell.ColumnNumber] = (double)Stringhe.ToDouble(CellaContorni.Text);
 
-            string stmp = "";
-            string stmp2 = "";
-
-            // Column 0 is the parcel, token 2. It keeps token 1, inserts the new text, and keeps
-            // the rest after the second separator found by Stringhe.AT.
-            if (DG_Contorni.CurrentCell.ColumnNumber == 0)
+            // The edited field replaces its own token of the record: column 0 (parcel) is token 2,
+            // column 1 (vertices) token 4, column 3 (area) token 5.
+            int Tok = DG_Contorni.CurrentCell.ColumnNumber == 0 ? 2 : DG_Contorni.CurrentCell.ColumnNumber == 1 ? 4 : DG_Contorni.CurrentCell.ColumnNumber == 3 ? 5 : 0;
+            string[] Campi = Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]).Split('|');
+            if (Tok > 0 && Campi.Length > Tok)
             {
-                stmp = Stringhe.TokenF(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]), "|", 1) + "|";
-                stmp2 = Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]).Remove(0, Stringhe.AT((string)(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber])), "|") + 1).Remove(0, Stringhe.AT((string)(Convert.ToString(TmpContorni[this.DG_Contorni.CurrentCell.RowNumber])), "|") + 1);
-
-                TmpContorni[DG_Contorni.CurrentCell.RowNumber] = stmp + CellaContorni.Text + "|" + stmp2;
-            }
-            // Column 1 keeps tokens 1 and 2, then appends the new text and the tail left after
-            // three leading cuts at the first separator position.
-            if (DG_Contorni.CurrentCell.ColumnNumber == 1)
-            {
-                stmp = Stringhe.TokenF(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]), "|", 1) + "|";
-                stmp = stmp + Stringhe.TokenF(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]), "|", 2) + "|";
-                stmp2 = Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]).Remove(0, Stringhe.AT((string)(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber])), "|") + 1).Remove(0, Stringhe.AT((string)(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber])), "|") + 1).Remove(0, Stringhe.AT((string)(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber])), "|") + 1);
-                TmpContorni[DG_Contorni.CurrentCell.RowNumber] = stmp + CellaContorni.Text + "|" + stmp2;
-            }
-
-            if (DG_Contorni.CurrentCell.ColumnNumber == 3)
-            {
-                stmp2 = Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber]).Remove(0, Stringhe.AT((string)(Convert.ToString(TmpContorni[DG_Contorni.CurrentCell.RowNumber])), "|") + 1);
-                TmpContorni[DG_Contorni.CurrentCell.RowNumber] = CellaContorni.Text + "|" + stmp2;
+                Campi[Tok - 1] = Tok == 2 ? CellaContorni.Text : Tok == 4 ? Stringhe.ToInt(CellaContorni.Text).ToString() : string.Format("{0:F3}", Stringhe.ToDouble(CellaContorni.Text));
+                TmpContorni[DG_Contorni.CurrentCell.RowNumber] = string.Join("|", Campi);
             }
         }
     }

@@ -603,9 +603,8 @@ namespace welveVan.Libretto
 					DatiLavoro.NumPtRil = 0;
 
 					//
-					// Se entro qui, carica lavoro
+					// Se entro qui, carica lavoro (PFGInputLavoro ha già impostato il nome del nuovo lavoro)
 					//
-					SettaggiGlobali.Lavoro	= DG_ListaLavori[DG_ListaLavori.CurrentCell.RowNumber,0].ToString();	
 					Lavoro.CaricaLavoroImpostato();
 				}
 				RicaricaDatiLavori();

@@ -36,9 +36,9 @@ namespace welveVan.Libretto
         public Boolean picture2 = false;
         public Boolean picture1 = false;
         /// <summary>
-        /// Static: the INI path is built once from DirProgramma, when the class is first used.
+        /// Static: the INI path is built once from DirDrv, when the class is first used.
         /// </summary>
-        private static string Path = SettaggiGlobali.DirProgramma + "DRV/REGISTRA.INI";
+        private static string Path = SettaggiGlobali.DirDrv + "REGISTRA.INI";
 
         public PFGInputStrumento()
         {

@@ -217,6 +217,9 @@ namespace welveVan.Libretto
             {
                 for (int i = 0; i < DatiLavoro.NumPtRil; i++)
                 {
+                    // Points added without an instrument reading (editor rows, new points) have no
+                    // backup and keep their current data.
+                    if (DatiLavoro.Libretto[i].DatiInputBackup == null || DatiLavoro.Libretto[i].DatiInputBackup == "") continue;
                     if (RB_Angoli.Checked || RB_Tutto.Checked)
                     {
                         // The angle triple is skipped only when all three backup values are zero,

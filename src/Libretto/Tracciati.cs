@@ -717,12 +717,12 @@ namespace welveVan.Libretto
 				MessageBox.Show(Trd.Trad("Non è stato possibile impostare il nuovo tracciato£Impossible to set the new tracing"), "selviTra Mobile", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 				return;
 			}
-			// Here the CheckNum default is read as an integer, where 1 makes Yes the default
-			// button. The answer is then written back as the text "true" or "false".
+			// CheckNum is read as an integer, where 1 makes Yes the default button, and the answer
+			// is written back as 1 or 0, the way the importer reads it.
 			FileIni iniFile = new FileIni(SettaggiGlobali.DirDrv + "STRUM.INI", 1900);
 			DialogResult dialogResult = MessageBox.Show(Trd.Trad("Tracciato Geotronics\nEseguire il controllo sul nome dei punti e delle stazioni?\n\nSI = nome con solo cifre e stazioni\nNO = nome originale di campagna£Geotronics\n Check occupied point and backsight names?\n\nYES = name only with numbers and occupied points\nNO = original reading name"), "selviTra Mobile", MessageBoxButtons.YesNo, MessageBoxIcon.Question, (iniFile.LeggiInt("Geo", "CheckNum", 1) != 1) ? MessageBoxDefaultButton.Button2 : MessageBoxDefaultButton.Button1);
 			bool controllaNumeri = dialogResult == DialogResult.Yes;
-			iniFile.ScriviStringa("Geo", "CheckNum", controllaNumeri ? "true" : "false");
+			iniFile.ScriviStringa("Geo", "CheckNum", controllaNumeri ? "1" : "0");
 			iniFile.Dispose();
 			// For GEO codes the caller also calls AggiornaVoce after this method, so the format is
 			// applied twice. The second call writes the same values.

@@ -237,9 +237,8 @@ namespace welveVan.Pregeo
         /// <summary>
         /// The window has two modes chosen by TitoloFinestra: 1 shows the loaded file with its
         /// detected type, and 2 shows the export format choice and a preview. Mode 1 is picked only
-        /// when the title equals the untranslated Italian load title. Export is recognised
-        /// elsewhere by comparing with the translated title, so both strings must be kept in step
-        /// with the caller.
+        /// when the title equals the translated load title. Both titles are compared with the
+        /// translated texts the callers pass, so the strings must be kept in step with the caller.
         /// </summary>
         private void ImportPregeo_Load(object sender, System.EventArgs e)
         {
@@ -439,6 +438,7 @@ namespace welveVan.Pregeo
                 }
             }
 
+            System.IO.Directory.CreateDirectory(SettaggiGlobali.DirFilePregeo);
             StreamWriter OutFile = new StreamWriter(SettaggiGlobali.DirFilePregeo + "//" + NomeFileDaCaricare, false);
             OutFile.Write(TB_File.Text);
             OutFile.Close();

@@ -737,8 +737,8 @@ namespace welveVan.Topografia
                             if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.ctl) Nikon.tpg = rlink_nik(false, D[Nikon.IndL].ToString()).Trim();
                             if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cd1) Nikon.d1 = Stringhe.fval(rlink_nik(false, D[Nikon.IndL].ToString()));
                             if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cd2) Nikon.d2 = Stringhe.fval(rlink_nik(false, D[Nikon.IndL].ToString()));
-                            if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cd3)
-                                if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cnst) Nikon.notast = rlink_nik(false, D[Nikon.IndL].ToString()).Trim();
+                            if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cd3) Nikon.d3 = Stringhe.fval(rlink_nik(false, D[Nikon.IndL].ToString()));
+                            if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cnst) Nikon.notast = rlink_nik(false, D[Nikon.IndL].ToString()).Trim();
                             if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.cn) Nikon.nota = rlink_nik(false, D[Nikon.IndL].ToString()).Trim();
                             if (rlink_nik(true, D[Nikon.IndL].ToString()) == Nikon.ctl) Nikon.tpg = rlink_nik(false, D[Nikon.IndL].ToString()).Trim();
                             Nikon.IndL += 1;
@@ -1776,8 +1776,8 @@ namespace welveVan.Topografia
                 // When both separators are blanks, runs of blanks are collapsed first so that
                 // alignment spaces do not create empty fields.
                 if (c == " " & nomePr == " ") line = Stringhe.DelBlank(line);
-                line = line.Replace(c, "§").Trim();
-                line = line.Replace(nomePr, "§").Trim();
+                line = Stringhe.Sostituisci(line, c, "§").Trim();
+                line = Stringhe.Sostituisci(line, nomePr, "§").Trim();
 
                 st = i > 0 ? ContC(Stringhe.TokenF(line, "§", i), true, DatiLavoro.NumPtRil) : "";
                 HS = ii > 0 ? Stringhe.fval(Stringhe.TokenF(line, "§", ii)) : 0;

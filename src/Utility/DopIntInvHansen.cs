@@ -22,13 +22,13 @@ public class DopIntInvHansen : System.Windows.Forms.Form
     /// multiplied by the screen dimension and divided by 240 or 320, for example 122 of 240 on a
     /// 480-wide screen becomes 244.
     /// </summary>
-    private Rectangle Testata = new Rectangle(0, 0, Varie.DatiApplicazione.SchermoLarghezza * 240 / 240, 22 * Varie.DatiApplicazione.SchermoAltezza / 320);
+    private Rectangle Testata = new Rectangle(0, 0, DatiApplicazione.SchermoLarghezza * 240 / 240, 22 * DatiApplicazione.SchermoAltezza / 320);
     /// <summary>
     /// Region of the close button drawn directly on the form; the mouse handlers test clicks
     /// against this rectangle.
     /// </summary>
-    private Rectangle BT_Chiudi = new Rectangle(122 * Varie.DatiApplicazione.SchermoLarghezza / 240, 271 * Varie.DatiApplicazione.SchermoAltezza / 320, 112 * Varie.DatiApplicazione.SchermoLarghezza / 240, 48 * Varie.DatiApplicazione.SchermoAltezza / 320);
-    private Rectangle BT_Calcola = new Rectangle(6 * Varie.DatiApplicazione.SchermoLarghezza / 240, 271 * Varie.DatiApplicazione.SchermoAltezza / 320, 112 * Varie.DatiApplicazione.SchermoLarghezza / 240, 48 * Varie.DatiApplicazione.SchermoAltezza / 320);
+    private Rectangle BT_Chiudi = new Rectangle(122 * DatiApplicazione.SchermoLarghezza / 240, 271 * DatiApplicazione.SchermoAltezza / 320, 112 * DatiApplicazione.SchermoLarghezza / 240, 48 * DatiApplicazione.SchermoAltezza / 320);
+    private Rectangle BT_Calcola = new Rectangle(6 * DatiApplicazione.SchermoLarghezza / 240, 271 * DatiApplicazione.SchermoAltezza / 320, 112 * DatiApplicazione.SchermoLarghezza / 240, 48 * DatiApplicazione.SchermoAltezza / 320);
 
     private System.Windows.Forms.Panel panel1;
     private System.Windows.Forms.TabControl tabControl1;
@@ -926,18 +926,18 @@ public class DopIntInvHansen : System.Windows.Forms.Form
         if (e.X > BT_Chiudi.Left & e.X < BT_Chiudi.Right &
             e.Y > BT_Chiudi.Top & e.Y < BT_Chiudi.Bottom)
         {
-            if (!(Selezionato == 1)) welveVan.Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, true, 9, Utility.FinLavoro.Comando.Chiudi.ToString());
+            if (!(Selezionato == 1)) welveVan.Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, true, 9, FinLavoro.Comando.Chiudi.ToString());
             Selezionato = 1;
         }
         else
         {
-            if (Selezionato == 1) welveVan.Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, false, 9, Utility.FinLavoro.Comando.Chiudi.ToString());
+            if (Selezionato == 1) welveVan.Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, false, 9, FinLavoro.Comando.Chiudi.ToString());
             Selezionato = -1;
         }
     }
     private void DisegnaPulsanti()
     {
-        welveVan.Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, false, 9, Utility.FinLavoro.Comando.Chiudi.ToString());
+        welveVan.Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, false, 9, FinLavoro.Comando.Chiudi.ToString());
     }
 
     private void panel1_GotFocus(object sender, System.EventArgs e)
@@ -952,12 +952,12 @@ public class DopIntInvHansen : System.Windows.Forms.Form
     {
         // The example picture is optional and is loaded only if its file exists in the support
         // folder.
-        if (File.Exists(Varie.SettaggiGlobali.DirSupport + "CAT_HA.BMP")) pictureBox1.Image = new Bitmap(Varie.SettaggiGlobali.DirSupport + "CAT_HA.BMP");
+        if (File.Exists(SettaggiGlobali.DirSupport + "CAT_HA.BMP")) pictureBox1.Image = new Bitmap(SettaggiGlobali.DirSupport + "CAT_HA.BMP");
         LB_NomeProblema.Text = NomeProblema;
 
-        if (File.Exists(Varie.SettaggiGlobali.DirTMP + "dopint_invhan.tmp"))
+        if (File.Exists(SettaggiGlobali.DirTMP + "dopint_invhan.tmp"))
         {
-            StreamReader fil = new StreamReader(Varie.SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
+            StreamReader fil = new StreamReader(SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
             string linea = "";
             bool Copia = false;
             while ((linea = fil.ReadLine()) != null)
@@ -1117,7 +1117,7 @@ public class DopIntInvHansen : System.Windows.Forms.Form
         // The temporary file is read fully into memory before it is reopened for writing, because
         // the StreamWriter truncates it; the read throws if the file does not exist yet.
         ArrayList listaq = new ArrayList();
-        StreamReader filee = new StreamReader(Varie.SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
+        StreamReader filee = new StreamReader(SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
         string lineaq = "";
         while ((lineaq = filee.ReadLine()) != null)
         {
@@ -1126,7 +1126,7 @@ public class DopIntInvHansen : System.Windows.Forms.Form
         filee.Close();
         // The inputs are written as the raw text of the boxes, not the parsed numbers, so
         // reloading shows exactly what the user typed.
-        StreamWriter fil = new StreamWriter(Varie.SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
+        StreamWriter fil = new StreamWriter(SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
         bool Copia = true;
         // Rewrites the file section by section: the section whose header starts with this
         // problem's name is replaced by the current inputs and its old lines are dropped, and all

@@ -1,0 +1,363 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using welveVan.Libretto;
+using welveVan.Pregeo;
+using welveVan.Topografia;
+using welveVan.Varie;
+using Xunit;
+
+namespace welveVan.Tests
+{
+    /// <summary>
+    /// Import and export of the job (Pregeo .DAT, ASCII, DXF, job file) through the program's own
+    /// forms, the brand dialogs of the instrument formats and the raw-file import. Every folder
+    /// is a fresh temporary one; message boxes are answered by Risposte.
+    /// </summary>
+    public class ImportExportTests : IDisposable
+    {
+        private readonly string Radice = Path.Combine(Path.GetTempPath(), "ie-" + Guid.NewGuid().ToString("N")) + "/";
+
+        public ImportExportTests()
+        {
+            SettaggiGlobali.PFCodeLanguage = "ITA";
+            SettaggiGlobali.FileIni = Radice + "welveVan.INI";
+            SettaggiGlobali.Lavoro = "PROVA";
+            SettaggiGlobali.DirLavori = Radice + "Dati/";
+            SettaggiGlobali.DirLavoriBackup = Radice + "Bak/";
+            SettaggiGlobali.DirTMP = Radice + "Tmp/";
+            SettaggiGlobali.DirFilePregeo = Radice + "Pregeo/";
+            SettaggiGlobali.DirFileAscii = Radice + "OutTxt/";
+            SettaggiGlobali.DirDisegni = Radice + "Disegni/";
+            SettaggiGlobali.DirFilepfCAD = Radice + "Catasto/";
+            SettaggiGlobali.DirDrv = Radice + "Drv/";
+            SettaggiGlobali.InMode[5] = "Celerimetrico,Ang. campagna,Zenit,Dist. inclinata";
+            SettaggiGlobali.ModalitaInput = 5;
+            Directory.CreateDirectory(SettaggiGlobali.DirDrv);
+            Directory.CreateDirectory(SettaggiGlobali.DirTMP);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drv", "STRUM.INI"), SettaggiGlobali.DirDrv + "STRUM.INI");
+            SettaggiGlobali.SalvataggioInCorso = false;
+            Protezione.Demo = 0;
+            // The main window without its controls: these jobs only use its shared-data methods.
+            FinLavoro Fin = (FinLavoro)FormatterServices.GetUninitializedObject(typeof(FinLavoro));
+            GC.SuppressFinalize(Fin);
+            Finestre.FinWork = Fin;
+            DatiLavoro.ResettaLibretto();
+            DatiLavoro.NumPtRil = 0;
+        }
+
+        public void Dispose()
+        {
+            Finestre.FinWork = null;
+            Directory.Delete(Radice, true);
+        }
+
+        /// <summary>
+        /// Answers the message boxes shown while it lives: the first answer whose key is in the
+        /// text, otherwise No; the texts are kept in order.
+        /// </summary>
+        private sealed class Risposte : IDisposable
+        {
+            public readonly List<string> Testi = new List<string>();
+            private readonly Dictionary<string, DialogResult> Chiavi;
+            private readonly Timer T = new Timer();
+
+            public Risposte(Dictionary<string, DialogResult> Chiavi = null)
+            {
+                this.Chiavi = Chiavi ?? new Dictionary<string, DialogResult>();
+                T.Interval = 50;
+                T.Tick += (s, e) =>
+                {
+                    foreach (Form F in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (F.GetType().Name != "MessageBoxForm" || F.DialogResult != DialogResult.None) continue;
+                        string Testo = (string)F.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(F);
+                        Testi.Add(Testo);
+                        F.DialogResult = this.Chiavi.Where(k => Testo.Contains(k.Key)).Select(k => k.Value).DefaultIfEmpty(DialogResult.No).First();
+                    }
+                };
+                T.Start();
+            }
+
+            public void Dispose() { T.Dispose(); }
+        }
+
+        private static object Campo(object O, string Nome)
+        {
+            return O.GetType().GetField(Nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(O);
+        }
+
+        private static void Clic(object O, string Metodo)
+        {
+            O.GetType().GetMethod(Metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(O, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Shows the export form, lets Prepara set its inputs, presses "Esporta" and closes it.
+        /// </summary>
+        private static void Esporta(Form F, Action<Form> Prepara = null)
+        {
+            using (F)
+            {
+                F.Show();
+                if (Prepara != null) Prepara(F);
+                Clic(F, "PB_Esporta_Click");
+            }
+        }
+
+        /// <summary>
+        /// A station, three points and a closed border through them.
+        /// </summary>
+        private static void Rilievo()
+        {
+            DatiLavoro.ListaPtAdd("1", "100", 0, 0, 0, "STAZ", 1.55, 0, 1000, 2000, 50, "");
+            string[] Nomi = { "1", "2", "3" };
+            for (int i = 0; i < 3; i++)
+            {
+                DatiLavoro.ListaPtAdd("2", Nomi[i], 100 + i, 99.5, 20 + i, "SPIGOLO", 0, 1.3, 1010 + 10 * i, 2000 + 5 * i * i, 50.25, "");
+                DatiLavoro.Libretto[i + 1].AngCampagna = 100 + i;
+                DatiLavoro.Libretto[i + 1].Zenith = 99.5;
+                DatiLavoro.Libretto[i + 1].DistInclinata = 20 + i;
+                DatiLavoro.Libretto[i + 1].DistRidotta = 20 + i;
+            }
+            DatiLavoro.ContorniLibretto.Add("Contorno mappale n°|45|12|4|0.000|1§NC|2§NC|3§NC|1§NC|");
+        }
+
+        private static void Svuota()
+        {
+            DatiLavoro.ResettaLibretto();
+            DatiLavoro.NumPtRil = 0;
+        }
+
+        private static string Righe()
+        {
+            return string.Join(";", Enumerable.Range(0, DatiLavoro.NumPtRil).Select(i => DatiLavoro.Libretto[i].Tipo + "|" + DatiLavoro.Libretto[i].Nome));
+        }
+
+        [Fact]
+        public void Pregeo_ExportedDat_ImportsBackWithTheBorder()
+        {
+            Rilievo();
+            using (new Risposte())
+            {
+                PregeoInOut Scrivi = new PregeoInOut { TitoloFinestra = "Esporta file pregeo", NomeFileDaCaricare = "PROVA.DAT" };
+                Scrivi.Show();
+                Clic(Scrivi, "PB_Carica_Click");
+                string[] Dat = File.ReadAllLines(SettaggiGlobali.DirFilePregeo + "PROVA.DAT");
+                Assert.Equal("7|4|1|2|3|1|NC|", Dat[Array.IndexOf(Dat, "6|Contorno mappale n°|") + 1]);
+
+                Svuota();
+                PregeoInOut Leggi = new PregeoInOut { TitoloFinestra = "Carica file pregeo", NomeFileDaCaricare = "PROVA.DAT", PercorsoFileDaCaricare = SettaggiGlobali.DirFilePregeo.TrimEnd('/') };
+                Leggi.Show();
+                Clic(Leggi, "PB_Carica_Click");
+            }
+            Assert.Equal("1|100;2|1;2|2;2|3", Righe());
+            Assert.Equal(102, DatiLavoro.Libretto[3].Dato1, 4);
+            Assert.Single(DatiLavoro.ContorniLibretto);
+            Assert.EndsWith("|1§NC|2§NC|3§NC|1§NC|", (string)DatiLavoro.ContorniLibretto[0]);
+            Assert.StartsWith("Contorno mappale n°|", (string)DatiLavoro.ContorniLibretto[0]);
+        }
+
+        [Fact]
+        public void Ascii_SeparatorLayouts_ImportBackTheSameRows()
+        {
+            Rilievo();
+            string Atteso = Righe();
+            foreach (int Formato in new[] { 2, 3 })
+            {
+                Svuota();
+                Rilievo();
+                using (new Risposte(new Dictionary<string, DialogResult> { { "eliminarli", DialogResult.Yes }, { "sovrascrivere", DialogResult.Yes } }))
+                {
+                    Esporta(new ExportASCII(), F =>
+                    {
+                        ((ComboBox)Campo(F, "comboBox1")).SelectedIndex = Formato;
+                        ((ComboBox)Campo(F, "Cb_Separatore")).SelectedIndex = Formato == 2 ? 4 : 1;
+                    });
+
+                    PFGAscii Leggi = new PFGAscii { NomeFileDaCaricare = "PROVA.TXT", PercorsoFileDaCaricare = SettaggiGlobali.DirFileAscii.TrimEnd('/') };
+                    Leggi.Show();
+                    Clic(Leggi, "PB_Carica_Click");
+                }
+                Assert.Equal(Atteso, Righe());
+                Assert.Equal(1.55, DatiLavoro.Libretto[0].HStazione, 3);
+                Assert.Equal(new[] { 1.3, 101, 99.5, 21 }, new[] { DatiLavoro.Libretto[2].HPrisma, DatiLavoro.Libretto[2].Dato1, DatiLavoro.Libretto[2].Dato2, DatiLavoro.Libretto[2].Dato3 });
+                Assert.Equal("SPIGOLO", DatiLavoro.Libretto[2].Nota);
+                Assert.Empty(DatiLavoro.ContorniLibretto);
+            }
+            Assert.Equal(new[] { 1020, 2005, 50.25 }, new[] { DatiLavoro.Libretto[2].EST_LOC, DatiLavoro.Libretto[2].NORD_LOC, DatiLavoro.Libretto[2].QUOTA_ASS });
+        }
+
+        [Fact]
+        public void Dxf_Export_LoadsBackAsADrawing()
+        {
+            Rilievo();
+            SettaggiGlobali.DatiExportDXF.DatiExpDXF[0].Nome = 0.3;
+            SettaggiGlobali.DatiExportDXF.DatiExpDXF[2].Nome = 1;
+            using (new Risposte()) Esporta(new ExportDXF());
+            CAD.Function.LoadDXF(SettaggiGlobali.DirDisegni + "PROVA.DXF");
+            Assert.Equal(4, DatiLavoro.DatiRotazioneDXF.DXFPointList.Count);
+            Assert.Equal("PUNTI|1020.000|2005.000|50.250|0,0,0|", DatiLavoro.DatiRotazioneDXF.DXFPointList[2]);
+            Assert.Contains(DatiLavoro.DatiRotazioneDXF.DXFTextList.Cast<string>(), t => t.StartsWith("NOMI|") && t.Contains("|3|"));
+            Assert.Equal(new[] { "1010.000|2000.000", "1020.000|2005.000", "1030.000|2020.000", "1010.000|2000.000" },
+                DatiLavoro.DatiRotazioneDXF.DXFVertexPolylineList.Cast<string>().Select(v => string.Join("|", v.Split('|'), 1, 2)));
+        }
+
+        [Fact]
+        public void PfCad_Export_IsTheJobFile()
+        {
+            Rilievo();
+            using (new Risposte()) Esporta(new ExpportpfCAD());
+            string Atteso = Righe();
+            Svuota();
+            foreach (string Linea in File.ReadAllLines(SettaggiGlobali.DirFilepfCAD + "PROVA.PGC")) Lavoro.ImportaDatiLavoro(Linea);
+            Assert.Equal(Atteso, Righe());
+            Assert.Single(DatiLavoro.ContorniLibretto);
+        }
+
+        [Fact]
+        public void Export_InDemo_PrunesThePointsFirst()
+        {
+            DatiLavoro.ListaPtAdd("1", "100", 0, 0, 0, "", 1.5, 0, 0, 0, 0, "");
+            for (int i = 1; i <= 13; i++) DatiLavoro.ListaPtAdd("2", i.ToString(), i, 100, 10, "", 0, 1.3, i, i, 0, "");
+            DatiLavoro.ListaPtAdd("2", "PF1", 1, 100, 10, "", 0, 1.3, 0, 0, 0, "");
+            DatiLavoro.ListaPtAdd("2", "200", 1, 100, 10, "", 0, 1.3, 0, 0, 0, "");
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false);
+            Protezione.Demo = 1;
+            using (new Risposte(new Dictionary<string, DialogResult> { { "andranno persi", DialogResult.Yes } }))
+            {
+                typeof(FinLavoro).GetMethod("ControlloEsportazione", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Finestre.FinWork, null);
+                Esporta(new ExportASCII(), F => ((ComboBox)Campo(F, "comboBox1")).SelectedIndex = 2);
+            }
+            Assert.Equal(new[] { "1|100|1.500|", "2|PF1|1.300||1.0000|100.0000|10.0000", "2|200|1.300||1.0000|100.0000|10.0000" }, File.ReadAllLines(SettaggiGlobali.DirFileAscii + "PROVA.TXT"));
+            Assert.Equal(16, File.ReadAllLines(SettaggiGlobali.DirTMP + "PROVA.tmp").Count(l => l.StartsWith("1|") || l.StartsWith("2|")));
+        }
+
+        [Fact]
+        public void Export_WithAnEmptyName_WritesNothing()
+        {
+            Rilievo();
+            foreach (Form Modulo in new Form[] { new ExportASCII(), new ExportDXF(), new ExpportpfCAD() })
+            {
+                using (Risposte R = new Risposte())
+                {
+                    Esporta(Modulo, F => ((TextBox)Campo(F, "Tb_NomeFile")).Text = " ");
+                    Assert.Equal(new[] { "Inserire il nome del file" }, R.Testi);
+                }
+            }
+            Assert.False(Directory.Exists(SettaggiGlobali.DirFileAscii) || Directory.Exists(SettaggiGlobali.DirDisegni) || Directory.Exists(SettaggiGlobali.DirFilepfCAD));
+        }
+
+        /// <summary>
+        /// Opens a brand dialog on a new section named after it, sets one key and saves: the
+        /// section holds NumChiavi keys, the key the value, and a reopened dialog shows it.
+        /// </summary>
+        private static void Dialogo(Form F, string CampoParSet, string Chiave, string Valore, int NumChiavi)
+        {
+            string ParSet = F.GetType().Name;
+            F.GetType().GetField(CampoParSet).SetValue(F, ParSet);
+            F.Show();
+            Control Input = F.Controls.Find(Chiave, true).Single();
+            if (Input is CheckBox) ((CheckBox)Input).Checked = Valore == "1";
+            else if (Input is NumericUpDown) ((NumericUpDown)Input).Value = decimal.Parse(Valore, System.Globalization.CultureInfo.InvariantCulture);
+            else if (Input is ComboBox) ((ComboBox)Input).SelectedIndex = ((ComboBox)Input).FindString(Valore);
+            else Input.Text = Valore;
+            ((Button)F.Controls.Find("BT_Imposta", true).Single()).PerformClick();
+
+            FileIni Ini = new FileIni(SettaggiGlobali.DirDrv + "STRUM.INI", 1900);
+            Assert.Equal(Valore, Ini.LeggiStringa(ParSet, Chiave, "?"));
+            int Inizio = Array.IndexOf(Ini.Voci, "[" + ParSet + "]");
+            Assert.Equal(NumChiavi, Ini.Voci.Skip(Inizio + 1).TakeWhile(l => l != null && !l.StartsWith("[")).Count(l => l.Contains("=")));
+
+            Form G = (Form)Activator.CreateInstance(F.GetType());
+            G.GetType().GetField(CampoParSet).SetValue(G, ParSet);
+            G.Show();
+            Control Riletto = G.Controls.Find(Chiave, true).Single();
+            string Testo = Riletto is CheckBox ? (((CheckBox)Riletto).Checked ? "1" : "0") : Riletto.Text;
+            Assert.StartsWith(Valore, Testo);
+            G.Close();
+        }
+
+        [Fact]
+        public void BrandDialogs_SaveAndReloadTheirSection()
+        {
+            Dialogo(new TracciatiKern(), "ParSetKern", "LunCod", "9", 27);
+            Dialogo(new TracciatiNikon(), "ParSetNikon", "CodSt", "STN", 19);
+            Dialogo(new TracciatiWild(), "ParSet", "UseTp", "1", 20);
+            Dialogo(new TracciatiTopcon7(), "ParSet", "CarSep", "#44", 17);
+            Dialogo(new TracciatiTopcon9(), "ParSet", "FileSet", "Drv/istr.ist", 1);
+            Dialogo(new TracciatiPentax9(), "ParSet", "NCarSep", "2", 16);
+            Dialogo(new TracciatiSokkia12(), "ParSet", "Modalita", "5", 31);
+            Dialogo(new TracciatiZeiss9(), "ParSet", "ti", "17", 29);
+            Dialogo(new TracciatiLeica(), "ParSet", "CodNt", "72", 17);
+            Dialogo(new TracciatiLeica10(), "ParSet", "DecMis", "2.500", 27);
+            Dialogo(new TracciatiLeica12(), "ParSet", "FileSet", "Drv/leica.ist", 1);
+        }
+
+        /// <summary>
+        /// Saves Valori (key, text) through the brand dialog F on section ECode, then imports
+        /// the lines Grezzo through TracciatiImportazione1 with that format.
+        /// </summary>
+        private static void Importa(Form F, string CampoParSet, string ECode, string[] Valori, params string[] Grezzo)
+        {
+            F.GetType().GetField(CampoParSet).SetValue(F, ECode);
+            F.Show();
+            for (int i = 0; i < Valori.Length; i += 2)
+            {
+                Control Input = F.Controls.Find(Valori[i], true).Single();
+                if (Input is NumericUpDown) ((NumericUpDown)Input).Value = int.Parse(Valori[i + 1]);
+                else if (Input is ComboBox) ((ComboBox)Input).SelectedIndex = ((ComboBox)Input).FindString(Valori[i + 1]);
+                else Input.Text = Valori[i + 1];
+            }
+            ((Button)F.Controls.Find("BT_Imposta", true).Single()).PerformClick();
+            SettaggiGlobali.ECodeTracciato = ECode;
+            SettaggiGlobali.ParamTracciato = ECode;
+            SettaggiGlobali.ModalitaInput = 0;
+            File.WriteAllLines(SettaggiGlobali.DirTMP + "raw.txt", Grezzo);
+            using (Risposte R = new Risposte())
+            {
+                TracciatiImportazione1.CaricaFile(SettaggiGlobali.DirTMP + "raw.txt");
+                Assert.Equal(new[] { "Visualizzare i dati importati?" }, R.Testi);
+            }
+            Assert.Equal("1|100;2|1", Righe());
+            Assert.Equal(5, SettaggiGlobali.ModalitaInput);
+            Assert.Equal(new[] { 1.55, 1.3, 123.4567, 99.1234, 25.345 }, new[] { DatiLavoro.Libretto[0].HStazione, DatiLavoro.Libretto[1].HPrisma, DatiLavoro.Libretto[1].Dato1, DatiLavoro.Libretto[1].Dato2, DatiLavoro.Libretto[1].Dato3 });
+            Assert.Equal(new[] { "STAZIONE", "SPIGOLO" }, new[] { DatiLavoro.Libretto[0].Nota, DatiLavoro.Libretto[1].Nota });
+        }
+
+        private static string Colonne(params object[] ColonnaTesto)
+        {
+            char[] Riga = new string(' ', 80).ToCharArray();
+            for (int i = 0; i < ColonnaTesto.Length; i += 2)
+                ((string)ColonnaTesto[i + 1]).CopyTo(0, Riga, (int)ColonnaTesto[i] - 1, ((string)ColonnaTesto[i + 1]).Length);
+            return new string(Riga).TrimEnd();
+        }
+
+        [Fact]
+        public void InstrumentFile_FixedColumns_Sokkia()
+        {
+            Importa(new TracciatiSokkia12(), "ParSet", "SOK12", new[] { "Modalita", "5", "InizLeNota", "46" },
+                Colonne(1, "02TP", 5, "100", 37, "1.550", 49, "STAZIONE"),
+                "03NM1.300",
+                Colonne(1, "09F1", 9, "1", 13, "123.4567", 23, "99.1234", 33, "25.3450000", 46, "SPIGOLO"));
+        }
+
+        [Fact]
+        public void InstrumentFile_CodedRecords_Nikon()
+        {
+            Importa(new TracciatiNikon(), "ParSetNikon", "NIK1", new[] { "CodHLet", "HT", "CodD3", "SD" },
+                "ST 100", "HS 1.55", "IS STAZIONE", "PN 1", "HT 1.30", "CN SPIGOLO", "AZ 123.4567", "ZE 99.1234", "SD 25.345");
+        }
+
+        [Fact]
+        public void InstrumentFile_Separators_Topcon()
+        {
+            Importa(new TracciatiTopcon7(), "ParSet", "TOP7", new[] { "CarSep", "#44" },
+                "S,100,STAZIONE,1.55", "P,1,SPIGOLO,1.30,123.4567,99.1234,25.345");
+        }
+    }
+}

@@ -1,0 +1,210 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using welveVan;
+using welveVan.Libretto;
+using Xunit;
+
+namespace welveVan.Tests
+{
+    /// <summary>
+    /// The job file (.PGC) and the job windows: save and reload, the job list, the backups, the
+    /// English titles and what demo refuses.
+    /// </summary>
+    public class LavoroTests
+    {
+        const BindingFlags Tutti = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        static readonly char Sep = Path.DirectorySeparatorChar;
+        static readonly string Dir = Path.Combine(Path.GetTempPath(), "lavoro-tests") + Sep;
+
+        public LavoroTests()
+        {
+            DatiApplicazione.SchermoLarghezza = 240;
+            DatiApplicazione.SchermoAltezza = 320;
+            SettaggiGlobali.PFCodeLanguage = "ITA";
+            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
+            SettaggiGlobali.DirLavori = Dir + "Dati" + Sep;
+            SettaggiGlobali.DirLavoriBackup = Dir + "Bak" + Sep;
+            Directory.CreateDirectory(SettaggiGlobali.DirLavori);
+            SettaggiGlobali.Lavoro = "PROVA";
+            SettaggiGlobali.SalvataggioInCorso = false;
+            Protezione.Demo = 0;
+
+            // The main window with no controls: the job code only calls its loader and its
+            // raster/DXF reset, which use the shared data.
+            FinLavoro Fin = (FinLavoro)FormatterServices.GetUninitializedObject(typeof(FinLavoro));
+            GC.SuppressFinalize(Fin);
+            Finestre.FinWork = Fin;
+            Lavoro.PuliziaVariabili();
+
+            SettaggiGlobali.PregeoLinea0 = "0|15032021|1|A000|0010|56|ROSSI MARIO|GEOMETRA|VERONA|";
+            SettaggiGlobali.PregeoLinea9 = "9|120.5|10|100|0|8.00-G|FR|STAZIONE TOTALE|";
+            SettaggiGlobali.DatiCliente = "BIANCHI|Via Roma 1|||||Rilievo villetta|";
+            SettaggiGlobali.ModalitaInput = 5;
+            DatiLavoro.ListaPtAdd("1", "100", 0, 0, 0, "staz", 1.5, 0, 1000, 2000, 50, "0.0000§0.0000§0.0000§0.000§1.500§5");
+            DatiLavoro.ListaPtAdd("2", "101", 123.4567, 99.1, 25.3, "spigolo", 1.5, 1.3, 1010.2, 2020.1, 50.2, "123.4567§99.1000§25.3000§1.300§1.500§5");
+            DatiLavoro.ListaPtAdd("2", "102", 210.05, 100.2, 12.25, "recinto", 1.5, 1.3, 990.4, 2005.3, 49.7, "210.0500§100.2000§12.2500§1.300§1.500§5");
+        }
+
+        static object Campo(object o, string Nome)
+        {
+            return o.GetType().GetField(Nome, Tutti).GetValue(o);
+        }
+
+        static void Esegui(object o, string Metodo)
+        {
+            o.GetType().GetMethod(Metodo, Tutti).Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Runs an action that shows a message box, closes the box and returns its title.
+        /// </summary>
+        static string TitoloMessaggio(Action Azione)
+        {
+            string Titolo = null;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal) { Titolo = f.Text; f.Close(); t.Stop(); break; }
+            };
+            t.Start();
+            Azione();
+            t.Stop();
+            return Titolo;
+        }
+
+        [Fact]
+        public void SalvaERicarica_RestituisceLibrettoContorniEIntestazione()
+        {
+            DatiLavoro.Libretto[2].Tipologia = "Recinzione";
+            DatiLavoro.ContorniLibretto.Add("Particella §P|45|12|4|100.000|100§NC|101§NC|102§NC|100§NC|");
+            DatiLavoro.DatiRotazioneDXF.Path = Dir + "mappa.dxf";
+            DatiLavoro.DatiRotazioneDXF.DXF_Calibrato = true;
+            DatiLavoro.DatiRotazioneDXF.scala = 0.9995;
+            DatiLavoro.DatiRotazioneDXF.DatiRototDXF[0].Nome = "101";
+            DatiLavoro.DatiRotazioneDXF.DatiRototDXF[0].EstCatast = 1500.25;
+            DatiLavoro.DatiRotazioneDXF.NumPtXRotazDXF = 1;
+
+            Assert.Equal(0, Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false));
+
+            // What the job manager does before loading a job
+            Finestre.FinWork.EliminaRaster();
+            Finestre.FinWork.EliminaDXF();
+            DatiLavoro.ResettaLibretto();
+            DatiLavoro.NumPtRil = 0;
+            SettaggiGlobali.ModalitaInput = 0;
+            Finestre.FinWork.CaricaLavoroImpostato();
+
+            Assert.Equal(3, DatiLavoro.NumPtRil);
+            DatiLavoro.DatiPunto p = DatiLavoro.Libretto[1];
+            Assert.Equal(new object[] { "2", "101", 123.4567, 99.1, 25.3, "spigolo", 1.5, 1.3, 1010.2, 2020.1, 50.2, "123.4567§99.1000§25.3000§1.300§1.500§5" },
+                new object[] { p.Tipo, p.Nome, p.Dato1, p.Dato2, p.Dato3, p.Nota, p.HStazione, p.HPrisma, p.EST_LOC, p.NORD_LOC, p.QUOTA_ASS, p.DatiInputBackup });
+            Assert.Equal("1", DatiLavoro.Libretto[0].Tipo);
+            Assert.Equal("Recinzione", DatiLavoro.Libretto[2].Tipologia);
+            Assert.Equal("Particella §P|45|12|4|100.000|100§NC|101§NC|102§NC|100§NC|", Assert.Single(DatiLavoro.ContorniLibretto));
+            Assert.Equal("0|15032021|1|A000|0010|56|ROSSI MARIO|GEOMETRA|VERONA|", SettaggiGlobali.PregeoLinea0);
+            Assert.Equal("9|120.5|10|100|0|8.00-G|FR|STAZIONE TOTALE|", SettaggiGlobali.PregeoLinea9);
+            Assert.Equal("BIANCHI|Via Roma 1|||||Rilievo villetta|", SettaggiGlobali.DatiCliente);
+            Assert.Equal(5, SettaggiGlobali.ModalitaInput);
+            Assert.Equal(Dir + "mappa.dxf", DatiLavoro.DatiRotazioneDXF.Path);
+            Assert.True(DatiLavoro.DatiRotazioneDXF.DXF_Calibrato);
+            Assert.Equal(0.9995, DatiLavoro.DatiRotazioneDXF.scala);
+            Assert.Equal(1, DatiLavoro.DatiRotazioneDXF.NumPtXRotazDXF);
+            Assert.Equal(1500.25, DatiLavoro.DatiRotazioneDXF.DatiRototDXF[0].EstCatast);
+        }
+
+        [Fact]
+        public void SalvaDatiLavoro_NonPuoScrivere_Restituisce1()
+        {
+            Directory.CreateDirectory(Dir + "NONFILE.PGC");
+            Assert.Equal(1, Lavoro.SalvaDatiLavoro(Dir + "NONFILE.PGC", false));
+        }
+
+        [Fact]
+        public void ElencoLavori_MostraDataEPuntiDelFileSalvato()
+        {
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false);
+
+            FinLavImposta f = new FinLavImposta();
+            f.Show();
+            DataRow r = ((DataTable)Campo(f, "dtElencoLavori")).Rows[0];
+            Assert.Equal(new object[] { "PROVA", "15/03/21", "2" }, r.ItemArray);
+            f.Close();
+        }
+
+        [Fact]
+        public void Backup_SalvataggioConCopia_SiVedeESiRipristina()
+        {
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), true);
+            DatiLavoro.ListaPtAdd("2", "103", 300, 100, 10, "", 1.5, 1.3, 0, 0, 0, "");
+            // The second save keeps the first file (2 points) as the backup copy
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), true);
+
+            FinLavGestBackUpFile f = new FinLavGestBackUpFile();
+            f.Show();
+            DataRow r = ((DataTable)Campo(f, "dtBackup")).Rows[0];
+            Assert.Equal("PROVA", r[0]);
+            Assert.Equal("2", r[2]);
+            f.Close();
+        }
+
+        [Fact]
+        public void DuplicaConTitoloInglese_CreaIlLavoro()
+        {
+            SettaggiGlobali.PFCodeLanguage = "ENG";
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false);
+
+            PFGInputLavoro f = new PFGInputLavoro();
+            f.TitoloSchermata = Trd.Trad("Duplica lavoro£Copy job");
+            f.NomeFile = "COPY PROVA";
+            f.PathFile = Lavoro.FileLavoro();
+            f.Show();
+            Esegui(f, "PB_Salva_Click");
+
+            Assert.True(f.Conferma);
+            Assert.Equal("COPY PROVA", SettaggiGlobali.Lavoro);
+            Assert.Equal(File.ReadAllText(SettaggiGlobali.DirLavori + "PROVA.PGC"), File.ReadAllText(SettaggiGlobali.DirLavori + "COPY PROVA.PGC"));
+        }
+
+        [Fact]
+        public void PregeoConTitoloInglese_ApreIlFileDaCaricare()
+        {
+            SettaggiGlobali.PFCodeLanguage = "ENG";
+            File.WriteAllText(Dir + "P.DAT", "0|15032021|1|A000|0010|56|ROSSI|GEOMETRA|VERONA|\r\n");
+
+            Pregeo.PregeoInOut f = new Pregeo.PregeoInOut();
+            f.TitoloFinestra = Trd.Trad("Carica file pregeo£Load dat file");
+            f.NomeFileDaCaricare = "P.DAT";
+            f.PercorsoFileDaCaricare = Dir.TrimEnd(Sep);
+            f.Show();
+
+            Assert.True(((Label)Campo(f, "LB_NomeFile")).Visible);
+            Assert.StartsWith("0|15032021|", ((TextBox)Campo(f, "TB_File")).Text);
+            f.Close();
+        }
+
+        [Fact]
+        public void Demo_RifiutaNuovoDuplicaElimina()
+        {
+            Protezione.Demo = 1;
+            Lavoro.SalvaDatiLavoro(SettaggiGlobali.DirLavori + "ALTRO.PGC", false);
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false);
+
+            FinLavImposta f = new FinLavImposta();
+            f.Show();
+            // The row of the job that is not current is selected for duplicate and delete
+            ((DataGrid)Campo(f, "DG_ListaLavori")).CurrentRowIndex = ((DataTable)Campo(f, "dtElencoLavori")).Rows[0][0].ToString() == "ALTRO" ? 0 : 1;
+            foreach (string Pulsante in new[] { "PB_Nuovo_Click", "PB_Duplica_Click", "PB_Elimina_Click" })
+                Assert.Equal("Versione Dimostrativa", TitoloMessaggio(() => Esegui(f, Pulsante)));
+            f.Close();
+
+            Assert.Equal(new[] { "ALTRO.PGC", "PROVA.PGC" }, Array.ConvertAll(Directory.GetFiles(SettaggiGlobali.DirLavori), Path.GetFileName).OrderBy(n => n));
+            Assert.Equal("PROVA", SettaggiGlobali.Lavoro);
+        }
+    }
+}
