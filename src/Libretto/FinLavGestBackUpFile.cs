@@ -159,7 +159,6 @@ namespace welveVan.Libretto
 			}
 
 			this.DG_Backup.DataSource = new DataView(dtBackup);
-			this.DG_Backup.RowHeadersVisible = false;
 		}
 
 		// Record di tipo 2 nella sezione POINT (stesso conteggio dell'elenco dei lavori)

@@ -656,7 +656,7 @@ namespace welveVan.Libretto
 					Finestre.FinInputLavoro.TiloloLabel		= Trd.Trad("Nome nuovo lavoro duplicato:£New name to copy project:");			
 					// The proposed name is the translated "COPY " prefix plus the source name;
 					// PathFile tells the dialog which file to copy.
-					Finestre.FinInputLavoro.NomeFile		= Trd.Trad("COPIA £COPY")+NomeLavoroOri;
+					Finestre.FinInputLavoro.NomeFile		= Trd.Trad("COPIA £COPY ")+NomeLavoroOri;
 					Finestre.FinInputLavoro.PathFile		= SettaggiGlobali.DirLavori+NomeLavoroOri+".PGC";
 				
 					Finestre.FinInputLavoro.ShowDialog();
