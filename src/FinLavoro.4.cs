@@ -149,6 +149,8 @@ namespace welveVan
 			if(this.ClientSize.Width ==1280 && this.ClientSize.Height == 800){
 				SettaggiGlobali.AreaDisegno = new Rectangle(Margine, 23 * SchermoLarghezza / 240, SchermoLarghezza - Riga - (Margine*26) , SchermoAltezza - (48*SchermoAltezza/240) - Riga * 3);
 			}else SettaggiGlobali.AreaDisegno = new Rectangle(Margine, 21 * this.ClientSize.Width / 240, this.ClientSize.Width - (Margine * 2) , this.ClientSize.Height - (48*this.ClientSize.Height/240) - Riga * 3);
+			// SDG draws only inside the drawing area just set.
+			SDG.Clip = new Region(SettaggiGlobali.AreaDisegno);
       
 			g = this.CreateGraphics();
 			// Inserisco i pulsanti

@@ -503,8 +503,8 @@ namespace welveVan
 			e1			= this.CreateGraphics();
 			// Only SDG is clipped below; g and e1 have no clip region.
 			SDG			= this.CreateGraphics();
-			// SettaggiGlobali.AreaDisegno is read once here, so it must already hold the drawing
-			// area when the form is built. Later changes to it are not reflected in SDG's clip.
+			// The clip is set again from SettaggiGlobali.AreaDisegno at each Paint, once the drawing
+			// area is known.
 			Region Area_Disegno = new Region(SettaggiGlobali.AreaDisegno);
 			// Drawing through SDG is cut to the drawing area, so it cannot paint over the panels
 			// and menus outside it.
