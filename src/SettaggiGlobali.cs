@@ -236,7 +236,7 @@ namespace welveVan
             // complete set of values.
             welveVan.Varie.FileIni FileIni;
             // DirProgramma is the executable's folder, ending with the path separator.
-            DirProgramma = AppDomain.CurrentDomain.BaseDirectory;
+            DirProgramma = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             // Every default folder below and the InMode.inf and Note.txt paths are built on
             // DirProgramma, so it must be set before any of them.
             SettaggiGlobali.FileIni = DirProgramma + "welveVan.INI";

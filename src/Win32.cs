@@ -56,6 +56,8 @@ namespace welveVan
         public static void StartFullScreen(Form f)
         {
             f.FormBorderStyle = FormBorderStyle.None;
+            // Without a window manager Maximized alone leaves the window where it was.
+            f.Bounds = Screen.PrimaryScreen.Bounds;
             f.WindowState = FormWindowState.Maximized;
         }
 

@@ -24,7 +24,6 @@ namespace welveVan.Tests
         public MainWindowTests()
         {
             // As Main: settings from welveVan.INI, InMode.inf and Note.txt in the program folder.
-            CartellaProgrammaConSeparatore();
             SettaggiGlobali.CaricaImpostazioni();
             DatiApplicazione.Titolo = "selviTra Mobile";
             DatiApplicazione.SchermoAltezza = Screen.PrimaryScreen.Bounds.Height;
@@ -60,18 +59,6 @@ namespace welveVan.Tests
             Directory.Delete(Cartella, true);
         }
 
-        /// <summary>
-        /// The program folder as the program sees it when it runs: mono's test host gives the
-        /// test folder without the trailing separator that CaricaImpostazioni appends file names to.
-        /// </summary>
-        static void CartellaProgrammaConSeparatore()
-        {
-            string Base = AppDomain.CurrentDomain.BaseDirectory;
-            if (Base.EndsWith(Path.DirectorySeparatorChar.ToString())) return;
-            AppDomainSetup Setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", Tutti).GetValue(AppDomain.CurrentDomain);
-            Setup.ApplicationBase = Base + Path.DirectorySeparatorChar;
-        }
-
         static T Campo<T>(object o, string Nome)
         {
             return (T)o.GetType().GetField(Nome, Tutti).GetValue(o);
@@ -83,6 +70,15 @@ namespace welveVan.Tests
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, P.X, P.Y, 0);
             typeof(Control).GetMethod("OnMouseDown", Tutti).Invoke(Fin, new object[] { e });
             typeof(Control).GetMethod("OnMouseUp", Tutti).Invoke(Fin, new object[] { e });
+        }
+
+        [Fact]
+        public void Start_LoadsTheJobAndOpensTheActivationInDemo()
+        {
+            Assert.True(Fin.Visible);
+            Assert.Equal(1, Protezione.Demo);
+            Assert.Contains(Risposte.Risposte, r => r.StartsWith("pf_AttivaProdotto"));
+            Assert.True(File.Exists(welveVan.Libretto.Lavoro.FileLavoro()));
         }
 
         [Fact]
