@@ -100,10 +100,6 @@ namespace welveVan
 				Tmr_GestTime.Enabled = false;
 				TmrChiusura.Enabled = true;
 			}
-			else if (dialogResult == DialogResult.No)
-			{
-				Close();
-			}
 		}
 
 		private void MI_File_Licenza_Click(object sender, EventArgs e)
@@ -475,6 +471,11 @@ namespace welveVan
 
 		private void MI_Strumento_ImpostaStrum_Click(object sender, EventArgs e)
 		{
+			// The instrument choice, as the toolbar's instrument icon opens it.
+			if (Finestre.FinInputStrum != null) Finestre.FinInputStrum.Dispose();
+			Finestre.FinInputStrum = new Libretto.PFGInputStrumento();
+			Finestre.FinInputStrum.ShowDialog();
+			Finestre.FinInputStrum.Dispose();
 		}
 
 		private void label27_Click(object sender, EventArgs e)

@@ -1069,6 +1069,17 @@ namespace welveVan.CAD
 				// ENDSEC closes every section and entity state at once.
 				if (Codice.ToString() == "0" && Dato.ToString() == "ENDSEC")
 				{ //chiusura sezioni
+					// The last entity of the section is still pending: it is stored here, as the
+					// next group code 0 would store it.
+					if (BlockEntities == true && BlockPOINT == true)
+						DatiLavoro.DatiRotazioneDXF.DXFPointList.Add(String.Format("{0}|{1:F3}|{2:F3}|{3:F3}|{4}|",
+						PointCODELAY, Point_x, Point_y, Point_z, PointCODECOL));
+					else if (BlockEntities == true && BlockLINE == true)
+						DatiLavoro.DatiRotazioneDXF.DXFLineList.Add(String.Format("{0}|{1:F3}|{2:F3}|{3:F3}|{4:F3}|{5:F3}|{6:F3}|{7}|",
+						LineCODELAY, Line_x0, Line_y0, Line_z0, Line_x1, Line_y1, Line_z1, LineCODECOL));
+					else if (BlockEntities == true && BlockTEXT == true)
+						DatiLavoro.DatiRotazioneDXF.DXFTextList.Add(String.Format("{0}|{1:F3}|{2:F3}|{3:F3}|{4:F3}|{5}|{6:F3}|{7}|{8}|",
+						TextCODELAY, Text_x, Text_y, Text_z, Text_h, Text_str, Text_Rotation, Text_style, TextCODECOL));
 					BlockHeader = false;
 					BlockTables = false;
 					BlockEntities = false;
