@@ -406,7 +406,7 @@ namespace welveVan
 			label59.Text			= Trd.Trad("Imposta strumento£Set instrument");
 			label58.Text			= Trd.Trad("Parametri trasmissione£Transmission parameters");
 			label41.Text			= Trd.Trad("Inizializza strumento£Initialize instrument");
-			label38.Text			= Trd.Trad("Test trasmissione£Transmission test");
+			label38.Text			= Trd.Trad("Formato file strumento£Instrument file format");
 			button3.Text			= Trd.Trad("Annulla£Cancel");
 			label5.Text				= Trd.Trad("Inserimento punto£Insert point");
 			label4.Text				= Trd.Trad("Quota£Height");

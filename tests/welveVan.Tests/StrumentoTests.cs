@@ -39,7 +39,10 @@ namespace welveVan.Tests
             Assert.True(File.Exists(LatoStrumento), "socat did not create the pty pair");
 
             SettaggiGlobali.DirDrv = Path.Combine(Radice, "src", "Data", "Drv") + "/";
-            if (SettaggiGlobali.ListaStrumInterrogabili.Count == 0) SettaggiGlobali.CaricaDatiInterrStrum();
+            // Loaded once, as the main window's Load does; a main window built by another test
+            // has loaded it too, and a title listed twice leaves its codes zeroed.
+            SettaggiGlobali.ListaStrumInterrogabili.Clear();
+            SettaggiGlobali.CaricaDatiInterrStrum();
             IterazioneStrumento.ParametriStrumento.Titolo = "SOKKIA serie SET";
             IterazioneStrumento.ParametriStrumento.Porta = LatoProgramma;
             IterazioneStrumento.InizializzaCodiciGestioneStrumento();
