@@ -211,8 +211,8 @@ namespace welveVan
                 // "F3" uses the current culture, so the decimal separator may be a comma. The '|'
                 // keeps the fields apart and also ends the record.
                 Finestre.NuoviPunti_Riepilogo2.NuoviPunti.Add(string.Format("{0:F3}|{1:F3}|{2:F3}|", (DatiCreazioneNuoviPunti.PT1_X + scostam * Math.Cos(AngolodiDirezione + (RB_NP_Segmento_SX.Checked ? Math.PI / 2 : -Math.PI / 2))), (DatiCreazioneNuoviPunti.PT1_Y + scostam * Math.Sin(AngolodiDirezione + (RB_NP_Segmento_SX.Checked ? Math.PI / 2 : -Math.PI / 2))), DatiCreazioneNuoviPunti.PT1_Z));
-                // The second point takes its height from PT_new2_Z, while the first takes PT1_Z.
-                Finestre.NuoviPunti_Riepilogo2.NuoviPunti.Add(string.Format("{0:F3}|{1:F3}|{2:F3}|", (DatiCreazioneNuoviPunti.PT2_X + scostam * Math.Cos(AngolodiDirezione + (RB_NP_Segmento_SX.Checked ? Math.PI / 2 : -Math.PI / 2))), (DatiCreazioneNuoviPunti.PT2_Y + scostam * Math.Sin(AngolodiDirezione + (RB_NP_Segmento_SX.Checked ? Math.PI / 2 : -Math.PI / 2))), DatiCreazioneNuoviPunti.PT_new2_Z));
+                // Each point keeps the height of the point it is offset from: P of A, Q of B.
+                Finestre.NuoviPunti_Riepilogo2.NuoviPunti.Add(string.Format("{0:F3}|{1:F3}|{2:F3}|", (DatiCreazioneNuoviPunti.PT2_X + scostam * Math.Cos(AngolodiDirezione + (RB_NP_Segmento_SX.Checked ? Math.PI / 2 : -Math.PI / 2))), (DatiCreazioneNuoviPunti.PT2_Y + scostam * Math.Sin(AngolodiDirezione + (RB_NP_Segmento_SX.Checked ? Math.PI / 2 : -Math.PI / 2))), DatiCreazioneNuoviPunti.PT2_Z));
                 // Imposto i valori del PUNTO ORIGINALE 1
                 Finestre.NuoviPunti_Riepilogo2.Pt_E_1 = DatiCreazioneNuoviPunti.PT1_X;
                 Finestre.NuoviPunti_Riepilogo2.Pt_N_1 = DatiCreazioneNuoviPunti.PT1_Y;
@@ -312,9 +312,9 @@ namespace welveVan
                 // and 7.5. The end points are not repeated.
                 SuddivisioneDistanza = Distanza / Convergenza;
                 DifferenzaQuota = DatiCreazioneNuoviPunti.PT1_Z - DatiCreazioneNuoviPunti.PT2_Z;
-                // The height step divides by N + 1. With Z1 = 100, Z2 = 95 and N = 4 it is 1,
-                // giving heights 99, 98, 97.
-                SuddivisioneQuota = DifferenzaQuota / (Convergenza + 1);
+                // The height steps with the distance. With Z1 = 100, Z2 = 95 and N = 4 it is 1.25,
+                // giving heights 98.75, 97.5, 96.25.
+                SuddivisioneQuota = DifferenzaQuota / Convergenza;
                 // Disattivo la parte comandi e la fase
                 DatiApplicazione.Comando = 0;
                 DatiApplicazione.Fase = 0;
@@ -720,12 +720,12 @@ namespace welveVan
                     // Calcolo la direzione dello spostamento (se richiesto)
                     double az_Off = (off > 0) ? az_1_2 - (Math.PI / 2) : az_1_2 + (Math.PI / 2);
                     double xDx = xAllinea + Math.Abs(off) * Math.Cos(az_Off);
-                    // The height that follows is, when the box is unchecked, (Z2 - Z1) scaled by
-                    // the running distance over the P1-P2 distance. Example: Z1 = 100, Z2 = 102,
-                    // P1-P2 = 20, distance 10 gives 1.000. When checked, it is PT1_Z.
+                    // The height that follows is, when the box is unchecked, Z1 plus (Z2 - Z1) scaled
+                    // by the running distance over the P1-P2 distance. Example: Z1 = 100, Z2 = 102,
+                    // P1-P2 = 20, distance 10 gives 101.000. When checked, it is PT1_Z.
                     double yDx = yAllinea + Math.Abs(off) * Math.Sin(az_Off);
                     // Calcolo la quota al termine dell'allineamento + squadra destra/sinistra
-                    double QuotaX = (!CB_NP_AllineaSq_UsaQuota1Pt.Checked ? (DatiCreazioneNuoviPunti.PT2_Z - DatiCreazioneNuoviPunti.PT1_Z) * scosta_Off / dist_12 : DatiCreazioneNuoviPunti.PT1_Z);
+                    double QuotaX = (!CB_NP_AllineaSq_UsaQuota1Pt.Checked ? DatiCreazioneNuoviPunti.PT1_Z + (DatiCreazioneNuoviPunti.PT2_Z - DatiCreazioneNuoviPunti.PT1_Z) * scosta_Off / dist_12 : DatiCreazioneNuoviPunti.PT1_Z);
                     // Aggiungo le coordinate alla finestra statistica
                     Finestre.NuoviPunti_Riepilogo2.NuoviPunti.Add(string.Format("{0:F3}|{1:F3}|{2:F3}|{3}|{4}|{5:F3}|{6:F3}|",
                         xDx, yDx, QuotaX, nota_1, nota_2, xAllinea, yAllinea));

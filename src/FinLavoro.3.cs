@@ -456,7 +456,7 @@ namespace welveVan
                     Menu_BMP.Location = new Point(DDMenuRaster.X, DDMenuRaster.Y + IL_DDMenu.ImageSize.Height);
                     // The empty-path test comes before File.Exists. Which raster entries are
                     // enabled depends only on whether that file is present and on the RBRaster_Fai
-                    // and Nascondi flags.
+                    // flag: a loaded raster can always be deleted, and frozen once it is drawn.
                     if (Topografia.Raster.DirRaster != "" && File.Exists(Topografia.Raster.DirRaster))
                     {
                         label42.Enabled = false;
@@ -465,15 +465,12 @@ namespace welveVan
                         label52.Enabled = true;
                         if (DatiLavoro.DatiRotazioneRaster.RBRaster_Fai)
                         {
-                            if (DatiLavoro.DatiRotazioneRaster.Nascondi) label53.Enabled = true;
-                            else label53.Enabled = false;
+                            label53.Enabled = true;
                             label52.Enabled = true;
                         }
                         else
                         {
-                            if (DatiLavoro.DatiRotazioneRaster.Nascondi) label52.Enabled = true;
-                            else label52.Enabled = false;
-                            label52.Enabled = false;
+                            label53.Enabled = false;
                         }
                     }
                     else
@@ -515,14 +512,12 @@ namespace welveVan
                         {
                             label44.Enabled = true;
                             pictureBox9.Enabled = true;
-                            if (DatiLavoro.DatiRotazioneDXF.DXF_Congelato) label44.Enabled = true;
-                            else label44.Enabled = false;
                         }
                         else
                         {
                             label53.Enabled = false;
-                            if (DatiLavoro.DatiRotazioneDXF.DXF_Congelato) label44.Enabled = true;
-                            else label44.Enabled = false;
+                            // A georeferenced DXF is drawn without calibration, so it can be frozen too.
+                            label44.Enabled = DXFGeoriferitoBool || DatiLavoro.DatiRotazioneDXF.DXF_Congelato;
                         }
                     }
                     else
@@ -761,7 +756,7 @@ namespace welveVan
                             LB_Origine.Text = Trd.Trad("Origine: £Origin:") + ptNom + "\n";
                             LB_Est.Text = Trd.Trad("\nEst locale: £\nEast: ") + string.Format("{0:F3}", ptEas);
                             LB_Nord.Text = Trd.Trad("\nNord locale: £\nNorth: ") + string.Format("{0:F3}", ptNor);
-                            LB_Quota.Text += Trd.Trad("\nQuota assoluta: £\nHeight: ") + string.Format("{0:F3}", ptQuo);
+                            LB_Quota.Text = Trd.Trad("\nQuota assoluta: £\nHeight: ") + string.Format("{0:F3}", ptQuo);
                         }
                         else
                         {
@@ -1987,19 +1982,19 @@ namespace welveVan
                                     DG_NP_AllineamentiSq.TableStyles[0].GridColumnStyles[Trd.Trad("Nome£Name")].Width = 20 * SchermoLarghezza / 240;
                                     DG_NP_AllineamentiSq.TableStyles[0].GridColumnStyles[Trd.Trad("Nota£Note")].Width = 50 * SchermoLarghezza / 240;
 
-                                    // Both note lists are emptied first. If note.txt is missing, a
+                                    // Both note lists are emptied first. If Note.txt is missing, a
                                     // message is shown and the panel still opens, with empty
                                     // lists.
                                     CB_NP_AllineaSq_Ins_Nota.Items.Clear();
                                     CB_NP_AllineaSq_Mod_Nota.Items.Clear();
                                     //Riempo le note prendendole da un file
-                                    if (!File.Exists(SettaggiGlobali.DirProgramma + "note.txt"))
+                                    if (!File.Exists(SettaggiGlobali.DirProgramma + "Note.txt"))
                                         MessageBox.Show(Trd.Trad("Impossibile caricare l'archivio delle note: file inesistente£Unable to load: file doesn't exist"), DatiApplicazione.Titolo);
                                     else
                                     {
                                         // Both combo boxes are filled from the same file.
-                                        CaricaComboNotaDaFile(ref CB_NP_AllineaSq_Ins_Nota, SettaggiGlobali.DirProgramma + "note.txt");
-                                        CaricaComboNotaDaFile(ref CB_NP_AllineaSq_Mod_Nota, SettaggiGlobali.DirProgramma + "note.txt");
+                                        CaricaComboNotaDaFile(ref CB_NP_AllineaSq_Ins_Nota, SettaggiGlobali.DirProgramma + "Note.txt");
+                                        CaricaComboNotaDaFile(ref CB_NP_AllineaSq_Mod_Nota, SettaggiGlobali.DirProgramma + "Note.txt");
                                     }
 
                                     Pnl_NP_AllineaSq.Visible = true;

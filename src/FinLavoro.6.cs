@@ -675,7 +675,7 @@ namespace welveVan
                 DeltaZ2 = 6.283185307179586 - DeltaZ;
 
                 Messaggio = string.Format(Trd.Trad("Delta Zenith (angolo verticale) = {0:F4}g.\n\n£Delta Zenith (vertical angle) = {0:F4}g.\n\n"),
-                                        Solutore.RadToDeg(Math.Min(DeltaZ, DeltaZ2)));
+                                        Solutore.RadToDeg(Math.Min(DeltaZ, DeltaZ2)) / 360 * 400);
                 // Degrees become gons via /360*400, e.g. 20° gives 22.2222 g and 340° gives
                 // 377.7778 g.
                 Messaggio += string.Format(Trd.Trad("Angolo interno = {0:F4}g.\n\nAngolo esterno = {1:F4}g£Internal angle = {0:F4}g.\n\nExternal angle = {1:F4}g"),

@@ -540,30 +540,25 @@ namespace welveVan
                 // sqrt(100 - 36) = 8.
                 double DistPuntoMezzoAlCentroArco = Math.Sqrt(Math.Pow(Raggio, 2) - Math.Pow(DistAB / 2, 2));
                 double AzimutCentroArco = 0;
+                // The curve bulges to the chosen side of A→B, so its centre lies on the other one.
                 if (RB_NP_Curva_SX.Checked)
                     AzimutCentroArco = Azimut_Primo_Secondo - (Math.PI / 2);
                 else
-                    AzimutCentroArco = Azimut_Primo_Secondo - (Math.PI / 2);
+                    AzimutCentroArco = Azimut_Primo_Secondo + (Math.PI / 2);
                 CentroRaggioX = PuntoMezzoX_asse + (DistPuntoMezzoAlCentroArco * Math.Cos(AzimutCentroArco));
                 CentroRaggioY = PuntoMezzoY_asse + (DistPuntoMezzoAlCentroArco * Math.Sin(AzimutCentroArco));
 
                 DirMin = 0;
                 DirMax = 0;
 
-                if (RB_NP_Curva_SX.Checked)
-                {
-                    DirMin = Solutore.TrovaAngolo(CentroRaggioX, CentroRaggioY, FinLavoro.DatiCreazioneNuoviPunti.PT1_X, FinLavoro.DatiCreazioneNuoviPunti.PT1_Y);
-                    DirMax = Solutore.TrovaAngolo(CentroRaggioX, CentroRaggioY, FinLavoro.DatiCreazioneNuoviPunti.PT2_X, FinLavoro.DatiCreazioneNuoviPunti.PT2_Y);
-                }
-                else
-                {
-                    DirMin = Solutore.TrovaAngolo(CentroRaggioX, CentroRaggioY, FinLavoro.DatiCreazioneNuoviPunti.PT2_X, FinLavoro.DatiCreazioneNuoviPunti.PT2_Y);
-                    DirMax = Solutore.TrovaAngolo(CentroRaggioX, CentroRaggioY, FinLavoro.DatiCreazioneNuoviPunti.PT1_X, FinLavoro.DatiCreazioneNuoviPunti.PT1_Y);
-                }
+                // The stakes run from A to B on either side, as their heights do.
+                DirMin = Solutore.TrovaAngolo(CentroRaggioX, CentroRaggioY, FinLavoro.DatiCreazioneNuoviPunti.PT1_X, FinLavoro.DatiCreazioneNuoviPunti.PT1_Y);
+                DirMax = Solutore.TrovaAngolo(CentroRaggioX, CentroRaggioY, FinLavoro.DatiCreazioneNuoviPunti.PT2_X, FinLavoro.DatiCreazioneNuoviPunti.PT2_Y);
                 DirMin += 2 * Math.PI;
                 DirMax += 2 * Math.PI;
 
-                AmpiezzaAngolo = DirMax - DirMin;
+                // The shorter way round, signed: a radius of at least AB keeps the arc under 180°.
+                AmpiezzaAngolo = Math.IEEERemainder(DirMax - DirMin, 2 * Math.PI);
                 // The stakes split the arc into Picchetti + 1 equal parts, e.g. 3 stakes over 1.2
                 // rad give steps of 0.3 rad. Non-integer counts are accepted here.
                 Suddivisione = AmpiezzaAngolo / ( Picchetti + 1);

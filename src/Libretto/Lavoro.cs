@@ -158,6 +158,7 @@ namespace welveVan.Libretto
 			sw.WriteLine("DXF=" + Riga(DatiLavoro.DatiRotazioneDXF.Path));
 			sw.WriteLine("DXFCalibrato=" + (DatiLavoro.DatiRotazioneDXF.DXF_Calibrato ? "1" : "0"));
 			sw.WriteLine("DXFCongelato=" + (DatiLavoro.DatiRotazioneDXF.DXF_Congelato ? "1" : "0"));
+			sw.WriteLine("DXFGeoriferito=" + (Finestre.FinWork != null && Finestre.FinWork.DXFGeoriferitoBool ? "1" : "0"));
 			sw.WriteLine("DXF_e0=" + Num(DatiLavoro.DatiRotazioneDXF.e0));
 			sw.WriteLine("DXF_n0=" + Num(DatiLavoro.DatiRotazioneDXF.n0));
 			sw.WriteLine("DXF_scala=" + Num(DatiLavoro.DatiRotazioneDXF.scala));
@@ -377,6 +378,7 @@ namespace welveVan.Libretto
 				case "DXF": DatiLavoro.DatiRotazioneDXF.Path = value; break;
 				case "DXFCalibrato": DatiLavoro.DatiRotazioneDXF.DXF_Calibrato = value == "1"; break;
 				case "DXFCongelato": DatiLavoro.DatiRotazioneDXF.DXF_Congelato = value == "1"; break;
+				case "DXFGeoriferito": Finestre.FinWork.DXFGeoriferitoBool = value == "1"; break;
 				case "DXF_e0": DatiLavoro.DatiRotazioneDXF.e0 = LeggiNum(value); break;
 				case "DXF_n0": DatiLavoro.DatiRotazioneDXF.n0 = LeggiNum(value); break;
 				case "DXF_scala": DatiLavoro.DatiRotazioneDXF.scala = LeggiNum(value); break;

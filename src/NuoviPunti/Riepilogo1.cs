@@ -300,12 +300,12 @@ namespace welveVan.NuoviPunti
 
             #region Acquisisco dati della tipologia....
             // A missing notes file only shows a message; the notes combo then stays unbound.
-            if (!System.IO.File.Exists(SettaggiGlobali.DirProgramma + "note.txt"))
+            if (!System.IO.File.Exists(SettaggiGlobali.DirProgramma + "Note.txt"))
                 MessageBox.Show(Trd.Trad("Impossibile caricare l'archivio delle note: file inesistente£Unable to load file notes: File doesn't exist"), DatiApplicazione.Titolo);
             else
             {
                 DataTable tablenote = new DataTable();
-                tablenote = this.CreaDT_NoteTipol(SettaggiGlobali.DirProgramma + "note.txt");
+                tablenote = this.CreaDT_NoteTipol(SettaggiGlobali.DirProgramma + "Note.txt");
 
                 CB_NuoviPuntiNote.DisplayMember = Trd.Trad("Nota£Note");
 
@@ -367,7 +367,7 @@ namespace welveVan.NuoviPunti
             riga2[Trd.Trad("Nota£Note")] = "";
             temp.Rows.Add(riga2);
             #endregion
-            // Each line of note.txt contributes the piece returned by Stringhe.TokenF with ':' and
+            // Each line of Note.txt contributes the piece returned by Stringhe.TokenF with ':' and
             // 2. One row is added per line, after a leading blank row.
             while ((riga = sr.ReadLine()) != null)
             {
@@ -672,9 +672,9 @@ namespace welveVan.NuoviPunti
                 else
                 {
                     #region cerco la stazione
-                    // The scan stops at the first row whose Tipo is null, taken as the end of the
-                    // book. If no station matches, IndST ends on that row.
-                    for (i = 0; DatiLavoro.Libretto[i].Tipo != null; i++)
+                    // The scan stops at the end of the book; the rows past it may still hold the
+                    // blanked rows of a longer job. If no station matches, IndST ends there.
+                    for (i = 0; i < DatiLavoro.NumPtRil; i++)
                     {
                         if (DatiLavoro.Libretto[i].Tipo == "1")
                         {
@@ -689,7 +689,7 @@ namespace welveVan.NuoviPunti
                     // station or the end of the book. The new point is inserted there, as the last
                     // shot of this station.
                     i++;
-                    while (DatiLavoro.Libretto[i].Tipo != "1" && DatiLavoro.Libretto[i].Tipo != null)
+                    while (i < DatiLavoro.NumPtRil && DatiLavoro.Libretto[i].Tipo != "1")
                     {
                         i++;
                     }

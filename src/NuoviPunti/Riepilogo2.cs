@@ -336,11 +336,11 @@ namespace welveVan.NuoviPunti {
 	    CB_NuoviPuntiStazione.DataSource = DT_NuoviPuntiStazione;
 
 	    // Nuovi punti Note
-	    if (!(System.IO.File.Exists(SettaggiGlobali.DirProgramma + "note.txt"))) MessageBox.Show(Trd.Trad("Impossibile caricare l'archivio delle note: file inesistente£Unable to load notes file: It doesn't exist"),DatiApplicazione.Titolo);
+	    if (!(System.IO.File.Exists(SettaggiGlobali.DirProgramma + "Note.txt"))) MessageBox.Show(Trd.Trad("Impossibile caricare l'archivio delle note: file inesistente£Unable to load notes file: It doesn't exist"),DatiApplicazione.Titolo);
 	    else {
 		    System.Data.DataTable DT_Note = new System.Data.DataTable();
 
-		    DT_Note = CreaDT_NoteTipol(SettaggiGlobali.DirProgramma + "note.txt");
+		    DT_Note = CreaDT_NoteTipol(SettaggiGlobali.DirProgramma + "Note.txt");
 		    CB_NuoviPuntiNoteP.DisplayMember = Trd.Trad("Nota£Note");
 		    CB_NuoviPuntiNoteP.DataSource = DT_Note;
 				
@@ -640,14 +640,14 @@ namespace welveVan.NuoviPunti {
 		    }
 		
 		    int	kk = 0, IndPten = -1, IndFinestraOrientamentoAndata = -1;
-			    while (DatiLavoro.Libretto[kk].Tipo != null && (DatiLavoro.Libretto[kk].Tipo != "1" || DatiLavoro.Libretto[kk].Nome != CB_NuoviPuntiStazione.Text)) kk++;
+			    while (kk < DatiLavoro.NumPtRil && (DatiLavoro.Libretto[kk].Tipo != "1" || DatiLavoro.Libretto[kk].Nome != CB_NuoviPuntiStazione.Text)) kk++;
 
 			    IndPten = kk;
 
-			    // This starts after the station and stops at the next station or at the null end.
+			    // This starts after the station and stops at the next station or at the end of the book.
 			    // The rows in between are this station's readings.
 			    kk++;
-			    while (DatiLavoro.Libretto[kk].Tipo != null && DatiLavoro.Libretto[kk].Tipo != "1") kk++;
+			    while (kk < DatiLavoro.NumPtRil && DatiLavoro.Libretto[kk].Tipo != "1") kk++;
 
 			    IndFinestraOrientamentoAndata = kk;
 

@@ -477,8 +477,9 @@ namespace welveVan.Topografia
 		/// </summary>
 		private void DisegnaRaster(int ScostX, int ScostY)
 		{
-			// These two assignments always leave SpostaX at zero.
-			SpostaX = ScostX;
+			// Drawing starts at the byte holding column ScostX, so SpostaX is how far ScostX lies
+			// past that byte's first column.
+			SpostaX = ScostX / 8 * 8;
 			SpostaX = ScostX - SpostaX;
 			
 			if(File.Exists(DirRaster))
@@ -533,7 +534,7 @@ namespace welveVan.Topografia
 										ContaLarghezza++;
 										// Bytes wholly left of ScostX are skipped eight pixels at
 										// a time.
-										if (ContaLarghezza * 8 < ScostX - 1)
+										if (ContaLarghezza * 8 <= ScostX)
 										{
 											continue;
 										}

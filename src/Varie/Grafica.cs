@@ -1126,12 +1126,14 @@ namespace welveVan.Varie
                 }
                 precx = precx + 1;
                 // Bytes left of the visible window are jumped over in one seek, and the column
-                // counter i is moved to the matching pixel.
+                // counter i is moved to the first pixel of the next byte read; the byte already
+                // read lies left of the window and is not drawn.
                 if (precx < ValMinX)
                 {                    
                     fs.Seek(ValMinX, System.IO.SeekOrigin.Current);
                     i = (ValMinX + 1) * 8;
                     precx = ValMinX + 1;
+                    continue;
                 }
                 else
                 {
