@@ -831,13 +831,14 @@ namespace welveVan
 		}
 
         /// <summary>
-        /// Panel set-up happens in Paint, so it repeats on every repaint. Each repaint reads the
-        /// globals back into the visible panels' controls and sets CB_Dir back to index 0. Each
-        /// panel is shown only when its SettaggiGlobali flag is set. Loading any panel enables
-        /// Save.
+        /// Panel set-up happens in Paint, once while Edit is false: it reads the globals into the
+        /// panels' controls and sets CB_Dir to index 0, and a later repaint (after the folder
+        /// chooser, say) keeps what the user changed. Each panel is shown only when its
+        /// SettaggiGlobali flag is set. Loading any panel enables Save.
         /// </summary>
         private void Settaggi_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
+            if (Edit) return;
              if (SettaggiGlobali.Grafica)
              {
                 Pnl_SetGrafica.Visible = true;
@@ -1112,7 +1113,7 @@ namespace welveVan
                 // folder.
                 System.IO.File.Copy(SettaggiGlobali.DirProgramma + "Note.txt", SD + "\\Note.txt");
                 //Cartelle backup
-                System.IO.Directory.Move(welveVan.Stringhe.SubStringa(SettaggiGlobali.DirLavoriBackup, 0, SettaggiGlobali.DirLavoriBackup.Length - 1), "\\Scheda di memoria\\tmp");
+                System.IO.Directory.Move(welveVan.Stringhe.SubStringa(SettaggiGlobali.DirLavoriBackup, 0, SettaggiGlobali.DirLavoriBackup.Length - 1), @"\Scheda di memoria\selviTra Mobile\BAK");
                 SettaggiGlobali.DirLavoriBackup = @"\Scheda di memoria\selviTra Mobile\BAK\";
                 if(System.IO.Directory.Exists(@"\Scheda di memoria\selviTra Mobile\Data"))System.IO.Directory.Delete(@"\Scheda di memoria\selviTra Mobile\Data");
                 // SubStringa drops the last character, so this relies on every stored directory

@@ -423,11 +423,15 @@ namespace welveVan.EditorTesti
 				StreamWriter Stream;
 				// StreamWriter truncates the existing file before the text is written.
 				Stream = new StreamWriter(PathDelFile);
+				Stream.NewLine = "\r\n";
 				// Copio sul file tutte le righe
 				
 				Enabled = false;
 				indice = 0; PB_Attesa.Value = 0;
 				this.Refresh();
+				// A lone LF (Enter under Mono, or a file with LF line ends) becomes CR-LF, so every
+				// line is written; the file gets CR-LF line ends, as the text now holds.
+				Tb_File.Text = Tb_File.Text.Replace("\r\n", "\n").Replace("\n", "\r\n");
 				// Text after the last CR-LF would never be flushed by the loop, so a terminator is
 				// appended to keep the last line.
 				if ((this.Tb_File.TextLength > 0) && ((this.Tb_File.TextLength < 2) || ((this.Tb_File.Text[this.Tb_File.TextLength-2] != '\r') && (this.Tb_File.Text[this.Tb_File.TextLength-1] != '\n')))) 
@@ -547,6 +551,7 @@ namespace welveVan.EditorTesti
 							File.Delete(NomeFile);
 							StreamWriter Stream1;
 							Stream1 = new StreamWriter(NomeFile);
+							Stream1.NewLine = "\r\n";
 							// Copio sul file tutte le righe
 							
 							Enabled = false;
@@ -554,6 +559,8 @@ namespace welveVan.EditorTesti
 							Pnl_Attesa.Visible = true;
 							PB_Attesa.Enabled = true;
 							this.Refresh();
+							// Lone LF to CR-LF, as in PB_Salva_Click.
+							Tb_File.Text = Tb_File.Text.Replace("\r\n", "\n").Replace("\n", "\r\n");
 							// aggiungo all'ultima riga un "ritorno a capo" per non perdere ultima riga
 							if ((Tb_File.TextLength > 0) && ((Tb_File.TextLength < 2) || ((Tb_File.Text[Tb_File.TextLength-2] != '\r') && (Tb_File.Text[Tb_File.TextLength-1] != '\n')))) 
 								Tb_File.Text = Tb_File.Text + "\r\n";
