@@ -39,9 +39,11 @@ namespace welveVan.Tests
             SettaggiGlobali.ModalitaInput = 5;
             Directory.CreateDirectory(SettaggiGlobali.DirDrv);
             Directory.CreateDirectory(SettaggiGlobali.DirTMP);
+            // The current job's file, as the program always has one (the computation copies it in demo).
+            Directory.CreateDirectory(SettaggiGlobali.DirLavori);
+            File.WriteAllText(welveVan.Libretto.Lavoro.FileLavoro(), "");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drv", "STRUM.INI"), SettaggiGlobali.DirDrv + "STRUM.INI");
             SettaggiGlobali.SalvataggioInCorso = false;
-            Protezione.Demo = 0;
             // The main window without its controls: these jobs only use its shared-data methods.
             FinLavoro Fin = (FinLavoro)FormatterServices.GetUninitializedObject(typeof(FinLavoro));
             GC.SuppressFinalize(Fin);

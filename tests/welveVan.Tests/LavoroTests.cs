@@ -32,7 +32,6 @@ namespace welveVan.Tests
             Directory.CreateDirectory(SettaggiGlobali.DirLavori);
             SettaggiGlobali.Lavoro = "PROVA";
             SettaggiGlobali.SalvataggioInCorso = false;
-            Protezione.Demo = 0;
 
             // The main window with no controls: the job code only calls its loader and its
             // raster/DXF reset, which use the shared data.
