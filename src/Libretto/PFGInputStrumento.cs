@@ -737,6 +737,10 @@ namespace welveVan.Libretto
             if (picture2 == true)
             {
 
+                // CompilaDatiStrumento stored the brand-stripped title, so the full name is
+                // rebuilt first as brand, space, model: the codes are found by it. With "LEICA"
+                // and "TC307" this gives "LEICA TC307".
+                IterazioneStrumento.ParametriStrumento.Titolo = Nome + " " + Lb_Strumenti.Text;
                 // The condition reduces to automatic connection or an already active connection.
                 // Only then is the port reopened with the new instrument settings. Otherwise the
                 // settings are only saved.
@@ -748,16 +752,13 @@ namespace welveVan.Libretto
                 }
                 int MyIndice = RicercaIndiceSezione(Lb_Strumenti.Text);
                 ImgStruImpost(MyIndice);
-                // CompilaDatiStrumento stored the brand-stripped title, so the full name is
-                // rebuilt here as brand, space, model before the settings are saved. With "LEICA"
-                // and "TC307" this gives "LEICA TC307".
-                IterazioneStrumento.ParametriStrumento.Titolo = Nome + " " + Lb_Strumenti.Text;
                 SettaggiGlobali.SalvaImpostazioni();
                 Pnl_Message.Visible = false;
                 picture2 = false;
             }
             if (picture1 == true)
             {
+                IterazioneStrumento.ParametriStrumento.Titolo = Nome + " " + Lb_Strumenti.Text;
                 if (SettaggiGlobali.ConnessioneAutomatica || ((!SettaggiGlobali.ConnessioneAutomatica) && SettaggiGlobali.ConnessioneAttiva))
                 {
                     IterazioneStrumento.InizializzaCodiciGestioneStrumento();
@@ -766,9 +767,7 @@ namespace welveVan.Libretto
                 }
                 int MyIndice = RicercaIndiceSezione(Lb_Strumenti.Text);
                 ImgStruImpost(MyIndice);
-                // Same rebuild of the full title as in the picture2 branch. Here the form closes
-                // once the settings are saved.
-                IterazioneStrumento.ParametriStrumento.Titolo = Nome + " " + Lb_Strumenti.Text;
+                // Here the form closes once the settings are saved.
                 SettaggiGlobali.SalvaImpostazioni();
                 Pnl_Message.Visible = false;
                 picture1 = false;

@@ -236,7 +236,8 @@ namespace welveVan.Strumento
         private void RiceviDati_Load(object sender, EventArgs e)
         {
             // The raw file is named after the job with the instrument's extension, and creating
-            // the writer truncates any existing file of that name.
+            // the writer truncates any existing file of that name. The folder is created on first use.
+            System.IO.Directory.CreateDirectory(SettaggiGlobali.DirFileStrum);
             PathDelFileRAW = SettaggiGlobali.DirFileStrum + "\\" + SettaggiGlobali.Lavoro + "." + SettaggiGlobali.EstensioneStrumento;
             FileRAWStrumento = new System.IO.StreamWriter(PathDelFileRAW);
             ContatoreByte = 0;

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -245,6 +246,97 @@ namespace welveVan.Tests
             });
         }
 
+
+        /// <summary>
+        /// Import from instrument in the main window: the SOKKIA sends its stored job (SDR fixed
+        /// columns, format SOK12), Close saves the raw file, Yes imports it and computes.
+        /// </summary>
+        [Fact]
+        public void RiceviDati_SalvaImportaECalcola()
+        {
+            using (SerialPort Strumento = new SerialPort(LatoStrumento) { ReadTimeout = 1000 })
+            {
+                Strumento.Open();
+                SuThreadUI(() =>
+                {
+                    FinLavoro Fin = FinestraPrincipale();
+                    SettaggiGlobali.ECodeTracciato = SettaggiGlobali.ParamTracciato = "SOK12";
+                    Invoca(Fin, "label26_Click");
+                    PFCommConf.ImpostaPorta();
+                    string Dati = "02TP100" + new string(' ', 29) + "1.500\r\n03NM1.500\r\n09F1    1   40.9666   96.1849   50.090\r\n";
+                    Strumento.Write(Dati);
+                    Attendi(() => Finestre.RicezioneDati.LB_NumByte.Text == Dati.Length.ToString(), 5000);
+                    Invoca(Finestre.RicezioneDati, "PB_Chiudi_Click");
+                    Assert.Equal(Dati, File.ReadAllText(Finestre.RicezioneDati.PathDelFileRAW.Replace('\\', '/')));
+                    Invoca(Finestre.RicezioneDati, "BT_Si_Click");
+                    Assert.Equal(2, DatiLavoro.NumPtRil);
+                    Assert.Equal("100", DatiLavoro.Libretto[0].Nome);
+                    Assert.InRange(DatiLavoro.Libretto[1].EST_LOC, 29.999, 30.001);
+                    Assert.InRange(DatiLavoro.Libretto[1].NORD_LOC, 39.999, 40.001);
+                    Assert.InRange(DatiLavoro.Libretto[1].QUOTA_ASS, 2.999, 3.001);
+                });
+            }
+        }
+
+        [Fact]
+        public void ConnettiEDisconnetti_DalMenu()
+        {
+            AvviaStazione("0 1030 2040 103 1.5");
+            SuThreadUI(() =>
+            {
+                FinestraLavoro();
+                Finestre.TestTrasmissione = new TestComunicazione();
+                Finestre.TestTrasmissione.Show();
+                Label Dist = Campo<Label>(Finestre.TestTrasmissione, "LB_Dato3");
+                Invoca(Finestre.FinWork, "MI_Strum_Connetti_Click");
+                Invoca(Finestre.TestTrasmissione, "BT_LanciaMisura_Click");
+                Attendi(() => Dist.Text != "0", 5000);
+                Assert.Equal("50.090", Dist.Text);
+
+                Invoca(Finestre.FinWork, "MI_Strum_Disconnetti_Click");
+                Assert.False(SettaggiGlobali.ConnessioneAttiva);
+                Dist.Text = "0";
+                Invoca(Finestre.TestTrasmissione, "BT_LanciaMisura_Click");
+                Attendi(() => Dist.Text != "0", 1000);
+                Assert.Equal("0", Dist.Text);
+            });
+        }
+
+        /// <summary>
+        /// The main window as Main builds it, its settings saved to a copy; modal windows are
+        /// answered by a timer (message boxes get Yes, other dialogs are closed) until the body ends.
+        /// </summary>
+        FinLavoro FinestraPrincipale()
+        {
+            SettaggiGlobali.CaricaImpostazioni();
+            DatiApplicazione.Titolo = "selviTra Mobile";
+            DatiApplicazione.SchermoAltezza = Screen.PrimaryScreen.Bounds.Height;
+            DatiApplicazione.SchermoLarghezza = Screen.PrimaryScreen.Bounds.Width;
+            File.Copy(SettaggiGlobali.FileIni, Path.Combine(Cartella, "welveVan.INI"));
+            SettaggiGlobali.FileIni = Path.Combine(Cartella, "welveVan.INI");
+            SettaggiGlobali.ConnessioneAutomatica = false;
+            FinLavoro Fin = new FinLavoro();
+            System.Windows.Forms.Timer Risponditore = new System.Windows.Forms.Timer { Interval = 100 };
+            Risponditore.Tick += (s, e) =>
+            {
+                if (Fin.IsDisposed) { Risponditore.Dispose(); return; }
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f != Fin && f.Modal && f.Visible)
+                    {
+                        if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes;
+                        else f.Close();
+                    }
+            };
+            Risponditore.Start();
+            Finestre.FinWork = Fin;
+            Fin.Show();
+            // The job and the raw files go to the test's folder.
+            File.Copy(welveVan.Libretto.Lavoro.FileLavoro(), Path.Combine(Cartella, SettaggiGlobali.Lavoro + ".PGC"));
+            SettaggiGlobali.DirLavori = Cartella + "/";
+            SettaggiGlobali.DirFileStrum = Path.Combine(Cartella, "RAW Strumento");
+            IterazioneStrumento.ParametriStrumento.Porta = LatoProgramma;
+            return Fin;
+        }
         /// <summary>
         /// The main window with only what the instrument windows use (its timers, an image list)
         /// and the screen size Main records, here the handheld's.
@@ -300,6 +392,14 @@ namespace welveVan.Tests
                     Finestre.RicezioneDati = null;
                     Finestre.FinAperturaATerra = null;
                     Finestre.FinTracciamento = null;
+                    FinLavoro Fin = Finestre.FinWork;
+                    if (Fin != null && Fin.TmrChiusura != null)
+                    {
+                        Fin.TmrChiusura.Enabled = false;
+                        Fin.Tmr_AutoSalvataggio.Enabled = false;
+                        Fin.SalvaPerUscita = true;
+                        Fin.Dispose();
+                    }
                     Finestre.FinWork = null;
                     Finito.Set();
                 }
