@@ -260,6 +260,10 @@ namespace welveVan.Tests
                 SuThreadUI(() =>
                 {
                     FinLavoro Fin = FinestraPrincipale();
+                    // The rows other tests used are blanked, as the program's reset leaves them.
+                    DatiLavoro.NumPtRil = 2;
+                    DatiLavoro.ResettaLibretto();
+                    DatiLavoro.NumPtRil = 0;
                     SettaggiGlobali.ECodeTracciato = SettaggiGlobali.ParamTracciato = "SOK12";
                     Invoca(Fin, "label26_Click");
                     PFCommConf.ImpostaPorta();
