@@ -21,7 +21,7 @@ namespace welveVan
         {
             InitializeComponent();
             // The layout is drawn on a 240x320 screen and scaled to the real one.
-            ScalaControlli(this.Controls);
+            Varie.Grafica.ScalaControlli(this.Controls);
             this.ClientSize = new Size(240 * DatiApplicazione.SchermoLarghezza / 240, 320 * DatiApplicazione.SchermoAltezza / 320);
         }
 
@@ -117,21 +117,6 @@ namespace welveVan
             this.ResumeLayout(false);
         }
         #endregion
-
-        /// <summary>
-        /// Every Location, Size and font of the 240x320 layout is scaled to the screen, children
-        /// included.
-        /// </summary>
-        private void ScalaControlli(Control.ControlCollection Controlli)
-        {
-            foreach (Control c in Controlli)
-            {
-                c.Location = new Point(c.Location.X * DatiApplicazione.SchermoLarghezza / 240, c.Location.Y * DatiApplicazione.SchermoAltezza / 320);
-                c.Size = new Size(c.Size.Width * DatiApplicazione.SchermoLarghezza / 240, c.Size.Height * DatiApplicazione.SchermoAltezza / 320);
-                c.Font = new Font(c.Font.Name, c.Font.Size * DatiApplicazione.SchermoAltezza / 320f, c.Font.Style);
-                ScalaControlli(c.Controls);
-            }
-        }
 
         private void infoprod_Load(object sender, EventArgs e)
         {

@@ -69,7 +69,7 @@ namespace welveVan.Utility
         /// Moves and sizes every control from the 240x320 layout to the real screen; fonts are
         /// scaled only where they are set, on the controls that hold no others.
         /// </summary>
-        private static void Scala(Control c)
+        internal static void Scala(Control c)
         {
             foreach (Control f in c.Controls)
             {
@@ -199,7 +199,7 @@ namespace welveVan.Utility
             this.TB_ANord.Size = new System.Drawing.Size(74, 21);
             this.TB_ANord.TabIndex = 0;
             this.TB_ANord.Text = "0";
-            this.TB_ANord.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_ANord.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // TB_AEst
             //
@@ -209,7 +209,7 @@ namespace welveVan.Utility
             this.TB_AEst.Size = new System.Drawing.Size(74, 21);
             this.TB_AEst.TabIndex = 1;
             this.TB_AEst.Text = "0";
-            this.TB_AEst.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AEst.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // label4
             //
@@ -227,7 +227,7 @@ namespace welveVan.Utility
             this.TB_BNord.Size = new System.Drawing.Size(74, 21);
             this.TB_BNord.TabIndex = 2;
             this.TB_BNord.Text = "0";
-            this.TB_BNord.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_BNord.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // TB_BEst
             //
@@ -237,7 +237,7 @@ namespace welveVan.Utility
             this.TB_BEst.Size = new System.Drawing.Size(74, 21);
             this.TB_BEst.TabIndex = 3;
             this.TB_BEst.Text = "0";
-            this.TB_BEst.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_BEst.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // label5
             //
@@ -255,7 +255,7 @@ namespace welveVan.Utility
             this.TB_CNord.Size = new System.Drawing.Size(74, 21);
             this.TB_CNord.TabIndex = 4;
             this.TB_CNord.Text = "0";
-            this.TB_CNord.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_CNord.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // TB_CEst
             //
@@ -265,7 +265,7 @@ namespace welveVan.Utility
             this.TB_CEst.Size = new System.Drawing.Size(74, 21);
             this.TB_CEst.TabIndex = 5;
             this.TB_CEst.Text = "0";
-            this.TB_CEst.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_CEst.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // label6
             //
@@ -283,7 +283,7 @@ namespace welveVan.Utility
             this.TB_AngAPB.Size = new System.Drawing.Size(74, 21);
             this.TB_AngAPB.TabIndex = 6;
             this.TB_AngAPB.Text = "0";
-            this.TB_AngAPB.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AngAPB.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // label7
             //
@@ -301,7 +301,7 @@ namespace welveVan.Utility
             this.TB_AngBPC.Size = new System.Drawing.Size(74, 21);
             this.TB_AngBPC.TabIndex = 7;
             this.TB_AngBPC.Text = "0";
-            this.TB_AngBPC.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AngBPC.LostFocus += new System.EventHandler(TB_LostFocus);
             //
             // label8
             //
@@ -387,7 +387,7 @@ namespace welveVan.Utility
         /// <summary>
         /// Shaded three-pixel frame on the right, bottom and left edges below the 22-unit header.
         /// </summary>
-        private void DisegnaContorno()
+        internal static void DisegnaContorno(Graphics g)
         {
             g.DrawLine(Grafica.Pen_Grigio1Cont, DatiApplicazione.SchermoLarghezza - 3, 22 * DatiApplicazione.SchermoAltezza / 320, DatiApplicazione.SchermoLarghezza - 3, DatiApplicazione.SchermoAltezza - 3);
             g.DrawLine(Grafica.Pen_Grigio3Cont, DatiApplicazione.SchermoLarghezza - 2, 22 * DatiApplicazione.SchermoAltezza / 320, DatiApplicazione.SchermoLarghezza - 2, DatiApplicazione.SchermoAltezza - 2);
@@ -402,7 +402,7 @@ namespace welveVan.Utility
 
         private void IntInversaSmelliusPothenot_Paint(object sender, PaintEventArgs e)
         {
-            DisegnaContorno();
+            DisegnaContorno(g);
             Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, false, 9, FinLavoro.Comando.Chiudi.ToString());
         }
 
@@ -428,13 +428,22 @@ namespace welveVan.Utility
         private void IntInversaSmelliusPothenot_Load(object sender, EventArgs e)
         {
             LB_NomeProblema.Text = NomeProblema;
-            if (!File.Exists(SettaggiGlobali.DirTMP + "intinv_smepot.tmp")) return;
-            StreamReader fil = new StreamReader(SettaggiGlobali.DirTMP + "intinv_smepot.tmp");
+            CaricaSezione(SettaggiGlobali.DirTMP + "intinv_smepot.tmp", NomeProblema, Chiavi, Campi);
+        }
+
+        /// <summary>
+        /// Fills Campi from the section "[P:Nome" of File: each "KEY=value" line goes to the box of
+        /// its key in Chiavi. Nothing is read when the file is missing.
+        /// </summary>
+        internal static void CaricaSezione(string File, string Nome, string[] Chiavi, TextBox[] Campi)
+        {
+            if (!System.IO.File.Exists(File)) return;
+            StreamReader fil = new StreamReader(File);
             string linea;
             bool Copia = false;
             while ((linea = fil.ReadLine()) != null)
             {
-                if (linea.StartsWith("[P:")) Copia = linea.StartsWith("[P:" + NomeProblema);
+                if (linea.StartsWith("[P:")) Copia = linea.StartsWith("[P:" + Nome);
                 else if (Copia && linea.IndexOf('=') > 0)
                 {
                     int k = Array.IndexOf(Chiavi, linea.Substring(0, linea.IndexOf('=')));
@@ -455,21 +464,28 @@ namespace welveVan.Utility
             TB_Risultati.Text = string.Format(Trd.Trad("Punto P:\r\nNord = {0:F3}\r\nEst = {1:F3}\r\n\r\nDistanza PA = {2:F3}\r\nDistanza PB = {3:F3}\r\nDistanza PC = {4:F3}£Point P:\r\nNorth = {0:F3}\r\nEast = {1:F3}\r\n\r\nDistance PA = {2:F3}\r\nDistance PB = {3:F3}\r\nDistance PC = {4:F3}"),
                                               NP, EP, Solutore.Distanza2D(EP, NP, EA, NA), Solutore.Distanza2D(EP, NP, EB, NB), Solutore.Distanza2D(EP, NP, EC, NC));
 
-            // The file is read whole, then rewritten with this problem's section replaced by the
-            // texts of the boxes; other sections are copied unchanged.
+            SalvaSezione(SettaggiGlobali.DirTMP + "intinv_smepot.tmp", NomeProblema, Chiavi, Campi);
+        }
+
+        /// <summary>
+        /// The file is read whole, then rewritten with the section "[P:Nome" replaced by the texts
+        /// of Campi under their keys; other sections are copied unchanged.
+        /// </summary>
+        internal static void SalvaSezione(string File, string Nome, string[] Chiavi, TextBox[] Campi)
+        {
             ArrayList Righe = new ArrayList();
-            StreamReader fil = new StreamReader(SettaggiGlobali.DirTMP + "intinv_smepot.tmp");
+            StreamReader fil = new StreamReader(File);
             string linea;
             while ((linea = fil.ReadLine()) != null) Righe.Add(linea);
             fil.Close();
-            StreamWriter sw = new StreamWriter(SettaggiGlobali.DirTMP + "intinv_smepot.tmp");
+            StreamWriter sw = new StreamWriter(File);
             bool Copia = true;
             foreach (string r in Righe)
             {
                 if (r.StartsWith("[P:"))
                 {
-                    Copia = !r.StartsWith("[P:" + NomeProblema);
-                    sw.WriteLine(Copia ? r : "[P:" + NomeProblema + "]");
+                    Copia = !r.StartsWith("[P:" + Nome);
+                    sw.WriteLine(Copia ? r : "[P:" + Nome + "]");
                     if (!Copia) for (int k = 0; k < Chiavi.Length; k++) sw.WriteLine(Chiavi[k] + "=" + Campi[k].Text);
                 }
                 else if (Copia) sw.WriteLine(r);
@@ -480,7 +496,7 @@ namespace welveVan.Utility
         /// <summary>
         /// Only warns when the text is not a number; the value is left as typed.
         /// </summary>
-        private void TB_LostFocus(object sender, EventArgs e)
+        internal static void TB_LostFocus(object sender, EventArgs e)
         {
             try
             {

@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 
 using welveVan.Topografia;
@@ -60,7 +58,7 @@ namespace welveVan.Utility
         {
             InitializeComponent();
             Campi = new TextBox[] { TB_ANord, TB_AEst, TB_BNord, TB_BEst, TB_CNord, TB_CEst, TB_AngAP1B, TB_AngBP1P2, TB_AngP1P2B, TB_AngBP2C };
-            Scala(this);
+            IntInversaSmelliusPothenot.Scala(this);
             g = this.CreateGraphics();
         }
 
@@ -68,21 +66,6 @@ namespace welveVan.Utility
         {
             g.Dispose();
             base.Dispose(disposing);
-        }
-
-        /// <summary>
-        /// Moves and sizes every control from the 240x320 layout to the real screen; fonts are
-        /// scaled only where they are set, on the controls that hold no others.
-        /// </summary>
-        private static void Scala(Control c)
-        {
-            foreach (Control f in c.Controls)
-            {
-                f.Location = new Point(f.Left * DatiApplicazione.SchermoLarghezza / 240, f.Top * DatiApplicazione.SchermoAltezza / 320);
-                f.Size = new Size(f.Width * DatiApplicazione.SchermoLarghezza / 240, f.Height * DatiApplicazione.SchermoAltezza / 320);
-                if (f.Controls.Count == 0 || f is TabControl) f.Font = new Font(f.Font.Name, f.Font.Size * DatiApplicazione.SchermoAltezza / 320, f.Font.Style);
-                Scala(f);
-            }
         }
 
         private void InitializeComponent()
@@ -212,7 +195,7 @@ namespace welveVan.Utility
             this.TB_ANord.Size = new System.Drawing.Size(74, 21);
             this.TB_ANord.TabIndex = 0;
             this.TB_ANord.Text = "0";
-            this.TB_ANord.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_ANord.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // TB_AEst
             //
@@ -222,7 +205,7 @@ namespace welveVan.Utility
             this.TB_AEst.Size = new System.Drawing.Size(74, 21);
             this.TB_AEst.TabIndex = 1;
             this.TB_AEst.Text = "0";
-            this.TB_AEst.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AEst.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label4
             //
@@ -240,7 +223,7 @@ namespace welveVan.Utility
             this.TB_BNord.Size = new System.Drawing.Size(74, 21);
             this.TB_BNord.TabIndex = 2;
             this.TB_BNord.Text = "0";
-            this.TB_BNord.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_BNord.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // TB_BEst
             //
@@ -250,7 +233,7 @@ namespace welveVan.Utility
             this.TB_BEst.Size = new System.Drawing.Size(74, 21);
             this.TB_BEst.TabIndex = 3;
             this.TB_BEst.Text = "0";
-            this.TB_BEst.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_BEst.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label5
             //
@@ -268,7 +251,7 @@ namespace welveVan.Utility
             this.TB_CNord.Size = new System.Drawing.Size(74, 21);
             this.TB_CNord.TabIndex = 4;
             this.TB_CNord.Text = "0";
-            this.TB_CNord.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_CNord.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // TB_CEst
             //
@@ -278,7 +261,7 @@ namespace welveVan.Utility
             this.TB_CEst.Size = new System.Drawing.Size(74, 21);
             this.TB_CEst.TabIndex = 5;
             this.TB_CEst.Text = "0";
-            this.TB_CEst.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_CEst.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label6
             //
@@ -296,7 +279,7 @@ namespace welveVan.Utility
             this.TB_AngAP1B.Size = new System.Drawing.Size(74, 21);
             this.TB_AngAP1B.TabIndex = 6;
             this.TB_AngAP1B.Text = "0";
-            this.TB_AngAP1B.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AngAP1B.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label7
             //
@@ -314,7 +297,7 @@ namespace welveVan.Utility
             this.TB_AngBP1P2.Size = new System.Drawing.Size(74, 21);
             this.TB_AngBP1P2.TabIndex = 7;
             this.TB_AngBP1P2.Text = "0";
-            this.TB_AngBP1P2.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AngBP1P2.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label9
             //
@@ -332,7 +315,7 @@ namespace welveVan.Utility
             this.TB_AngP1P2B.Size = new System.Drawing.Size(74, 21);
             this.TB_AngP1P2B.TabIndex = 8;
             this.TB_AngP1P2B.Text = "0";
-            this.TB_AngP1P2B.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AngP1P2B.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label10
             //
@@ -350,7 +333,7 @@ namespace welveVan.Utility
             this.TB_AngBP2C.Size = new System.Drawing.Size(74, 21);
             this.TB_AngBP2C.TabIndex = 9;
             this.TB_AngBP2C.Text = "0";
-            this.TB_AngBP2C.LostFocus += new System.EventHandler(this.TB_LostFocus);
+            this.TB_AngBP2C.LostFocus += new System.EventHandler(IntInversaSmelliusPothenot.TB_LostFocus);
             //
             // label8
             //
@@ -433,25 +416,9 @@ namespace welveVan.Utility
             this.ResumeLayout(false);
         }
 
-        /// <summary>
-        /// Shaded three-pixel frame on the right, bottom and left edges below the 22-unit header.
-        /// </summary>
-        private void DisegnaContorno()
-        {
-            g.DrawLine(Grafica.Pen_Grigio1Cont, DatiApplicazione.SchermoLarghezza - 3, 22 * DatiApplicazione.SchermoAltezza / 320, DatiApplicazione.SchermoLarghezza - 3, DatiApplicazione.SchermoAltezza - 3);
-            g.DrawLine(Grafica.Pen_Grigio3Cont, DatiApplicazione.SchermoLarghezza - 2, 22 * DatiApplicazione.SchermoAltezza / 320, DatiApplicazione.SchermoLarghezza - 2, DatiApplicazione.SchermoAltezza - 2);
-            g.DrawLine(Grafica.Pen_Grigio2Cont, DatiApplicazione.SchermoLarghezza - 1, 22 * DatiApplicazione.SchermoAltezza / 320, DatiApplicazione.SchermoLarghezza - 1, DatiApplicazione.SchermoAltezza - 1);
-            g.DrawLine(Grafica.Pen_Grigio1Cont, 2, DatiApplicazione.SchermoAltezza - 3, DatiApplicazione.SchermoLarghezza - 3, DatiApplicazione.SchermoAltezza - 3);
-            g.DrawLine(Grafica.Pen_Grigio3Cont, 1, DatiApplicazione.SchermoAltezza - 2, DatiApplicazione.SchermoLarghezza - 2, DatiApplicazione.SchermoAltezza - 2);
-            g.DrawLine(Grafica.Pen_Grigio2Cont, 0, DatiApplicazione.SchermoAltezza - 1, DatiApplicazione.SchermoLarghezza - 1, DatiApplicazione.SchermoAltezza - 1);
-            g.DrawLine(Grafica.Pen_Grigio1Cont, 0, 22 * DatiApplicazione.SchermoAltezza / 320, 0, DatiApplicazione.SchermoAltezza - 2);
-            g.DrawLine(Grafica.Pen_Bianco, 1, 22 * DatiApplicazione.SchermoAltezza / 320, 1, DatiApplicazione.SchermoAltezza - 2);
-            g.DrawLine(Grafica.Pen_Grigio1Cont, 2, 22 * DatiApplicazione.SchermoAltezza / 320, 2, DatiApplicazione.SchermoAltezza - 3);
-        }
-
         private void IntSmelliusAmpli_Paint(object sender, PaintEventArgs e)
         {
-            DisegnaContorno();
+            IntInversaSmelliusPothenot.DisegnaContorno(g);
             Varie.Grafica.DisegnaPulsante(g, BT_Chiudi, false, 9, FinLavoro.Comando.Chiudi.ToString());
         }
 
@@ -477,20 +444,7 @@ namespace welveVan.Utility
         private void IntSmelliusAmpli_Load(object sender, EventArgs e)
         {
             LB_NomeProblema.Text = NomeProblema;
-            if (!File.Exists(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp")) return;
-            StreamReader fil = new StreamReader(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp");
-            string linea;
-            bool Copia = false;
-            while ((linea = fil.ReadLine()) != null)
-            {
-                if (linea.StartsWith("[P:")) Copia = linea.StartsWith("[P:" + NomeProblema);
-                else if (Copia && linea.IndexOf('=') > 0)
-                {
-                    int k = Array.IndexOf(Chiavi, linea.Substring(0, linea.IndexOf('=')));
-                    if (k >= 0) Campi[k].Text = linea.Substring(linea.IndexOf('=') + 1);
-                }
-            }
-            fil.Close();
+            IntInversaSmelliusPothenot.CaricaSezione(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp", NomeProblema, Chiavi, Campi);
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -504,41 +458,7 @@ namespace welveVan.Utility
             TB_Risultati.Text = string.Format(Trd.Trad("Punto P1:\r\nNord = {0:F3}\r\nEst = {1:F3}\r\n\r\nPunto P2:\r\nNord = {2:F3}\r\nEst = {3:F3}\r\n\r\nDistanza P1P2 = {4:F3}£Point P1:\r\nNorth = {0:F3}\r\nEast = {1:F3}\r\n\r\nPoint P2:\r\nNorth = {2:F3}\r\nEast = {3:F3}\r\n\r\nDistance P1P2 = {4:F3}"),
                                               NP1, EP1, NP2, EP2, Solutore.Distanza2D(EP1, NP1, EP2, NP2));
 
-            // The file is read whole, then rewritten with this problem's section replaced by the
-            // texts of the boxes; other sections are copied unchanged.
-            ArrayList Righe = new ArrayList();
-            StreamReader fil = new StreamReader(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp");
-            string linea;
-            while ((linea = fil.ReadLine()) != null) Righe.Add(linea);
-            fil.Close();
-            StreamWriter sw = new StreamWriter(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp");
-            bool Copia = true;
-            foreach (string r in Righe)
-            {
-                if (r.StartsWith("[P:"))
-                {
-                    Copia = !r.StartsWith("[P:" + NomeProblema);
-                    sw.WriteLine(Copia ? r : "[P:" + NomeProblema + "]");
-                    if (!Copia) for (int k = 0; k < Chiavi.Length; k++) sw.WriteLine(Chiavi[k] + "=" + Campi[k].Text);
-                }
-                else if (Copia) sw.WriteLine(r);
-            }
-            sw.Close();
-        }
-
-        /// <summary>
-        /// Only warns when the text is not a number; the value is left as typed.
-        /// </summary>
-        private void TB_LostFocus(object sender, EventArgs e)
-        {
-            try
-            {
-                Convert.ToDouble(((TextBox)sender).Text);
-            }
-            catch
-            {
-                MessageBox.Show(Trd.Trad("Il valore non è corretto; verificarlo e riprovare£The value is incorrect, check it and try again"));
-            }
+            IntInversaSmelliusPothenot.SalvaSezione(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp", NomeProblema, Chiavi, Campi);
         }
     }
 }

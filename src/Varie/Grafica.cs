@@ -53,6 +53,21 @@ namespace welveVan.Varie
         { }
 
         /// <summary>
+        /// Every Location, Size and font of the 240x320 layout is scaled to the screen, children
+        /// included. Used by the forms laid out for 240x320.
+        /// </summary>
+        public static void ScalaControlli(Control.ControlCollection Controlli)
+        {
+            foreach (Control c in Controlli)
+            {
+                c.Location = new Point(c.Location.X * DatiApplicazione.SchermoLarghezza / 240, c.Location.Y * DatiApplicazione.SchermoAltezza / 320);
+                c.Size = new Size(c.Size.Width * DatiApplicazione.SchermoLarghezza / 240, c.Size.Height * DatiApplicazione.SchermoAltezza / 320);
+                c.Font = new Font(c.Font.Name, c.Font.Size * DatiApplicazione.SchermoAltezza / 320f, c.Font.Style);
+                ScalaControlli(c.Controls);
+            }
+        }
+
+        /// <summary>
         /// Icon source and target sizes are scaled from a 240×320 reference screen. The magenta key
         /// colour is drawn as transparent.
         /// </summary>
