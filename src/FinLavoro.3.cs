@@ -295,6 +295,7 @@ namespace welveVan
                     {
                         // Full screen is stopped before the save attempts and the exit.
                         Win32.StopFullScreen(Finestre.FinWork);
+                        SettaggiGlobali.SalvaImpostazioni();
                         SalvaPerUscita = true;
                         int Tentativi = 0;
                         // The save is retried only while SalvaDatiLavoro returns 1. Any other

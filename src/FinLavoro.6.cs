@@ -155,12 +155,18 @@ namespace welveVan
                 SettaggiGlobali.DinPanY = e.Y;
             }
         }
+        // A new press: its KeyUp is acted on, only a repeated KeyUp of the same press is skipped.
+        private void FinLavoro_KeyDown(object sender, KeyEventArgs e)
+        {
+            SaltaCaso = false;
+        }
+
         // ************************************************************************************
         // FinLavoro_KeyUp: Tasti per effettuare zoom manuali // *******************************
         private void FinLavoro_KeyUp(object sender, KeyEventArgs e) // ******************************
         {
-            // After each handled key SaltaCaso is set, so the following KeyUp is ignored and only
-            // clears the flag. Only alternate events are acted on.
+            // After each handled key SaltaCaso is set, so a further KeyUp before the next KeyDown
+            // is ignored and only clears the flag.
             if (SaltaCaso == true) // Dicono che il tasto up viene premuto due volte
             {
                 SaltaCaso = false;

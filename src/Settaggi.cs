@@ -756,6 +756,8 @@ namespace welveVan
             // Same value is set again in Settaggi_GotFocus, so the flag is restored whenever the
             // form regains focus.
             Finestre.Attiva = 8;
+            // The memory-card scan that shows Pnl_SD runs while the window is open.
+            timer1.Enabled = true;
 		}
 
 

@@ -334,8 +334,8 @@ namespace welveVan.Libretto
         /// <summary>
         /// Order matters here. Selecting the brand fires Lb_Marche_SelectedIndexChanged, which
         /// refills Lb_Strumenti. Only after that can the saved model index be checked against the
-        /// new item count. An index that is out of range falls back to 0 and is written back to the
-        /// settings.
+        /// new item count. An index that is out of range falls back to 0 (no selection on a brand
+        /// with no model) and is written back to the settings.
         /// </summary>
         private void PFGInputStrumento_Load(object sender, EventArgs e)
         {
@@ -352,7 +352,7 @@ namespace welveVan.Libretto
 
             if (SettaggiGlobali.StrumImpostato >= Lb_Strumenti.Items.Count || SettaggiGlobali.StrumImpostato < 0)
             {
-                Lb_Strumenti.SelectedIndex = 0;
+                Lb_Strumenti.SelectedIndex = Lb_Strumenti.Items.Count > 0 ? 0 : -1;
                 SettaggiGlobali.StrumImpostato = 0;
             }
             else

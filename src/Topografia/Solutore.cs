@@ -280,7 +280,8 @@ namespace welveVan.Topografia
                 StreamWriter sw = new StreamWriter(Dir + "scr4dia.tmp");
                 foreach (string k in Nomi)
                 {
-                    int p = Noti[k];
+                    int p;
+                    if (!Noti.TryGetValue(k, out p)) continue;
                     foreach (int r in Rib[k])
                     {
                         if (r == p || L[r].DistInclinata == 0) continue;

@@ -226,5 +226,38 @@ namespace welveVan.Tests
                 Assert.InRange(E[5], -10 - 1e-6, -10 + 1e-6); Assert.InRange(N[5], 10 - 1e-6, 10 + 1e-6);
             }
         }
+
+        /// <summary>
+        /// REGISTRA.INI as it ships: NIKON lists its models; BOIF lists none, and choosing it
+        /// (model index -1 saved) still lets the choice open again.
+        /// </summary>
+        [Fact]
+        public void InstrumentChoice_ListsTheModels_AndOpensAgainAfterABrandWithNone()
+        {
+            // The choice takes REGISTRA.INI's path once, from DirDrv as the start sets it.
+            SettaggiGlobali.DirDrv = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drv") + Path.DirectorySeparatorChar;
+            typeof(PFGInputStrumento).GetField("Path", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, SettaggiGlobali.DirDrv + "REGISTRA.INI");
+            SettaggiGlobali.FileIni = Dir + "welveVan.INI";
+            File.WriteAllText(SettaggiGlobali.FileIni, "");
+            SettaggiGlobali.ConnessioneAutomatica = SettaggiGlobali.ConnessioneAttiva = false;
+            SettaggiGlobali.MarcaImpostata = 8;
+            SettaggiGlobali.StrumImpostato = 0;
+            using (PFGInputStrumento f = new PFGInputStrumento())
+            {
+                f.Show();
+                Assert.Equal(new[] { "Serie DTM 700", "Serie DTM 800", "Serie DTM 801" }, ((ListBox)Campo(f, "Lb_Strumenti")).Items.Cast<string>());
+                ((ListBox)Campo(f, "Lb_Marche")).SelectedIndex = 0;
+                Esegui(f, "pictureBox1_Click");
+                Esegui(f, "button5_Click");
+            }
+            Assert.Equal(-1, SettaggiGlobali.StrumImpostato);
+            using (PFGInputStrumento f = new PFGInputStrumento())
+            {
+                f.Show();
+                Assert.Empty(((ListBox)Campo(f, "Lb_Strumenti")).Items);
+                // Load went through: the model index is set back in range.
+                Assert.Equal(0, SettaggiGlobali.StrumImpostato);
+            }
+        }
     }
 }

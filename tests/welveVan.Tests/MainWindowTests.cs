@@ -116,6 +116,22 @@ namespace welveVan.Tests
             Assert.Equal(Prima + 1, Risposte.Risposte.Count);
         }
 
+        [Fact]
+        public void ToolbarExitYes_SavesTheSettings()
+        {
+            // The job is saved on the way out: it goes to the test's folder.
+            File.Copy(welveVan.Libretto.Lavoro.FileLavoro(), Cartella + SettaggiGlobali.Lavoro + ".PGC");
+            SettaggiGlobali.DirLavori = Cartella;
+            SettaggiGlobali.GrpParametri = "75";
+            Rectangle Icona = Campo<Rectangle>(Fin, "RecAltre_Uscita");
+
+            Tocca(new Point(Icona.X + Icona.Width / 2, Icona.Y + Icona.Height / 2));
+            // Takes the quit message Application.Exit posts, so it ends no later dialog's loop.
+            Application.DoEvents();
+
+            Assert.Equal("75", new Varie.FileIni(SettaggiGlobali.FileIni, 200).LeggiStringa("GRAPHICS", "Paramet", ""));
+        }
+
         /// <summary>
         /// Answers modal windows while a handler waits on them: a message box gets the given
         /// result, any other dialog is closed. Mono's message box is a Form in OpenForms, so a

@@ -81,6 +81,20 @@ namespace welveVan.Tests
             Assert.Equal(string.Format("100-200|{0:F3}|{0:F3}", 0.0), File.ReadAllText(SettaggiGlobali.DirTMP + "scr5dia.tmp").Trim());
         }
 
+        [Fact]
+        public void Elaborazione_LetturaSoloAngoli_NonFermaIlCalcolo()
+        {
+            // 103 is read with angles only, so it has no coordinates of its own; 101 is read twice.
+            Riga("1", "100", 0, 0, 0, 1.5, 0);
+            Riga("2", "101", 0, 100, 10, 0, 1.5);
+            Riga("2", "103", 200, 100, 0, 0, 1.5);
+            Riga("2", "102", 100, 100, 20, 0, 1.5);
+            Riga("2", "101", 0, 100, 10.01, 0, 1.5);
+            Solutore.fai_locali();
+            Vicino(1020, DatiLavoro.Libretto[3].EST_LOC); Vicino(2000, DatiLavoro.Libretto[3].NORD_LOC);
+            Assert.Equal(string.Format("101|100-100|{0:F3}|{1:F3}", 0.01, 0.0), File.ReadAllText(SettaggiGlobali.DirTMP + "scr4dia.tmp").Trim());
+        }
+
         [Theory]
         [InlineData(true, 100.6)]
         [InlineData(false, 101.6)]
