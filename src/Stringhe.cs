@@ -88,8 +88,9 @@ namespace welveVan
             }
             i = 1;
             j = AT(s, SearchStr);
-            // At most Count matches are replaced; Count 0 leaves InStr unchanged.
-            while (j >= 0 & i <= Count)
+            // At most Count matches are replaced; Count 0 or an empty SearchStr leaves InStr
+            // unchanged.
+            while (j >= 0 & k > 0 & i <= Count)
             {
                 InStr = STUFF(InStr, j, k, ReplaceStr);
                 // Masking the match with underscores of the replacement's length keeps s aligned

@@ -1920,8 +1920,7 @@ namespace welveVan.Topografia
                         string Cod = Linea.Substring(0, 2);
                         string Valore = Linea.Substring(Len_Cod, Len_Par - Len_Cod);
                         string Nome = Linea.Substring(Len_Cod + 1, Len_Par - Len_Cod - 1);
-                        if (Cod == CodNum) NomePr = ContC(Nome, false, DatiLavoro.NumPtRil);
-                        if (Cod == CodSt) NomePr = ContC(Nome, true, DatiLavoro.NumPtRil);
+                        if (Cod == CodNum | Cod == CodSt) NomePr = Nome;
                         // Heights are scaled by DecMis: with 3 decimals, "+00001550" gives 1.55.
                         if (Cod == CodHS) alts = Stringhe.fval(Valore) / System.Math.Pow(10, DecMis);
                         if (Cod == CodHP) altp = Stringhe.fval(Valore) / System.Math.Pow(10, DecMis);
@@ -1952,6 +1951,7 @@ namespace welveVan.Topografia
                     // With the default codes, station and observation are both "11". The line is
                     // then taken as a station when all three measurements are zero.
                     if (CodNum == CodSt) wop = d1 == 0 & d2 == 0 & d3 == 0 ? 1 : 2;
+                    NomePr = ContC(NomePr, wop == 1, DatiLavoro.NumPtRil);
                     if (wop == 1)
                     {
                         // ss keeps the current station name, which fills the Stazione field of the

@@ -361,5 +361,32 @@ namespace welveVan.Tests
             Importa(new TracciatiTopcon7(), "ParSet", "TOP7", new[] { "CarSep", "#44" },
                 "S,100,STAZIONE,1.55", "P,1,SPIGOLO,1.30,123.4567,99.1234,25.345");
         }
+
+        /// <summary>
+        /// A GSI-16 file with the format's own (empty) settings: station 1 and shots 1, 2, 3, one
+        /// "11" code for both. By hand, from the station at 0/0/0 (height 1.55, targets 1.30):
+        /// 1 at 100 gon, level, 20 m: E 20, Q 0.25; 2 at 0 gon, zenith 90, 10 m: N 10·sin 81° =
+        /// 9.877, Q 1.55 + 10·cos 81° − 1.3 = 1.814; 3 at 200 gon, level, 5 m: N −5, Q 0.25.
+        /// </summary>
+        [Fact]
+        public void InstrumentFile_LeicaGsi_ShotsKeepTheirNamesAndCompute()
+        {
+            Func<string, long, string> W = (Cod, Valore) => Cod + "+" + Valore.ToString("D16") + " ";
+            File.WriteAllLines(SettaggiGlobali.DirTMP + "raw.gsi", new[] {
+                "*" + W("110001", 1) + W("88..10", 1550),
+                "*" + W("110002", 1) + W("21.324", 10000000) + W("22.324", 10000000) + W("31..00", 20000) + W("87..10", 1300),
+                "*" + W("110003", 2) + W("21.324", 0) + W("22.324", 9000000) + W("31..00", 10000) + W("87..10", 1300),
+                "*" + W("110004", 3) + W("21.324", 20000000) + W("22.324", 10000000) + W("31..00", 5000) + W("87..10", 1300) });
+            SettaggiGlobali.ECodeTracciato = SettaggiGlobali.ParamTracciato = "WLD9";
+            using (new Risposte()) TracciatiImportazione1.CaricaFile(SettaggiGlobali.DirTMP + "raw.gsi");
+            Assert.Equal("1|100;2|1;2|2;2|3", Righe());
+
+            SettaggiGlobali.Est1 = SettaggiGlobali.Nord1 = SettaggiGlobali.Quota1 = SettaggiGlobali.Rot1 = 0;
+            typeof(FinLavoro).GetMethod("TrasportaDatiInput", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Finestre.FinWork, null);
+            Solutore.fai_locali();
+            DatiLavoro.DatiPunto[] L = DatiLavoro.Libretto;
+            Assert.Equal(new[] { 20, 0, 0.25, 0, 9.877, 1.814, 0, -5, 0.25 },
+                Enumerable.Range(1, 3).SelectMany(i => new[] { L[i].EST_LOC, L[i].NORD_LOC, L[i].QUOTA_ASS }).Select(v => Math.Round(v, 3)));
+        }
     }
 }
