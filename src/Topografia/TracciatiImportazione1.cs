@@ -833,7 +833,7 @@ namespace welveVan.Topografia
                             if (i == line.Length - 1) finito = true;
                             if (line[i] == HHH)
                             {
-                                if (i > 0) line = line.Remove(0, i + 1);
+                                line = line.Remove(0, i + 1);
                                 // Station record: field 1 is the name, field 2 from its second
                                 // character is the note, and field 3 from its second character is
                                 // the height in thousandths.
@@ -849,7 +849,7 @@ namespace welveVan.Topografia
                             else
                                 if (line[i].ToString() == TTT)
                                     {
-                                        if (i > 0) line = line.Remove(0, i + 1);
+                                        line = line.Remove(0, i + 1);
                                         yyy = Stringhe.TokenF(line, "_", 1);
                                         // A first field starting with "STAZ" names the point as a
                                         // station; otherwise field 2 is the point number.
@@ -948,7 +948,7 @@ namespace welveVan.Topografia
                             if (i == line.Length - 1) finito = true;
                             if (line[i] == HHH)
                             {
-                                if (i > 0) line = line.Remove(0, i + 1);
+                                line = line.Remove(0, i + 1);
                                 DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nome = ContC(Stringhe.TokenF(line, "_", 1), true, DatiLavoro.NumPtRil);
                                 DatiLavoro.Libretto[DatiLavoro.NumPtRil].HStazione = Stringhe.fval(Stringhe.SubStringa(Stringhe.TokenF(line, "_", 3), 1, 10)) / 1000;
                                 DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = Stringhe.SubStringa(Stringhe.TokenF(line, "_", 2), 1, 100).Trim();
@@ -962,7 +962,7 @@ namespace welveVan.Topografia
                                 {
                                 if (System.Convert.ToString(line[i]) + System.Convert.ToString(line[i + 1]) == TTT)
                                 {
-                                    if (i > 0) line = line.Remove(0, i + 2);
+                                    line = line.Remove(0, i + 2);
                                     yyy = Stringhe.SubStringa(Stringhe.TokenF(line, "_", 5), 1, 100).Trim();
                                     if (Stringhe.SubStringa(yyy, 0, 5) == "STAZ")
                                         xxx = ContC(yyy, true, DatiLavoro.NumPtRil);
@@ -1236,7 +1236,7 @@ namespace welveVan.Topografia
                   | Stringhe.SubStringa(LineaLetta, 0, 2).ToUpper() == "BS")
                 {
                     App = Stringhe.TokenF(LineaLetta, " ", 2);
-                    NomePr = Stringhe.TokenF(App, " ", 3);
+                    NomePr = Stringhe.TokenF(App, ",", 3);
                     NomeSt = ContC(Stringhe.TokenF(App, ",", 1), false, DatiLavoro.NumPtRil);
                     HPrisma = Stringhe.fval(Stringhe.TokenF(App, ",", 2));
                     // Each observation line must be followed by a measurement line, whose second
@@ -2747,7 +2747,7 @@ namespace welveVan.Topografia
                 DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = Tip2Not(app);
             }
 
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < ad.Length; i++)
             {
                 ad[i] = "";
             }
@@ -3134,9 +3134,10 @@ namespace welveVan.Topografia
                 if (linea.Trim() == "") continue;
                 App20 = linea.Substring(tipI, tipL).Trim().ToUpper();
                 codSt = linea.Substring(cStI, cStL).Trim();
-                // A line whose CStazI/CStazL field equals CdStaz is a station line. Its station
-                // column gives the name, or its point column when the station column is empty.
-                if (codSt == sing.Trim())
+                // A line whose CStazI/CStazL field equals CdStaz, when CdStaz is set, is a station
+                // line. Its station column gives the name, or its point column when the station
+                // column is empty.
+                if (sing.Trim() != "" & codSt == sing.Trim())
                 {
                     st1 = linea.Substring(stI, stL).Trim();
                     if (st1.Trim() != "") st1 = ContC(linea.Substring(stI, stL).Trim(), true, DatiLavoro.NumPtRil); else st1 = ContC(linea.Substring(prI, prL).Trim(), false, DatiLavoro.NumPtRil);

@@ -388,5 +388,30 @@ namespace welveVan.Tests
             Assert.Equal(new[] { 20, 0, 0.25, 0, 9.877, 1.814, 0, -5, 0.25 },
                 Enumerable.Range(1, 3).SelectMany(i => new[] { L[i].EST_LOC, L[i].NORD_LOC, L[i].QUOTA_ASS }).Select(v => Math.Round(v, 3)));
         }
+
+        /// <summary>
+        /// Every format of the shipped STRUM.INF names an example beside the program, the file the
+        /// picker's "Example" button opens (DirDrv + GROUP + "\" + TRAC); read with the shipped
+        /// STRUM.INI, each gives station 100 and shots 1 and 2.
+        /// </summary>
+        [Fact]
+        public void InstrumentFile_EveryFormat_ItsExampleImportsAStationAndTwoShots()
+        {
+            SettaggiGlobali.DirProgramma = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+            string Drv = SettaggiGlobali.DirProgramma + "Drv/";
+            FileIni Inf = new FileIni(Drv + "STRUM.INF", 3000);
+            List<string> Attesi = new List<string>(), Letti = new List<string>();
+            for (int s = 1; Inf.LeggiStringa("S" + s, "NOME", "") != ""; s++)
+            {
+                SettaggiGlobali.ECodeTracciato = Inf.LeggiStringa("S" + s, "ECODE", "");
+                SettaggiGlobali.ParamTracciato = Inf.LeggiStringa("S" + s, "PARAM", "");
+                Svuota();
+                using (new Risposte()) TracciatiImportazione1.CaricaFile(Drv + Inf.LeggiStringa("S" + s, "GROUP", "") + "\\" + Inf.LeggiStringa("S" + s, "TRAC", ""));
+                Attesi.Add(SettaggiGlobali.ECodeTracciato + " 1|100;2|1;2|2");
+                Letti.Add(SettaggiGlobali.ECodeTracciato + " " + Righe());
+            }
+            Assert.Equal(33, Letti.Count);
+            Assert.Equal(Attesi, Letti);
+        }
     }
 }
