@@ -99,7 +99,7 @@ namespace welveVan
 			//distanza
 			Dist=Topografia.Solutore.Distanza2D(DatiLavoro.Libretto[PosTraPuntiDelloStesso].EST_LOC,DatiLavoro.Libretto[PosTraPuntiDelloStesso].NORD_LOC,DatiPuntoTopografico.Est,DatiPuntoTopografico.Nord);
 			//hsimmetria
-			hsim=DatiLavoro.Libretto[PosTraPuntiDelloStesso].QUOTA_ASS+Convert.ToDouble(DatiPuntoTopografico.HStazione)-Convert.ToDouble(DatiPuntoTopografico.QuotaPunto)-Convert.ToDouble(DatiPuntoTopografico.HPrisma);
+			hsim=Convert.ToDouble(DatiPuntoTopografico.QuotaPunto)+Convert.ToDouble(DatiPuntoTopografico.HPrisma)-DatiLavoro.Libretto[PosTraPuntiDelloStesso].QUOTA_ASS-Convert.ToDouble(DatiPuntoTopografico.HStazione);
 
 			//angolo zenitale
 			ang_zenitale = Varie.Matematica.calcolaZenith(Dist, hsim);

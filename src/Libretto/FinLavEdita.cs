@@ -745,8 +745,9 @@ namespace welveVan.Libretto
             dr[9] = 0d;
             dr[10] = 0d;
             dr[11] = "";
+            object[] Vuota = dr.ItemArray;
             // The row is always added at the end first. For an insert, the rows are then shifted
-            // down through the grid so the blank row lands at Pos.
+            // down through the grid and the blank values written at Pos.
             dtLibretto.Rows.Add(dr);
 
             DisabilitaSpostamentoCella = true;
@@ -759,6 +760,7 @@ namespace welveVan.Libretto
                 {
                     for (i = 0; i <= dtLibretto.Columns.Count - 1; i++) dataGrid1[j + 1, i] = dataGrid1[j, i];
                 }
+                for (i = 0; i <= dtLibretto.Columns.Count - 1; i++) dataGrid1[Pos, i] = Vuota[i];
 
                 // Assigning CurrentCell fires CurrentCellChanged, which the flag set above
                 // absorbs. The caret goes to the Name column.
@@ -1190,7 +1192,7 @@ namespace welveVan.Libretto
                     // Both lists are emptied together to keep their indexes in step.
                     TmpContorni.Clear();
                 }
-                Modificato = true;
+                ModificatoContorno = true;
             }
 
         }

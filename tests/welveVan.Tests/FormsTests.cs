@@ -115,8 +115,9 @@ namespace welveVan.Tests
 
         /// <summary>
         /// Station 100 at (0,0), height 100, oriented on 101 due East read at 100 gon. The new
-        /// point 102 typed at (0,10) with the same height and instrument/prism heights is a
-        /// level sight due North: reading 0 gon, slope distance 10.
+        /// point 102 typed at (0,10), 1 m below, with the same instrument/prism heights is a
+        /// falling sight due North: reading 0 gon, zenith 100 + atan(1/10) = 106.3451 gon,
+        /// slope distance √101.
         /// </summary>
         [Fact]
         public void PointByCoordinates_AddsTheReadingBackComputedFromTheStation()
@@ -137,7 +138,7 @@ namespace welveVan.Tests
 
                 ((TextBox)Campo(Fin, "TB_PtTopEst")).Text = "0";
                 ((TextBox)Campo(Fin, "TB_PtTopNord")).Text = "10";
-                ((TextBox)Campo(Fin, "TB_PtTopQuota")).Text = "100";
+                ((TextBox)Campo(Fin, "TB_PtTopQuota")).Text = "99";
                 Esegui(Fin, "button2_Click");
 
                 Assert.Equal(3, DatiLavoro.NumPtRil);
@@ -145,7 +146,8 @@ namespace welveVan.Tests
                 Assert.Equal("2", R.Tipo);
                 Assert.Equal("102", R.Nome);
                 Assert.InRange(R.Dato1, -1e-6, 1e-6);
-                Assert.InRange(R.Dato3, 10 - 1e-6, 10 + 1e-6);
+                Assert.InRange(R.Dato2, 106.3451 - 1e-4, 106.3451 + 1e-4);
+                Assert.InRange(R.Dato3, Math.Sqrt(101) - 1e-6, Math.Sqrt(101) + 1e-6);
                 Assert.Equal("", Fin.DatiPuntoTopografico.NomePunto);
                 Assert.False(Fin.Pnl_ConfermaPtTopografico.Visible);
             }

@@ -60,16 +60,23 @@ namespace welveVan.Tests
         }
 
         /// <summary>
-        /// Runs an action that shows a message box, closes the box and returns its title.
+        /// Runs an action that shows a message box, answers the box (closes it when no answer is
+        /// given) and returns its title.
         /// </summary>
-        static string TitoloMessaggio(Action Azione)
+        static string TitoloMessaggio(Action Azione, DialogResult Risposta = DialogResult.None)
         {
             string Titolo = null;
             Timer t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f.Modal) { Titolo = f.Text; f.Close(); t.Stop(); break; }
+                    if (f.Modal)
+                    {
+                        Titolo = f.Text;
+                        if (Risposta == DialogResult.None) f.Close(); else f.DialogResult = Risposta;
+                        t.Stop();
+                        break;
+                    }
             };
             t.Start();
             Azione();
@@ -204,6 +211,43 @@ namespace welveVan.Tests
 
             Assert.Equal(new[] { "ALTRO.PGC", "PROVA.PGC" }, Array.ConvertAll(Directory.GetFiles(SettaggiGlobali.DirLavori), Path.GetFileName).OrderBy(n => n));
             Assert.Equal("PROVA", SettaggiGlobali.Lavoro);
+        }
+
+        /// <summary>The field-book editor on the job, as the toolbar's "Modifica" opens it.</summary>
+        static FinLavEdita Editor()
+        {
+            SettaggiGlobali.DirProgramma = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Sep) + Sep;
+            FinLavEdita f = new FinLavEdita();
+            f.Show();
+            return f;
+        }
+
+        [Fact]
+        public void Editor_NuovaRiga_InserisceUnaRigaVuota()
+        {
+            SettaggiGlobali.NumAutomatica = 0;
+            FinLavEdita f = Editor();
+            ((DataGrid)Campo(f, "dataGrid1")).CurrentRowIndex = 1;
+            Esegui(f, "PB_NuovaRiga_Click");
+            Esegui(f, "PB_Salva_Click");
+
+            Assert.Equal(4, DatiLavoro.NumPtRil);
+            Assert.Equal(new object[] { "2", "", 0.0, 0.0 }, new object[] { DatiLavoro.Libretto[1].Tipo, DatiLavoro.Libretto[1].Nome, DatiLavoro.Libretto[1].Dato1, DatiLavoro.Libretto[1].EST_LOC });
+            Assert.Equal(new[] { "100", "101", "102" }, new[] { DatiLavoro.Libretto[0].Nome, DatiLavoro.Libretto[2].Nome, DatiLavoro.Libretto[3].Nome });
+        }
+
+        [Fact]
+        public void Editor_EliminaTuttiIContorni_SalvaSenzaContorni()
+        {
+            DatiLavoro.ContorniLibretto.Add("Particella §P|45|12|4|100.000|100§NC|101§NC|102§NC|100§NC|");
+            Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false);
+            FinLavEdita f = Editor();
+            ((TabControl)Campo(f, "TC_Menu")).SelectedIndex = 2;
+            TitoloMessaggio(() => Esegui(f, "PB_Elimina_Click"), DialogResult.OK);
+            Esegui(f, "PB_Salva_Click");
+
+            Assert.Empty(DatiLavoro.ContorniLibretto);
+            Assert.DoesNotContain("Particella", File.ReadAllText(Lavoro.FileLavoro()));
         }
     }
 }
