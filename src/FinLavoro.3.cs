@@ -1971,6 +1971,8 @@ namespace welveVan
                                     dtAllineaSq.Columns.Add(new DataColumn(Trd.Trad("Nota£Note"), typeof(string)));
 
                                     DG_NP_AllineamentiSq.DataSource = new DataView(dtAllineaSq);
+                                    // The style of an earlier alignment is replaced, not added to.
+                                    DG_NP_AllineamentiSq.TableStyles.Clear();
                                     DG_NP_AllineamentiSq.TableStyles.Add(new DataGridTableStyle());
                                     // Column styles are looked up by the same translated header
                                     // strings used to create the columns. The two must stay

@@ -405,7 +405,10 @@ namespace welveVan
             // Height difference between the two chosen points; its sign is used below to choose
             // the direction of the new height.
             double DistanzaQuote = p1z - p2z;
-            double DistanzaOrizz = Solutore.Distanza3D(FinLavoro.DatiCreazioneNuoviPunti.PT1_X, FinLavoro.DatiCreazioneNuoviPunti.PT1_Y, FinLavoro.DatiCreazioneNuoviPunti.PT1_Z, FinLavoro.DatiCreazioneNuoviPunti.PT2_X, FinLavoro.DatiCreazioneNuoviPunti.PT2_Y, FinLavoro.DatiCreazioneNuoviPunti.PT2_Z);
+            // A plan length is measured against the horizontal distance, a slope length against the
+            // 3D one.
+            double DistanzaOrizz = RB_NP_Allungamento_Plan.Checked ? Solutore.Distanza2D(FinLavoro.DatiCreazioneNuoviPunti.PT1_X, FinLavoro.DatiCreazioneNuoviPunti.PT1_Y, FinLavoro.DatiCreazioneNuoviPunti.PT2_X, FinLavoro.DatiCreazioneNuoviPunti.PT2_Y)
+                : Solutore.Distanza3D(FinLavoro.DatiCreazioneNuoviPunti.PT1_X, FinLavoro.DatiCreazioneNuoviPunti.PT1_Y, FinLavoro.DatiCreazioneNuoviPunti.PT1_Z, FinLavoro.DatiCreazioneNuoviPunti.PT2_X, FinLavoro.DatiCreazioneNuoviPunti.PT2_Y, FinLavoro.DatiCreazioneNuoviPunti.PT2_Z);
             // The height change scales with the length, e.g. a difference of 2 over a distance of
             // 10, extended by 5, gives 1. If PT1 and PT2 coincide the distance is 0 and the result
             // is not finite.

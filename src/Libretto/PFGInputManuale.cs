@@ -1264,7 +1264,8 @@ namespace welveVan.Libretto
       }
       catch
       {
-        // Text that does not parse, including a plain decimal without the ° marker, returns 0.
+        // Text that does not parse returns 0. A plain decimal without the ° marker does parse:
+        // it is added as degrees, minutes and seconds alike.
         return 0;
       }
     }
@@ -1447,11 +1448,12 @@ namespace welveVan.Libretto
 
     private static void CaricaLBSalvataggio()
     {
-      // These labels hold decimal values derived from the visible texts. ConvertiStringa(string)
-      // gives 0 for text without a ° marker.
-      Finestre.FinInputManuale.LB_Dato1Cent.Text = Convert.ToString(ConvertiStringa(Finestre.FinInputManuale.Tb_ACamp.Text));
-      Finestre.FinInputManuale.LB_Dato2Cent.Text = Convert.ToString(ConvertiStringa(Finestre.FinInputManuale.Tb_Zen.Text));
-      Finestre.FinInputManuale.LB_Dato3Cent.Text = Convert.ToString(ConvertiStringa(Finestre.FinInputManuale.Tb_DInc.Text));
+      // These labels hold decimal values: the visible texts, with sexagesimal angles read back
+      // through ConvertiStringa(string). The distance is always decimal.
+      bool Sessagesimali = SettaggiGlobali.VisualizzaSessagesimali;
+      Finestre.FinInputManuale.LB_Dato1Cent.Text = Sessagesimali ? Convert.ToString(ConvertiStringa(Finestre.FinInputManuale.Tb_ACamp.Text)) : Finestre.FinInputManuale.Tb_ACamp.Text;
+      Finestre.FinInputManuale.LB_Dato2Cent.Text = Sessagesimali ? Convert.ToString(ConvertiStringa(Finestre.FinInputManuale.Tb_Zen.Text)) : Finestre.FinInputManuale.Tb_Zen.Text;
+      Finestre.FinInputManuale.LB_Dato3Cent.Text = Finestre.FinInputManuale.Tb_DInc.Text;
     }
 
     /// <summary>
@@ -2311,8 +2313,8 @@ namespace welveVan.Libretto
       DisegnaPulsanti();
       if (!IsStation)
       {
-        // In point mode the labels get the raw texts first. CaricaLBSalvataggio then overwrites
-        // them with the decimal values.
+        // In point mode the labels get the raw texts first. CaricaLBSalvataggio then sets them
+        // again, with sexagesimal angles turned into decimal values.
         LB_Dato1Cent.Text = Tb_ACamp.Text;
         LB_Dato2Cent.Text = Tb_Zen.Text;
         LB_Dato3Cent.Text = Tb_DInc.Text;

@@ -60,8 +60,8 @@ namespace welveVan.Tests
         }
 
         /// <summary>
-        /// Runs an action that shows a message box, answers the box (closes it when no answer is
-        /// given) and returns its title.
+        /// Runs an action that shows a message box and returns its title: the box is closed, or
+        /// with an answer given, it and every box after it get that answer.
         /// </summary>
         static string TitoloMessaggio(Action Azione, DialogResult Risposta = DialogResult.None)
         {
@@ -72,8 +72,9 @@ namespace welveVan.Tests
                 foreach (Form f in Application.OpenForms)
                     if (f.Modal)
                     {
-                        Titolo = f.Text;
-                        if (Risposta == DialogResult.None) f.Close(); else f.DialogResult = Risposta;
+                        Titolo = Titolo ?? f.Text;
+                        if (Risposta != DialogResult.None) { f.DialogResult = Risposta; break; }
+                        f.Close();
                         t.Stop();
                         break;
                     }
@@ -248,6 +249,37 @@ namespace welveVan.Tests
 
             Assert.Empty(DatiLavoro.ContorniLibretto);
             Assert.DoesNotContain("Particella", File.ReadAllText(Lavoro.FileLavoro()));
+        }
+
+        /// <summary>
+        /// Manual input in decimal mode: the row's input backup holds the readings as typed, so
+        /// restoring the input data after they were changed gives them back.
+        /// </summary>
+        [Fact]
+        public void InputManuale_RipristinoDatiInput_RidaLeLettureDigitate()
+        {
+            SettaggiGlobali.DirProgramma = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Sep) + Sep;
+            SettaggiGlobali.VisualizzaSessagesimali = false;
+            // As the start sets them: the polling interval and the instrument the window reads.
+            SettaggiGlobali.NumSecondiIndervalloInterrStrum = 10;
+            IterazioneStrumento.ParametriStrumento.Titolo = "SOKKIA serie SET";
+            PFGInputManuale f = Finestre.FinInputManuale = new PFGInputManuale();
+            f.Show();
+            ((TextBox)Campo(f, "Tb_NomePunto")).Text = "103";
+            ((TextBox)Campo(f, "Tb_ACamp")).Text = "12.3456";
+            ((TextBox)Campo(f, "Tb_Zen")).Text = "98.7654";
+            ((TextBox)Campo(f, "Tb_DInc")).Text = "45.678";
+            Esegui(f, "PB_SalvaMisura_Click");
+            f.Close();
+            DatiLavoro.DatiPunto[] L = DatiLavoro.Libretto;
+            Assert.Equal("103", L[3].Nome);
+            Assert.StartsWith("12.3456§98.7654§45.6780§", L[3].DatiInputBackup);
+
+            L[3].Dato1 = L[3].Dato2 = L[3].Dato3 = 1;
+            PFGRipristinaDatiInput r = new PFGRipristinaDatiInput();
+            r.Show();
+            TitoloMessaggio(() => Esegui(r, "PB_Prosegui_Click"), DialogResult.Yes);
+            Assert.Equal(new[] { 12.3456, 98.7654, 45.678 }, new[] { L[3].Dato1, L[3].Dato2, L[3].Dato3 });
         }
     }
 }

@@ -190,7 +190,8 @@ namespace welveVan.Tests
         // From B, 5 m along the slope of AB with its height: AB rises 2 over 10.198 m (3D), so the
         // rise is 2 * 5 / 10.198 = 0.981 and the plan length sqrt(25 - 0.981²) = 4.903.
         [InlineData("RecAllungamento", "AB", "TB_NP_Allungamento=5 RB_NP_Allungamento_B RB_NP_Allungamento_Altim CB_NP_Allungamento_Altim", "BT_ConfermaAllungamentoNP", "106 14.903 0.000 102.981")]
-        [InlineData("RecAllungamento", "AB", "TB_NP_Allungamento=5 RB_NP_Allungamento_A RB_NP_Allungamento_Plan", "BT_ConfermaAllungamentoNP", "106 -5.000 0.000 0.000")]
+        // From A, 5 m in plan with its height: AB falls 2 over 10 m in plan back towards A, so 1.
+        [InlineData("RecAllungamento", "AB", "TB_NP_Allungamento=5 RB_NP_Allungamento_A RB_NP_Allungamento_Plan CB_NP_Allungamento_Altim", "BT_ConfermaAllungamentoNP", "106 -5.000 0.000 99.000")]
         [InlineData("RecIntersezione", "ACBD", "", "", "106 5.000 5.000 0.000")]
         [InlineData("RecParallelog", "ABC", "", "", "106 0.000 10.000 102.000")]
         [InlineData("RecIntersezPerpend", "ABP", "", "", "106 3.000 0.000 0.000")]
@@ -259,6 +260,9 @@ namespace welveVan.Tests
         [Fact]
         public void AllineamentoESquadro_UnPuntoPerRigaConNomeENota()
         {
+            // Chosen once and cancelled, then used: each time the construction opens its panel.
+            Avvia("RecAllineaSquad", "AB");
+            Premi(Fin, "button5");
             Avvia("RecAllineaSquad", "AB");
             // Progressive 4, offset 3 on the right; then 2 further on, 3 on the left.
             foreach (string[] r in new[] { new[] { "4", "0", "3", "P1", "Picchetto" }, new[] { "0", "2", "-3", "P2", "" } })
