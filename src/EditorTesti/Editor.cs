@@ -434,7 +434,7 @@ namespace welveVan.EditorTesti
 				Tb_File.Text = Tb_File.Text.Replace("\r\n", "\n").Replace("\n", "\r\n");
 				// Text after the last CR-LF would never be flushed by the loop, so a terminator is
 				// appended to keep the last line.
-				if ((this.Tb_File.TextLength > 0) && ((this.Tb_File.TextLength < 2) || ((this.Tb_File.Text[this.Tb_File.TextLength-2] != '\r') && (this.Tb_File.Text[this.Tb_File.TextLength-1] != '\n')))) 
+				if ((this.Tb_File.TextLength > 0) && ((this.Tb_File.TextLength < 2) || ((this.Tb_File.Text[this.Tb_File.TextLength-2] != '\r') || (this.Tb_File.Text[this.Tb_File.TextLength-1] != '\n')))) 
 					Tb_File.Text = Tb_File.Text + "\r\n";
 				// CR only sets a flag and is never written. LF flushes the line only after a CR;
 				// otherwise it stays inside the line. WriteLine supplies the line ending.
@@ -490,7 +490,7 @@ namespace welveVan.EditorTesti
 					Pnl_Attesa.Visible = true;
 					PB_Attesa.Enabled = true;
 					this.Refresh();
-					if ((Tb_File.TextLength > 0) && ((Tb_File.TextLength < 2) || ((Tb_File.Text[Tb_File.TextLength-2] != '\r') && (Tb_File.Text[Tb_File.TextLength-1] != '\n')))) 
+					if ((Tb_File.TextLength > 0) && ((Tb_File.TextLength < 2) || ((Tb_File.Text[Tb_File.TextLength-2] != '\r') || (Tb_File.Text[Tb_File.TextLength-1] != '\n')))) 
 						Tb_File.Text = Tb_File.Text + "\r\n";
 					for (int y=0; y< Tb_File.TextLength; y++) 
 					{
@@ -562,7 +562,7 @@ namespace welveVan.EditorTesti
 							// Lone LF to CR-LF, as in PB_Salva_Click.
 							Tb_File.Text = Tb_File.Text.Replace("\r\n", "\n").Replace("\n", "\r\n");
 							// aggiungo all'ultima riga un "ritorno a capo" per non perdere ultima riga
-							if ((Tb_File.TextLength > 0) && ((Tb_File.TextLength < 2) || ((Tb_File.Text[Tb_File.TextLength-2] != '\r') && (Tb_File.Text[Tb_File.TextLength-1] != '\n')))) 
+							if ((Tb_File.TextLength > 0) && ((Tb_File.TextLength < 2) || ((Tb_File.Text[Tb_File.TextLength-2] != '\r') || (Tb_File.Text[Tb_File.TextLength-1] != '\n')))) 
 								Tb_File.Text = Tb_File.Text + "\r\n";
 							for (int y=0; y< Tb_File.TextLength; y++) 
 							{
@@ -599,8 +599,8 @@ namespace welveVan.EditorTesti
 							Pnl_Attesa.Visible = false;
 						}
 					}
-					Close();
 				}
+				Close();
 			} 
 			// Se si verifica un errore mostro un messaggio e non proseguo ulteriormente
 			catch 
