@@ -127,12 +127,12 @@ namespace welveVan
 			// Lunghezza planimetrica e in quota
 			PerimP = 0;
 			PerimQ = 0;
-			// Sums only consecutive picked points. The side from the last point back to the first
-			// is counted only when the last point repeats the first.
-			for (int i= 0;  i < NumPtArea-1; i++){
-				App1 = PtArea[i].Est  - PtArea[i+1].Est;
-				App2 = PtArea[i].Nord - PtArea[i+1].Nord;
-				App3 = PtArea[i].Quota- PtArea[i+1].Quota;
+			// Sums consecutive picked points. The side from the last point back to the first
+			// is added when the last point does not repeat the first.
+			for (int i= 0;  i < (Chiusa == 1 ? NumPtArea-1 : NumPtArea); i++){
+				App1 = PtArea[i].Est  - PtArea[(i+1) % NumPtArea].Est;
+				App2 = PtArea[i].Nord - PtArea[(i+1) % NumPtArea].Nord;
+				App3 = PtArea[i].Quota- PtArea[(i+1) % NumPtArea].Quota;
 				App = Math.Sqrt(Math.Pow(App1, 2) + Math.Pow(App2, 2));
 				PerimP += App;
 				// The sloped length combines the flat length with the Quota difference of the same
