@@ -442,7 +442,10 @@ namespace welveVan
             // This is the second check after the dialog. If the instrument is still not
             // recognised, the form is closed.
             if (!ControlloImpostazioneStrumento())
+            {
                 Close();
+                return;
+            }
 
 
             // The instrument codes are initialised only after the instrument check above.
