@@ -65,14 +65,26 @@ namespace welveVan
 			// 1000..1400 (width 400) with a typed Est of 2000 gives 1800..2200.
 			EstAttuale = SettaggiGlobali.ActualZoom.MaxEst - SettaggiGlobali.ActualZoom.MinEst;
 			NordAttuale = SettaggiGlobali.ActualZoom.MaxNord - SettaggiGlobali.ActualZoom.MinNord;
-			SettaggiGlobali.ActualZoom.MinEst = System.Convert.ToDouble(TB_PtTopEst.Text) - EstAttuale / 2;
-			SettaggiGlobali.ActualZoom.MaxEst = System.Convert.ToDouble(TB_PtTopEst.Text) + EstAttuale / 2;
-			SettaggiGlobali.ActualZoom.MinNord = System.Convert.ToDouble(TB_PtTopNord.Text) - NordAttuale / 2;
-			SettaggiGlobali.ActualZoom.MaxNord = System.Convert.ToDouble(TB_PtTopNord.Text) + NordAttuale / 2;
+			double PtEst;
+			double PtNord;
+			try
+			{
+				PtEst = System.Convert.ToDouble(TB_PtTopEst.Text);
+				PtNord = System.Convert.ToDouble(TB_PtTopNord.Text);
+			}
+			catch
+			{
+				MessageBox.Show(Trd.Trad("Attenzione!\n\nDati non validi: verificarli e riprovare£Attention!\n\nInvalid data: check and try again"), Trd.Trad("Anteprima£Preview"), MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
+				return;
+			}
+			SettaggiGlobali.ActualZoom.MinEst = PtEst - EstAttuale / 2;
+			SettaggiGlobali.ActualZoom.MaxEst = PtEst + EstAttuale / 2;
+			SettaggiGlobali.ActualZoom.MinNord = PtNord - NordAttuale / 2;
+			SettaggiGlobali.ActualZoom.MaxNord = PtNord + NordAttuale / 2;
 			SettaggiGlobali.RappDis = 0;
 			// Metto i dati impostati in una classe per stamparli in anteprima
-			DatiPuntoTopografico.Est = System.Convert.ToDouble(TB_PtTopEst.Text);
-			DatiPuntoTopografico.Nord = System.Convert.ToDouble(TB_PtTopNord.Text);
+			DatiPuntoTopografico.Est = PtEst;
+			DatiPuntoTopografico.Nord = PtNord;
 			DatiPuntoTopografico.QuotaPunto = TB_PtTopQuota.Text;
 			// The bounds and RappDis are passed by ref, so DrawGraphic can write back the values
 			// it actually used.
