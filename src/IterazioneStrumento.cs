@@ -2427,7 +2427,7 @@ namespace welveVan
                 if (ParametriStrumento.Titolo.ToUpper().StartsWith("TRIMBLE"))
                 {
                     #region "TRIMBLE"
-                    if (StringaDati == "E" + Convert.ToChar(13) + Convert.ToChar(10))
+                    if (StringaDati == "E")
                     {
                         FaseTrasmissione = 0;
                         StringaDati = "";
@@ -2516,14 +2516,14 @@ namespace welveVan
                                 Zenith = Matematica.calcolaZenith(DistRid, Disl);
                             else
                             {
-                                DistRid = Math.Sqrt(DistIncl * DistIncl + Disl * Disl);
+                                DistRid = Math.Sqrt(DistIncl * DistIncl - Disl * Disl);
                                 Zenith = Matematica.calcolaZenith(DistRid, Disl);
                             }
                         }
                         if (DistRid == 0)
                             DistRid = DistIncl * Math.Sin((Zenith * 0.9) / 180 * Math.PI);
                         if (DistIncl == 0)
-                            DistIncl = DistRid / Math.Cos((Zenith * 0.9) / 180 * Math.PI);
+                            DistIncl = DistRid / Math.Sin((Zenith * 0.9) / 180 * Math.PI);
                         if (Disl == 0)
                             Disl = DistIncl * Math.Cos((Zenith * 0.9) / 180 * Math.PI);
                         FaseTrasmissione = 4;
@@ -2563,6 +2563,7 @@ namespace welveVan
                             b[2] = Convert.ToByte('\x0a');
                             PFCommConf.ThreadWritePortProc(ref b, 3, false);
                             FaseTrasmissione = 0;
+                            return true;
                         }
                         else
                         {
@@ -2645,7 +2646,7 @@ namespace welveVan
                     else
                     {
                         #region "ZEISS"
-                        if (StringaDati == "E" + Convert.ToChar(13) + Convert.ToChar(10))
+                        if (StringaDati == "E")
                         {
                             FaseTrasmissione = 0;
                             StringaDati = "";
@@ -2729,14 +2730,14 @@ namespace welveVan
                                     Zenith = Matematica.calcolaZenith(DistRid, Disl);
                                 else
                                 {
-                                    DistRid = Math.Sqrt(DistIncl * DistIncl + Disl * Disl);
+                                    DistRid = Math.Sqrt(DistIncl * DistIncl - Disl * Disl);
                                     Zenith = Matematica.calcolaZenith(DistRid, Disl);
                                 }
                             }
                             if (DistRid == 0)
                                 DistRid = DistIncl * Math.Sin((Zenith * 0.9) / 180 * Math.PI);
                             if (DistIncl == 0)
-                                DistIncl = DistRid / Math.Cos((Zenith * 0.9) / 180 * Math.PI);
+                                DistIncl = DistRid / Math.Sin((Zenith * 0.9) / 180 * Math.PI);
                             if (Disl == 0)
                                 Disl = DistIncl * Math.Cos((Zenith * 0.9) / 180 * Math.PI);
                             StringaDati = "";
