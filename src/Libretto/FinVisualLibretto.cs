@@ -243,6 +243,7 @@ namespace welveVan.Libretto
         {
             // Cells are read by column position: 1 is the name, 2 East, 3 North, 4 height and 8
             // the note. Changing the column order above means these indices must change too.
+            if (DG.CurrentRowIndex < 0) return;
             NomePunto = DG[DG.CurrentRowIndex, 1].ToString();
             Est = Convert.ToDouble(DG[DG.CurrentRowIndex, 2].ToString());
             Nord = Convert.ToDouble(DG[DG.CurrentRowIndex, 3].ToString());
