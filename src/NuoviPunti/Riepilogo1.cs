@@ -323,7 +323,7 @@ namespace welveVan.NuoviPunti
             // The column title is translated, so DisplayMember must be given the same translated
             // text to find it.
             DataColumn Stazione = new DataColumn(Trd.Trad("Stazione£Occupied point"));
-            Stazione.MaxLength = 4;
+            Stazione.MaxLength = -1;
             temp.Columns.Add(Stazione);
             #endregion
 
