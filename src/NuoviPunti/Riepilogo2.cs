@@ -345,9 +345,8 @@ namespace welveVan.NuoviPunti {
 		    CB_NuoviPuntiNoteP.DataSource = DT_Note;
 				
 		    CB_NuoviPuntiNoteQ.DisplayMember = Trd.Trad("Nota£Note");
-		    // Both note combos share one DataTable. Assigning the same source to both can keep
-		    // their selections in step through the shared binding.
-		    CB_NuoviPuntiNoteQ.DataSource = DT_Note;
+		    // Each note combo gets its own table, so their selections stay independent.
+		    CB_NuoviPuntiNoteQ.DataSource = DT_Note.Copy();
 	    }
     }
 	
@@ -361,8 +360,8 @@ namespace welveVan.NuoviPunti {
 	    System.Data.DataTable	DT_Temp = new System.Data.DataTable();
 	    System.Data.DataColumn	DC_Temp = new System.Data.DataColumn(Trd.Trad("Stazione£Occupied Point"));
 
-	    // Station names are limited to four characters in this table.
-	    DC_Temp.MaxLength = 4;
+	    // Station names are not limited in length in this table.
+	    DC_Temp.MaxLength = -1;
 	    DT_Temp.Columns.Add(DC_Temp);
 
 	    // La prima stazione è sempre ""
