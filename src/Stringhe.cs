@@ -84,6 +84,7 @@ namespace welveVan
             for (; i < start - 1; i++)
             {
                 j = AT(s, SearchStr);
+                if (j < 0) break;
                 s = STUFF(s, j, k, PadR("_", k, "_"));
             }
             i = 1;
@@ -289,7 +290,7 @@ namespace welveVan
 			for(int j=0; j<str1.Length; j++){
 				car=str1[j];
 				if (str1[j]=='\t')
-				strO=strO+ Stringhe.space(strO.Length % 8);
+				strO=strO+ Stringhe.space(8 - (strO.Length % 8));
 				else
 				strO=strO+ car;
 			}
@@ -464,8 +465,8 @@ namespace welveVan
             while (flag_hasht)
             {
                 sss = Stringhe.SubStringa(strout, 0, pos) +
-                System.Convert.ToChar(System.Convert.ToInt32(Stringhe.SubStringa(strout, pos, 3))) +
-                Stringhe.SubStringa(strout, (pos + 3), strout.Length);
+                System.Convert.ToChar(System.Convert.ToInt32(Stringhe.SubStringa(strout, pos + 1, 3))) +
+                Stringhe.SubStringa(strout, (pos + 4), strout.Length);
 
                 strout = sss;
 
