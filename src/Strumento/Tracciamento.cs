@@ -658,10 +658,11 @@ namespace welveVan.Strumento
 						Finestre.FinTracciamento.Info_DistanzaReale=welveVan.Topografia.Solutore.Distanza2D(Finestre.FinTracciamento.EstStaz,Finestre.FinTracciamento.NordStaz,Finestre.FinTracciamento.DaTrac_X,Finestre.FinTracciamento.DaTrac_Y);
 
 						double tZenith;
-						// Readings above 200 gon are taken in the second face, so 200 is
-						// subtracted before projecting. Example: 301 becomes 101. The reduced
-						// zenith is also reused below for the vertical component.
-						Finestre.FinTracciamento.Info_DistanzaMisurata=DistIncl*Math.Sin(welveVan.Topografia.Solutore.DegToRad((tZenith=(Zenith>200?Zenith-200:Zenith))*.90));
+						// Readings above 200 gon are taken in the second face, so they are
+						// reduced to 400 minus the reading before projecting. Example: 301
+						// becomes 99. The reduced zenith is also reused below for the vertical
+						// component.
+						Finestre.FinTracciamento.Info_DistanzaMisurata=DistIncl*Math.Sin(welveVan.Topografia.Solutore.DegToRad((tZenith=(Zenith>200?400-Zenith:Zenith))*.90));
 						Zenith=tZenith;
 
 						// Positive means the measured point is short of the target, and negative
@@ -920,7 +921,7 @@ namespace welveVan.Strumento
 								// the DXF point wins.
 								if (welveVan.Topografia.Solutore.Distanza2D(PtSelX,PtSelY,DatiLavoro.Libretto[IndiceLibretto].EST_LOC,DatiLavoro.Libretto[IndiceLibretto].NORD_LOC)<DistanzaMin)
 								{
-									SelezionaPuntoSuLibretto(DatiLavoro.Libretto[IndiceLibretto].Nome);
+									CB_Libretto.SelectedIndex=IndiceLibretto+2;
 									DaTrac_X=DatiLavoro.Libretto[IndiceLibretto].EST_LOC;
 									DaTrac_Y=DatiLavoro.Libretto[IndiceLibretto].NORD_LOC;
 									DaTrac_Z=DatiLavoro.Libretto[IndiceLibretto].QUOTA_ASS;
