@@ -636,9 +636,9 @@ namespace welveVan.Topografia
 					} else if (AttivatoZoomFinestra == 2) {
 						ZF_X2 = Prew_MinEst + ((e.X - Img_Raster.Left) / Prew_RappDis);
 						ZF_Y2 = Prew_MinNord - ((e.Y - Img_Raster.Bottom) / Prew_RappDis);
+						if ((ZF_X1 == ZF_X2) && (ZF_Y1 == ZF_Y2)) return;
 						// The corners may be picked in any order. Sorting them gives a positive
-						// span, but two clicks on the same spot give a zero span and an infinite
-						// ratio.
+						// span; a second click on the first corner's spot is ignored.
 						MinEst = ((ZF_X1 < ZF_X2) ? ZF_X1 : ZF_X2);
 						MaxEst = ((ZF_X1 > ZF_X2) ? ZF_X1 : ZF_X2);
 						MinNord = ((ZF_Y1 < ZF_Y2) ? ZF_Y1 : ZF_Y2);
@@ -671,6 +671,7 @@ namespace welveVan.Topografia
 					} else if (AttivatoZoomFinestra == 2) {
 						ZF_X2 = MinEst + ((e.X - Img_ZoomRaster.Left) / RappDis);
 						ZF_Y2 = MinNord - ((e.Y - Img_ZoomRaster.Bottom) / RappDis);
+						if ((ZF_X1 == ZF_X2) && (ZF_Y1 == ZF_Y2)) return;
 						MinEst = ((ZF_X1 < ZF_X2) ? ZF_X1 : ZF_X2);
 						MaxEst = ((ZF_X1 > ZF_X2) ? ZF_X1 : ZF_X2);
 						MinNord = ((ZF_Y1 < ZF_Y2) ? ZF_Y1 : ZF_Y2);
@@ -852,11 +853,11 @@ namespace welveVan.Topografia
 					double DiffNord = Prew_MaxNord - Prew_MinNord;
 					double ImgW = Img_ZoomRaster.Right - Img_ZoomRaster.Left; 
 					double ImgH = Img_ZoomRaster.Bottom - Img_ZoomRaster.Top;
-					// Zoom extents returns to the fit-all ratio, but the centring offset is
-					// applied to the current MinEst and MinNord, not to the preview extents.
+					// Zoom extents returns to the fit-all ratio, and the centring offset is
+					// applied to the preview extents.
 					RappDis = RappDis_ZoomDXF_MINIMO;
-					MinEst = ((ImgW/RappDis) - DiffEst) < 0.00001 ? MinEst :MinEst - (((ImgW/RappDis) - DiffEst)/2);
-					MinNord = ((ImgH/RappDis) - DiffNord) < 0.00001 ? MinNord :MinNord - (((ImgH/RappDis) - DiffNord)/2);
+					MinEst = ((ImgW/RappDis) - DiffEst) < 0.00001 ? Prew_MinEst :Prew_MinEst - (((ImgW/RappDis) - DiffEst)/2);
+					MinNord = ((ImgH/RappDis) - DiffNord) < 0.00001 ? Prew_MinNord :Prew_MinNord - (((ImgH/RappDis) - DiffNord)/2);
 					MaxEst = MinEst  + (ImgW/RappDis);
 					MaxNord = MinNord + (ImgH/RappDis);
 					Sel_X = (MaxEst + MinEst) /2;
