@@ -192,9 +192,9 @@ namespace welveVan.Topografia
             dt.Columns.Add(new DataColumn(Trd.Trad("Nord Cat.£Cad. North"), typeof(double)));
             dt.Columns.Add(new DataColumn(Trd.Trad("Est Cat.£Cad. East"), typeof(double)));
             dt.Columns.Add(new DataColumn(Trd.Trad("Nord Calc.£Calc. North"), typeof(double)));
-            dt.Columns.Add(new DataColumn(Trd.Trad("Est Calc.£Calc. East"), typeof(string)));
+            dt.Columns.Add(new DataColumn(Trd.Trad("Est Calc.£Calc. East"), typeof(double)));
             dt.Columns.Add(new DataColumn(Trd.Trad("PX Nord£PX North"), typeof(double)));
-            dt.Columns.Add(new DataColumn(Trd.Trad("PX Est£PX East"), typeof(string)));
+            dt.Columns.Add(new DataColumn(Trd.Trad("PX Est£PX East"), typeof(double)));
             dt.Columns.Add(new DataColumn(Trd.Trad("Scarto£Deviation"), typeof(double)));
 
             DataRow r;
@@ -401,8 +401,8 @@ namespace welveVan.Topografia
 
         private void PB_Calibra_Click(object sender, EventArgs e)
         {
-            // Editing is disabled for the rest of the form's life once a calibration is run.
-            // Nothing in this form re-enables it.
+            // Editing is disabled while the calibration runs. It is enabled again when the fit
+            // fails or the result is declined, since the form then stays open.
             Cella.Enabled = false;
 
             if (Cella.Visible)
@@ -505,6 +505,7 @@ namespace welveVan.Topografia
             if (DatiLavoro.DatiRotazioneRaster.elxa == 0 & DatiLavoro.DatiRotazioneRaster.elxb == 0)
             {
                 MessageBox.Show(Trd.Trad("Attenzione!!\n Impossibile effettuare il calcolo\n\nVerificare che i punti noti siano almeno 2 e che il peso attribuito sia esatto£Caution!!\n Unable to compute\n\nVerify that data points are at least 2 and that the weight given is correct"), DatiApplicazione.Titolo);
+                Cella.Enabled = true;
                 return;
             }
             DatiLavoro.DatiRotazioneRaster.elxab = Math.Sqrt(Math.Pow(DatiLavoro.DatiRotazioneRaster.elxa, 2) + Math.Pow(DatiLavoro.DatiRotazioneRaster.elxb, 2));
@@ -537,12 +538,12 @@ namespace welveVan.Topografia
 
             for (int k = 0; k < DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster; k++)
             {
-                double p1 = (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].EstCatast - mediaEstLocPesata) * DatiLavoro.DatiRotazioneRaster.alfa -
-                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].NordCatast - mediaNordLocPesata) * DatiLavoro.DatiRotazioneRaster.beta -
-                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].EstLib - mediaEstPesata);
-                double p2 = (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].NordCatast - mediaNordLocPesata) * DatiLavoro.DatiRotazioneRaster.alfa +
-                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].EstCatast - mediaEstLocPesata) * DatiLavoro.DatiRotazioneRaster.beta -
-                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].NordLib - mediaNordPesata);
+                double p1 = (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].EstLib - mediaEstLocPesata) * DatiLavoro.DatiRotazioneRaster.alfa -
+                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].NordLib - mediaNordLocPesata) * DatiLavoro.DatiRotazioneRaster.beta -
+                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].EstCatast - mediaEstPesata);
+                double p2 = (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].NordLib - mediaNordLocPesata) * DatiLavoro.DatiRotazioneRaster.alfa +
+                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].EstLib - mediaEstLocPesata) * DatiLavoro.DatiRotazioneRaster.beta -
+                    (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].NordCatast - mediaNordPesata);
                 Resso = Resso + p1;
                 Rirro = Rirro + p2;
                 // Each point keeps its absolute north and east residuals and their planar length,
@@ -587,6 +588,7 @@ namespace welveVan.Topografia
                     DatiLavoro.DatiRotazioneRaster.DatiRototRaster[k].ScartoN = 0;
                 }
                 DatiLavoro.DatiRotazioneRaster.RBRaster_Fai = false;
+                Cella.Enabled = true;
                 return;
             }
 
