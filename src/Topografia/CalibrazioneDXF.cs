@@ -183,9 +183,9 @@ namespace welveVan.Topografia
 			dt.Columns.Add(new DataColumn(Trd.Trad("Nord Cat.£Cad. North"), typeof(double)));
 			dt.Columns.Add(new DataColumn(Trd.Trad("Est Cat.£Cad. East"), typeof(double)));
 			dt.Columns.Add(new DataColumn(Trd.Trad("Nord Calc.£Calc. North"), typeof(double)));
-			dt.Columns.Add(new DataColumn(Trd.Trad("Est Calc.£Calc. East"), typeof(string)));
+			dt.Columns.Add(new DataColumn(Trd.Trad("Est Calc.£Calc. East"), typeof(double)));
 			dt.Columns.Add(new DataColumn(Trd.Trad("PX Nord£PX North"), typeof(double)));
-			dt.Columns.Add(new DataColumn(Trd.Trad("PX Est£PX East"), typeof(string)));
+			dt.Columns.Add(new DataColumn(Trd.Trad("PX Est£PX East"), typeof(double)));
 			dt.Columns.Add(new DataColumn(Trd.Trad("Scarto£Deviation"), typeof(double)));
             DataRow NuovaRigaDaInserire;
             for (int i=0;i<DatiLavoro.DatiRotazioneDXF.NumPtXRotazDXF;i++)
@@ -232,8 +232,8 @@ namespace welveVan.Topografia
 				// hides the box.
 				if (!(r.Left+4==Cella.Left&r.Top+DG_DatiRaster.Top-1==Cella.Top))
 				{
-					// Cells are written according to the column's DataType. Some East columns are
-					// string-typed, so they receive the raw text and are not parsed.
+					// Cells are written according to the column's DataType. String-typed columns
+					// receive the raw text and are not parsed.
 					if(dt.Columns[DG_DatiRaster.CurrentCell.ColumnNumber].DataType==Type.GetType("System.String")) DG_DatiRaster[DG_DatiRaster.CurrentCell.RowNumber,
 						DG_DatiRaster.CurrentCell.ColumnNumber]= Cella.Text;
 				    if(dt.Columns[DG_DatiRaster.CurrentCell.ColumnNumber].DataType==Type.GetType("System.Int32")) DG_DatiRaster[DG_DatiRaster.CurrentCell.RowNumber,
@@ -461,6 +461,7 @@ namespace welveVan.Topografia
             if (DatiLavoro.DatiRotazioneDXF.elxa == 0 && DatiLavoro.DatiRotazioneDXF.elxb == 0)
             {
                 MessageBox.Show(Trd.Trad("Attenzione!!\n Impossibile effettuare il calcolo\n\nVerificare che i punti noti siano almeno 2 e che il peso attribuito sia esatto£Caution!!\n Unable to compute\n\nVerify that data points are at least 2 and that the weight given is correct"), DatiApplicazione.Titolo);
+                Cella.Enabled = true;
             }
             else
             {
@@ -498,8 +499,8 @@ namespace welveVan.Topografia
                     // vnord is built from the East components and vest from the North ones. That
                     // is why ScartoN is taken from vest and ScartoE from vnord. Scarto is the
                     // planar length of the pair, e.g. residuals 0.003 and 0.004 give 0.005.
-                    vnord = -(DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].EstCatast - meanXs) * DatiLavoro.DatiRotazioneDXF.alfa - (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].NordCatast - meanYs) * DatiLavoro.DatiRotazioneDXF.beta + (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].EstLib - mXaB);
-                    vest = -(DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].NordCatast - meanYs) * DatiLavoro.DatiRotazioneDXF.alfa + (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].EstCatast - meanXs) * DatiLavoro.DatiRotazioneDXF.beta + (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].NordLib - mXbN);
+                    vnord = -((DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].EstCatast - meanXs) * DatiLavoro.DatiRotazioneDXF.alfa + (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].NordCatast - meanYs) * DatiLavoro.DatiRotazioneDXF.beta) / Math.Pow(DatiLavoro.DatiRotazioneDXF.scala, 2) + (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].EstLib - mXaB);
+                    vest = -((DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].NordCatast - meanYs) * DatiLavoro.DatiRotazioneDXF.alfa - (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].EstCatast - meanXs) * DatiLavoro.DatiRotazioneDXF.beta) / Math.Pow(DatiLavoro.DatiRotazioneDXF.scala, 2) + (DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].NordLib - mXbN);
                     
                     sn = sn + vnord;
                     se = se + vest;
@@ -547,6 +548,7 @@ namespace welveVan.Topografia
                         DatiLavoro.DatiRotazioneDXF.DatiRototDXF[i].ScartoN = 0;
                     }
                     DatiLavoro.DatiRotazioneDXF.DXF_Calibrato = false;
+                    Cella.Enabled = true;
                     return;
 
                 }
