@@ -123,9 +123,9 @@ namespace welveVan.Topografia
                     Ellis_f = 0.0033408506928389804d;
                     Ellis_ecce_sec = 0.00667054d;
                     Ellis_ecce1_sec = 0.00671534d;
-                    // In this branch b is derived as a²/f, not read from a table. No other branch
+                    // In this branch b is derived as a(1 - f), not read from a table. No other branch
                     // touches the remaining constants.
-                    Ellis_b = Math.Pow(Ellis_a, 2) / Ellis_f;
+                    Ellis_b = Ellis_a * (1 - Ellis_f);
                     break;
             }
         }
@@ -213,9 +213,9 @@ namespace welveVan.Topografia
                     T_Gradi = Stringhe.ToInt(Stringhe.TokenF(StrpS, " ", 1));
                     T_Minuti = Stringhe.ToInt(Stringhe.TokenF(StrpS, " ", 2));
                     T_Secondi = Stringhe.ToDouble(Stringhe.TokenF(StrpS, " ", 3));
-                    // Minutes and seconds take the sign of the degrees. With zero degrees, for
-                    // example "0 30 0", the branch gives -0.5.
-                    if (T_Gradi > 0.0d)
+                    // Minutes and seconds take the sign of the entered angle. With zero degrees, for
+                    // example "0 30 0", the branch gives 0.5.
+                    if (!StrpS.Trim().StartsWith("-"))
                         Angolo = T_Gradi + T_Minuti / 60 + T_Secondi / 3600;
                     else
                         Angolo = T_Gradi - T_Minuti / 60 - T_Secondi / 3600;
@@ -242,7 +242,7 @@ namespace welveVan.Topografia
                             T_Secondi = Stringhe.ToDouble(StrpT);
                         }
                     }
-                    if (T_Gradi > 0.0d)
+                    if (!StrpS.Trim().StartsWith("-"))
                         Angolo = T_Gradi + T_Minuti / 60 + T_Secondi / 3600;
                     else
                         Angolo = T_Gradi - T_Minuti / 60 - T_Secondi / 3600;
