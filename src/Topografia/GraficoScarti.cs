@@ -1317,12 +1317,12 @@ namespace welveVan.Topografia
 				//Disegna la scala
 				DisegnaScala(fondoscala2);
 				Index=0;
-				for(int i = 0;i<vScrollBar1.Maximum;i++)
+				for(int i = 0;i<=vScrollBar1.Maximum;i++)
 				{
 					if (i>=Solutore.IndAgen)return;
 					if (i==indTP5) {Index=i;break;}
 				}//Scorre la lettura
-				while(Solutore.Agen[Index].Punti.StartsWith("--")) Index++;
+				while(Index<Solutore.IndAgen && Solutore.Agen[Index].Punti.StartsWith("--")) Index++;
 				if(Index<Solutore.IndAgen)
 				{
 					// ScartoQ is drawn as the elevation bar and ScartoP as the planimetric bar.
@@ -1331,7 +1331,7 @@ namespace welveVan.Topografia
 											Solutore.Agen[Index].Punti, Solutore.Agen[Index].Stazione1, Solutore.Agen[Index].Stazione2),
 											true,Solutore.Agen[Index].ScartoQ == "" ?0:Convert.ToDouble(Solutore.Agen[Index].ScartoQ),Solutore.Agen[Index].ScartoP == "" ?0:Convert.ToDouble(Solutore.Agen[Index].ScartoP),fondoscala2);
 					Index++;
-					while(Solutore.Agen[Index].Punti.StartsWith("--")) Index++;
+					while(Index<Solutore.IndAgen && Solutore.Agen[Index].Punti.StartsWith("--")) Index++;
 					if(Index<Solutore.IndAgen)
 					{
 						StampaDatiGrafici(2,
@@ -1339,7 +1339,7 @@ namespace welveVan.Topografia
 												Solutore.Agen[Index].Punti, Solutore.Agen[Index].Stazione1, Solutore.Agen[Index].Stazione2),
 											true,Solutore.Agen[Index].ScartoQ == "" ?0:Convert.ToDouble(Solutore.Agen[Index].ScartoQ),Solutore.Agen[Index].ScartoP == "" ?0:Convert.ToDouble(Solutore.Agen[Index].ScartoP),fondoscala2);
 						Index++;
-						while(Solutore.Agen[Index].Punti.StartsWith("--")) Index++;
+						while(Index<Solutore.IndAgen && Solutore.Agen[Index].Punti.StartsWith("--")) Index++;
 						if(Index<Solutore.IndAgen)StampaDatiGrafici(3,
 														string.Format(Trd.Trad("{0} Stazione {1} - {2}£{0} Occupied point {1} - {2}"),
 															Solutore.Agen[Index].Punti, Solutore.Agen[Index].Stazione1, Solutore.Agen[Index].Stazione2)
