@@ -352,12 +352,16 @@ namespace welveVan.Topografia
                 int Indice = SettaggiGlobali.ImpostatoOsnap ? 1 : 0;
                 e1.DrawImage(IL_Grafica.Images[Indice], Img_OsnapFine.X, Img_OsnapFine.Y);
             }
+            else if (e.X > Img_ZoomFin.Left & e.X < Img_ZoomFin.Right & e.Y > Img_ZoomFin.Top & e.Y < Img_ZoomFin.Bottom)
+            {
+                ZoomFinestra = true; ValidatoPuntoZoomFinestra = false;
+            }
             else
             {
-                if (e.X > Img_ZoomFin.Left & e.X < Img_ZoomFin.Right & e.Y > Img_ZoomFin.Top & e.Y < Img_ZoomFin.Bottom)
+                if (ZoomFinestra)
                 {
-                    // The window zoom runs only when the release point is inside both the
-                    // window-zoom icon and the drawing area. Otherwise the pending corner is
+                    // While window zoom is active, each release inside the drawing area picks a
+                    // corner. A release elsewhere ends it and the pending corner is
                     // discarded.
                     if (e.X > AreaDis.Left & e.X < AreaDis.Right & e.Y > AreaDis.Top & e.Y < AreaDis.Bottom)
                     {
@@ -368,6 +372,7 @@ namespace welveVan.Topografia
                         }
                         else
                         {
+                            if (e.X == ZoomFinX && e.Y == ZoomFinY) return;
                             // Screen to drawing: east grows to the right from AreaDis.Left. North
                             // grows upward from AreaDis.Bottom, hence the negated y offset.
                             double X1 = SettaggiGlobali.ActualZoom.MinEst + (ZoomFinX - AreaDis.Left) / SettaggiGlobali.RappDis;
