@@ -292,7 +292,7 @@ public class SelezProblema : System.Windows.Forms.Form
       // AggiungiProblema find a file. The stream is closed at once to release the handle.
       File.Create(SettaggiGlobali.DirTMP+NomeFileDaImportare).Close();
     }
-    // Open and Delete start disabled and are enabled only when at least one case was loaded.
+    // Open and Delete start disabled and are enabled here only when at least one case was loaded.
     if (LB_Problemi.Items.Count>0)
     {
       BT_Elimina.Enabled=true;
@@ -384,6 +384,8 @@ public class SelezProblema : System.Windows.Forms.Form
       // The name is added to the list before the file is written, so the list changes even if
       // writing the file throws.
       LB_Problemi.Items.Add(TB_NomeNuovoProbl.Text);
+      BT_Elimina.Enabled=true;
+      BT_Apri.Enabled=true;
       AggiungiProblema();
       Pnl_NomeProbl.Visible=false;
     }
