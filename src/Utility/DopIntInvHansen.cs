@@ -963,11 +963,11 @@ public class DopIntInvHansen : System.Windows.Forms.Form
             while ((linea = fil.ReadLine()) != null)
             {
                 // Lines starting "[P:" open a section; only lines inside the section whose header
-                // begins with this problem's name are applied to the text boxes, and any other
+                // holds this problem's name are applied to the text boxes, and any other
                 // section header switches copying off again.
                 if (linea.StartsWith("[P:"))
                 {
-                    if (linea.StartsWith("[P:" + NomeProblema))
+                    if (linea.StartsWith("[P:" + NomeProblema + "]"))
                     {
                         Copia = true;
 
@@ -1128,7 +1128,7 @@ public class DopIntInvHansen : System.Windows.Forms.Form
         // reloading shows exactly what the user typed.
         StreamWriter fil = new StreamWriter(SettaggiGlobali.DirTMP + "dopint_invhan.tmp");
         bool Copia = true;
-        // Rewrites the file section by section: the section whose header starts with this
+        // Rewrites the file section by section: the section whose header holds this
         // problem's name is replaced by the current inputs and its old lines are dropped, and all
         // other sections are copied unchanged. If no section matches, nothing is appended, so the
         // inputs are not saved.
@@ -1136,9 +1136,8 @@ public class DopIntInvHansen : System.Windows.Forms.Form
         {
             if (listaq[a].ToString().StartsWith("[P:"))
             {
-                // Matching is by prefix, so a name that is the start of another problem's name
-                // also matches that problem's header.
-                if (listaq[a].ToString().StartsWith("[P:" + NomeProblema))
+                // Only the header with exactly this problem's name matches.
+                if (listaq[a].ToString().StartsWith("[P:" + NomeProblema + "]"))
                 {
                     Copia = false;
                     fil.WriteLine("[P:" + NomeProblema + "]");

@@ -423,7 +423,7 @@ namespace welveVan.Utility
         }
 
         /// <summary>
-        /// Fills the boxes from this problem's section ("KEY=value" lines after "[P:name").
+        /// Fills the boxes from this problem's section ("KEY=value" lines after "[P:name]").
         /// </summary>
         private void IntInversaSmelliusPothenot_Load(object sender, EventArgs e)
         {
@@ -432,7 +432,7 @@ namespace welveVan.Utility
         }
 
         /// <summary>
-        /// Fills Campi from the section "[P:Nome" of File: each "KEY=value" line goes to the box of
+        /// Fills Campi from the section "[P:Nome]" of File: each "KEY=value" line goes to the box of
         /// its key in Chiavi. Nothing is read when the file is missing.
         /// </summary>
         internal static void CaricaSezione(string File, string Nome, string[] Chiavi, TextBox[] Campi)
@@ -443,7 +443,7 @@ namespace welveVan.Utility
             bool Copia = false;
             while ((linea = fil.ReadLine()) != null)
             {
-                if (linea.StartsWith("[P:")) Copia = linea.StartsWith("[P:" + Nome);
+                if (linea.StartsWith("[P:")) Copia = linea.StartsWith("[P:" + Nome + "]");
                 else if (Copia && linea.IndexOf('=') > 0)
                 {
                     int k = Array.IndexOf(Chiavi, linea.Substring(0, linea.IndexOf('=')));
@@ -468,7 +468,7 @@ namespace welveVan.Utility
         }
 
         /// <summary>
-        /// The file is read whole, then rewritten with the section "[P:Nome" replaced by the texts
+        /// The file is read whole, then rewritten with the section "[P:Nome]" replaced by the texts
         /// of Campi under their keys; other sections are copied unchanged.
         /// </summary>
         internal static void SalvaSezione(string File, string Nome, string[] Chiavi, TextBox[] Campi)
@@ -484,7 +484,7 @@ namespace welveVan.Utility
             {
                 if (r.StartsWith("[P:"))
                 {
-                    Copia = !r.StartsWith("[P:" + Nome);
+                    Copia = !r.StartsWith("[P:" + Nome + "]");
                     sw.WriteLine(Copia ? r : "[P:" + Nome + "]");
                     if (!Copia) for (int k = 0; k < Chiavi.Length; k++) sw.WriteLine(Chiavi[k] + "=" + Campi[k].Text);
                 }

@@ -439,7 +439,7 @@ namespace welveVan.Utility
         }
 
         /// <summary>
-        /// Fills the boxes from this problem's section ("KEY=value" lines after "[P:name").
+        /// Fills the boxes from this problem's section ("KEY=value" lines after "[P:name]").
         /// </summary>
         private void IntSmelliusAmpli_Load(object sender, EventArgs e)
         {

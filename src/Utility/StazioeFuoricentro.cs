@@ -49,8 +49,8 @@ namespace welveVan.Utility
 			public bool Soluzione2;
 		}
 		/// <summary>
-		/// Fixed store for the points of one calculation. It is indexed by ContatoreLPunti, which
-		/// is reset before every run, so at most 20 table rows fit.
+		/// Store for the points of one calculation. It is indexed by ContatoreLPunti, which
+		/// is reset before every run, and is enlarged when the table has more rows.
 		/// </summary>
 		LPuntiStruct[] LPunti = new LPuntiStruct[20];
 		int ContatoreLPunti = 0;
@@ -647,7 +647,7 @@ namespace welveVan.Utility
 					//Controllo legge delle intestazioni
 					if(Linea.StartsWith("[P:"))
 					{
-						if(Linea.StartsWith("[P:" + NomeProblema)) LeggiDati = true;
+						if(Linea.StartsWith("[P:" + NomeProblema + "]")) LeggiDati = true;
 						else LeggiDati = false;
 					}
 					else if(LeggiDati)
@@ -710,16 +710,25 @@ namespace welveVan.Utility
 			if(dt.Rows.Count >= 1)
 			{
 				// These conversions throw on text the focus checks already complained about.
-				// Nothing here catches them.
-				Ex = Convert.ToDouble(TB_CentroEst.Text);
-				Ey = Convert.ToDouble(TB_CentroNord.Text);
-				EES = Convert.ToDouble(TB_Eccentr.Text);
-				ACS = Convert.ToDouble(TB_DirCentro.Text);
+				// The calculation then stops with a message.
+				try
+				{
+					Ex = Convert.ToDouble(TB_CentroEst.Text);
+					Ey = Convert.ToDouble(TB_CentroNord.Text);
+					EES = Convert.ToDouble(TB_Eccentr.Text);
+					ACS = Convert.ToDouble(TB_DirCentro.Text);
+				}
+				catch
+				{
+					System.Windows.Forms.MessageBox.Show(Trd.Trad("I dati del centro non sono corretti; verificarli e riprovare£The center data are wrong, verify them and try again"));
+					return;
+				}
 				// Gons to radians: 400 gon is 2π, so 100 gon becomes π/2. Every angle from the
 				// form is in gons and all trigonometry below is in radians.
 				ACS = ACS * Math.PI/200;
 				#region Informazioni sui punti lontani
 				ContatoreLPunti = 0;
+				if(LPunti.Length < dt.Rows.Count) LPunti = new LPuntiStruct[dt.Rows.Count];
 				i = 0;
 				while(i < dt.Rows.Count)
 				{
@@ -837,9 +846,9 @@ namespace welveVan.Utility
 					// and weighted by the squared distance.
 					Ang = SommaDistanzaquad/SommaSecantidiDistanzaquad - LPunti[i].Scarto;
 					SommaCosecantidiScartiperDistanzaquad += Math.Pow(Ang,2) * Math.Pow(LPunti[i].Lung,2);
-					// This holds only the last point's squared distance when the loop ends, and
-					// that is the divisor used for the angular error.
-					Distanzaquad = Math.Pow(LPunti[i].Lung,2);
+					// This sums the squared distances of all points, and that is the divisor
+					// used for the angular error.
+					Distanzaquad += Math.Pow(LPunti[i].Lung,2);
 					// Squared East differences between the mean station and each point's own
 					// station estimate. The North sum on the next line is built the same way.
 					SommaNordesatti += Math.Pow(Sest - LPunti[i].x,2);
@@ -859,7 +868,7 @@ namespace welveVan.Utility
 				Temp = Temp + "l * sin(a) = " + string.Format("{0:F4}",H) + Convert.ToString('\r') + Convert.ToString('\n');
 				Temp = Temp + Trd.Trad("Punto (P): Nord = £Point (P): North = ") + string.Format("{0:F3}",Snord);
 				Temp = Temp + Trd.Trad(" Est = £ East = ") + string.Format("{0:F4}",Sest) + Convert.ToString('\r') + Convert.ToString('\n');
-				Temp = Temp + Trd.Trad("Errore quadratico medio angolare = £Mean square angular error = ") + string.Format("{0:F4}",ErrAngQuMe) + "g" + Convert.ToString('\r') + Convert.ToString('\n');
+				Temp = Temp + Trd.Trad("Errore quadratico medio angolare = £Mean square angular error = ") + string.Format("{0:F4}",ErrAngQuMe * 200 / Math.PI) + "g" + Convert.ToString('\r') + Convert.ToString('\n');
 				Temp = Temp + Trd.Trad("Errore quadratico medio in Nord = £Mean square error in North = ") + string.Format("{0:F3}",ErrNordQuMe) + Convert.ToString('\r') + Convert.ToString('\n');
 				Temp = Temp + Trd.Trad("Errore quadratico medio in Est = £Mean square error in East = ") + string.Format("{0:F3}",ErrEstQuMe) + Convert.ToString('\r') + Convert.ToString('\n');
 
@@ -890,10 +899,9 @@ namespace welveVan.Utility
 				//Controllo legge delle intestazioni
 				if(tmp[Count].ToString().StartsWith("[P:"))
 				{
-					// Prefix match: a header for a longer name that begins with this problem's
-					// name is also treated as this problem's block. The load loop matches the same
-					// way.
-					if(tmp[Count].ToString().StartsWith("[P:" + NomeProblema))
+					// Only the header with exactly this problem's name is treated as this
+					// problem's block. The load loop matches the same way.
+					if(tmp[Count].ToString().StartsWith("[P:" + NomeProblema + "]"))
 					{
 						// Lines of the old block are skipped until the next header. The new block
 						// is emitted only where the header already exists in the file.
