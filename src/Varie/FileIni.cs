@@ -11,8 +11,8 @@ namespace welveVan.Varie
         public string NomeFile;
 
         /// <summary>
-        /// Loads the file at once; MaxDim caps the lines held, and a longer file overflows the
-        /// array in CaricaFile.
+        /// Loads the file at once; MaxDim is the initial number of lines held, and the array
+        /// grows when more are needed.
         /// </summary>
         public FileIni(string File, int MaxDim)
         {
@@ -22,6 +22,12 @@ namespace welveVan.Varie
 
 
             CaricaFile();
+        }
+
+        private void Assicura(int Richiesti)
+        {
+            if (Voci.Length < Richiesti)
+                Array.Resize(ref Voci, Math.Max(Richiesti, Voci.Length * 2));
         }
 
         /// <summary>
@@ -41,6 +47,7 @@ namespace welveVan.Varie
 
             while ((Linea = Manipola.ReadLine()) != null)
             {
+                Assicura(NumLinee + 1);
                 Voci[NumLinee] = Linea;
                 NumLinee++;
             }
@@ -87,13 +94,11 @@ namespace welveVan.Varie
 
 
         /// <summary>
-        /// Opening the writer truncates the file on disk at once; lines in memory only reach the
+        /// The file on disk is left untouched here; lines in memory only reach the
         /// file on the next SalvaFile.
         /// </summary>
         public int CancellaSezione(string Quale)
         {
-            StreamWriter Manipola = new StreamWriter(NomeFile);
-
             string Rif = "[";
             Rif += Quale + "]";
 
@@ -115,15 +120,12 @@ namespace welveVan.Varie
                         j++;
                     }
 
-                    Manipola.Close();
-
                     return 0;
                 }
 
                 i++;
             }
 
-            Manipola.Close();
             return 0;
         }
 
@@ -331,9 +333,10 @@ namespace welveVan.Varie
             {// non ho trovato la "sezione" nè la "chiave"
 
                 // vado in append con tre nuove righe ( aggiungo una riga vuota per ordinarmi un po' le cose )
+                Assicura(NumLinee + 3);
                 Voci[NumLinee] = "";
-                // The new section and key are written as given, not uppercased or trimmed; three
-                // slots must fit within MaxDim.
+                // The new section and key are written as given, not uppercased or trimmed; the
+                // array grows to fit the three slots.
                 Voci[NumLinee + 1] = "[" + Sezione + "]";
                 Voci[NumLinee + 2] = Chiave + "=" + Str ;
 
@@ -348,6 +351,7 @@ namespace welveVan.Varie
                 // frame insertion, then add my new row
                 // non mi curo di eventuali righe vuote dopo la sezione, per ovvie ragioni
 
+                Assicura(NumLinee + 1);
                 for (i = NumLinee - 1; i > PosSezione ; i--)
                    Voci[i + 1] = Voci[i];
 
