@@ -740,17 +740,17 @@ namespace welveVan.Varie
                     else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifXMax, rifY, rifX, rifY, out X, out Y)) ;
                     else BoolOut = true;
 
-                    // Both crossings are found: the second search keeps only a crossing whose X
-                    // matches the first one within the tolerance, and the pair is swapped so the
-                    // crossing nearer to the segment start is stored first, which keeps the
-                    // outline in order.
+                    // Both crossings are found: the second search keeps only a crossing that
+                    // differs from the first one by more than the tolerance, and the pair is
+                    // swapped so the crossing nearer to the segment start is stored first, which
+                    // keeps the outline in order.
                     if (BoolOut == false)
                     {
                         // il segmento attraversa l'area di lavoro
-                        if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifX, rifY, rifX, rifYMax, out XP, out YP) && (Math.Abs(X - XP) < SettaggiGlobali.Infinitesimo)) ;
-                        else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifX, rifYMax, rifXMax, rifYMax, out XP, out YP) && (Math.Abs(X - XP) < SettaggiGlobali.Infinitesimo)) ;
-                        else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifXMax, rifYMax, rifXMax, rifY, out XP, out YP) && (Math.Abs(X - XP) < SettaggiGlobali.Infinitesimo)) ;
-                        else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifXMax, rifY, rifX, rifY, out XP, out YP) && (Math.Abs(X - XP) < SettaggiGlobali.Infinitesimo)) ;
+                        if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifX, rifY, rifX, rifYMax, out XP, out YP) && (Math.Abs(X - XP) > SettaggiGlobali.Infinitesimo | Math.Abs(Y - YP) > SettaggiGlobali.Infinitesimo)) ;
+                        else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifX, rifYMax, rifXMax, rifYMax, out XP, out YP) && (Math.Abs(X - XP) > SettaggiGlobali.Infinitesimo | Math.Abs(Y - YP) > SettaggiGlobali.Infinitesimo)) ;
+                        else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifXMax, rifYMax, rifXMax, rifY, out XP, out YP) && (Math.Abs(X - XP) > SettaggiGlobali.Infinitesimo | Math.Abs(Y - YP) > SettaggiGlobali.Infinitesimo)) ;
+                        else if (Matematica.IntersezSegmentiR(i, i1, i2, i3, rifXMax, rifY, rifX, rifY, out XP, out YP) && (Math.Abs(X - XP) > SettaggiGlobali.Infinitesimo | Math.Abs(Y - YP) > SettaggiGlobali.Infinitesimo)) ;
                         if (Solutore.Distanza2D(i, i1, X, Y) > Solutore.Distanza2D(i, i1, XP, YP))
                         {
                             Scambia(ref X, ref XP);
