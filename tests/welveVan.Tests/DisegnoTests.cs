@@ -341,6 +341,8 @@ namespace welveVan.Tests
             Assert.Equal(996, DatiLavoro.DatiRotazioneRaster.e0, 9);
             Assert.Equal(1986, DatiLavoro.DatiRotazioneRaster.n0, 9);
             Assert.Equal(0, DatiLavoro.DatiRotazioneRaster.beta, 9);
+            // Two points fit exactly: no deviation.
+            Assert.Equal(0, DatiLavoro.DatiRotazioneRaster.DatiRototRaster[1].Scarto, 6);
             Assert.True(Disegnato(Nero, 1005, 1990));
         }
 

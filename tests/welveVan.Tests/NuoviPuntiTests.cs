@@ -287,6 +287,29 @@ namespace welveVan.Tests
         }
 
         [Theory]
+        [InlineData("RecPuntoMedio", "")]
+        [InlineData("RecSegParallelo", "BT_NP_Conferma_Segmento")]
+        public void Riepilogo_StazioneDalNomeLungo(string Icona, string Conferma)
+        {
+            // A station name longer than four characters is offered like the others.
+            DatiLavoro.Libretto[7].Nome = "STAZ200";
+            List<string> Stazioni = new List<string>();
+            Riepilogo = f =>
+            {
+                ComboBox c = Campo<ComboBox>(f, "CB_NuoviPuntiStazione");
+                Stazioni.AddRange(c.Items.Cast<object>().Select(c.GetItemText));
+                Premi(f, "button5");
+            };
+            Avvia(Icona, "AB");
+            Campo<TextBox>(Fin, "TB_NP_Segmento").Text = "2";
+            if (Conferma != "") Premi(Fin, Conferma);
+            Premi(Fin, "Bt_StatusOk");
+
+            Assert.Null(Errore);
+            Assert.Equal(new[] { "", "100", "STAZ200" }, Stazioni);
+        }
+
+        [Theory]
         [InlineData("button11")]   // "No" on the status panel
         [InlineData("button5")]    // "Cancel" on the input panel
         [InlineData("Chiudi")]     // "Close" in the summary dialog
@@ -327,11 +350,14 @@ namespace welveVan.Tests
                 (Campo<Label>(Fin, "Lb_Dist2D").Text + Campo<Label>(Fin, "Lb_Direz").Text).Split('=').Skip(1).Select(t => t.Trim().Split(' ')[0]));
         }
 
-        [Fact]
-        public void InterrogaArea_QuadratoChiuso()
+        [Theory]
+        [InlineData("ABCDA")]
+        [InlineData("ABCD")]
+        public void InterrogaArea_Quadrato(string Prese)
         {
-            // A B C D back to A: 100 m², plan perimeter 40, each side rises or falls 2 m: 4 * 10.198.
-            Avvia("RecIntArea", "ABCDA");
+            // A B C D, back to A or not: 100 m², plan perimeter 40, each side rises or falls 2 m:
+            // 4 * 10.198.
+            Avvia("RecIntArea", Prese);
             Tocca(Centro("RecIntArea"));
             Assert.True(Campo<Panel>(Fin, "panel15").Visible);
             Assert.Equal(new[] { "4", "100.00", "40.00", "40.79" }, new[] { "Lb_NumVert", "Lb_Area", "Lb_PerimPiano", "Lb_PerimQuota" }

@@ -243,6 +243,12 @@ namespace welveVan.Tests
                 Assert.InRange(Campo<double>(T, "Info_XDifferenza"), -1.002, -0.998);
                 Assert.InRange(Campo<double>(T, "Info_YDifferenza"), -0.002, 0.002);
                 Assert.InRange(Campo<double>(T, "Info_ZDifferenza"), -0.002, 0.002);
+                // The same shot in the second face (circle + 200, zenith 400 - Z) gives the same
+                // zenith deviation.
+                double Z = Campo<double>(T, "Info_AltezzaMisurata"), Scarto = Campo<double>(T, "Info_AltezzaDifferenza");
+                double DInc = Campo<double>(T, "Info_DistanzaMisurata") / Math.Sin(Z * Math.PI / 200);
+                Tracciamento.ScriviDatiElaborati(Campo<double>(T, "Info_AngoloMisurato") + 200, 400 - Z, DInc, false);
+                Assert.Equal(Scarto, Campo<double>(T, "Info_AltezzaDifferenza"), 6);
             });
         }
 
