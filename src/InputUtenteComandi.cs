@@ -2,8 +2,8 @@ namespace welveVan
 {
     /// <summary>
     /// Codes of the new-point computations that wait for the user's OK on Pnl_Status. The confirm
-    /// handlers of FinLavoro.10.cs store them in DatiApplicazione.Comando, and Bt_StatusOk_Click
-    /// (FinLavoro.11.cs) runs the branch that tests the same value.
+    /// handlers of FinLavoro.Allineamenti.cs store them in DatiApplicazione.Comando, and
+    /// Bt_StatusOk_Click (FinLavoro.StatusOk.cs) runs the branch that tests the same value.
     /// </summary>
     public static class InputUtenteComandi
     {
