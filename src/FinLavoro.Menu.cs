@@ -707,25 +707,13 @@ namespace welveVan
 			// Example: East 100..300 and point 500 give 400..600.
 			double num = SettaggiGlobali.ActualZoom.MaxEst - SettaggiGlobali.ActualZoom.MinEst;
 			double num2 = SettaggiGlobali.ActualZoom.MaxNord - SettaggiGlobali.ActualZoom.MinNord;
-			double PtEst;
-			double PtNord;
-			try
-			{
-				PtEst = Convert.ToDouble(TB_PtTopEst.Text);
-				PtNord = Convert.ToDouble(TB_PtTopNord.Text);
-			}
-			catch
-			{
-				MessageBox.Show(Trd.Trad("Attenzione!\n\nDati non validi: verificarli e riprovare£Attention!\n\nInvalid data: check and try again"), Trd.Trad("Anteprima£Preview"), MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-				return;
-			}
-			SettaggiGlobali.ActualZoom.MinEst = PtEst - num / 2.0;
-			SettaggiGlobali.ActualZoom.MaxEst = PtEst + num / 2.0;
-			SettaggiGlobali.ActualZoom.MinNord = PtNord - num2 / 2.0;
-			SettaggiGlobali.ActualZoom.MaxNord = PtNord + num2 / 2.0;
+			SettaggiGlobali.ActualZoom.MinEst = Convert.ToDouble(TB_PtTopEst.Text) - num / 2.0;
+			SettaggiGlobali.ActualZoom.MaxEst = Convert.ToDouble(TB_PtTopEst.Text) + num / 2.0;
+			SettaggiGlobali.ActualZoom.MinNord = Convert.ToDouble(TB_PtTopNord.Text) - num2 / 2.0;
+			SettaggiGlobali.ActualZoom.MaxNord = Convert.ToDouble(TB_PtTopNord.Text) + num2 / 2.0;
 			SettaggiGlobali.RappDis = 0.0;
-			DatiPuntoTopografico.Est = PtEst;
-			DatiPuntoTopografico.Nord = PtNord;
+			DatiPuntoTopografico.Est = Convert.ToDouble(TB_PtTopEst.Text);
+			DatiPuntoTopografico.Nord = Convert.ToDouble(TB_PtTopNord.Text);
 			DatiPuntoTopografico.QuotaPunto = TB_PtTopQuota.Text;
 			Grafica.DrawGraphic(SDG, SettaggiGlobali.AreaDisegno, ref SettaggiGlobali.ActualZoom.MinEst, ref SettaggiGlobali.ActualZoom.MaxEst, ref SettaggiGlobali.ActualZoom.MinNord, ref SettaggiGlobali.ActualZoom.MaxNord, ref SettaggiGlobali.RappDis);
 			Refresh();
