@@ -722,9 +722,17 @@ namespace welveVan
 		private void button2_Click(object sender, EventArgs e)
 		{
 			// The typed coordinates are stored before the point is inserted. The shared point data
-			// is reset only after the insert.
-			DatiPuntoTopografico.Est = Convert.ToDouble(TB_PtTopEst.Text);
-			DatiPuntoTopografico.Nord = Convert.ToDouble(TB_PtTopNord.Text);
+			// is reset only after the insert. Coordinates that are not numbers leave the panel open.
+			try
+			{
+				DatiPuntoTopografico.Est = Convert.ToDouble(TB_PtTopEst.Text);
+				DatiPuntoTopografico.Nord = Convert.ToDouble(TB_PtTopNord.Text);
+			}
+			catch
+			{
+				MessageBox.Show(Trd.Trad("Attenzione!\n\nDati non validi: verificarli e riprovare£Attention!\n\nInvalid data: check and try again"), DatiApplicazione.Titolo, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
+				return;
+			}
 			DatiPuntoTopografico.QuotaPunto = TB_PtTopQuota.Text;
 			DatiApplicazione.SelPtTopografico = false;
 			InserisciPuntoTopograficoInLibretto();

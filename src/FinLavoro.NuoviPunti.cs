@@ -293,10 +293,12 @@ namespace welveVan
                 for (int i = 0; i < DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster; i++)
                 {
 
-                    // Residual per point: the transformed centred coordinate minus the centred
-                    // target coordinate. d is the east component and c the north component.
-                    d = ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].EstCatast - CoG_EstCat) * DatiLavoro.DatiRotazioneRaster.alfa) - ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].NordCatast - CoG_NordCat) * DatiLavoro.DatiRotazioneRaster.beta) - (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].EstLib - CoG_EstLib);
-                    c = ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].NordCatast - CoG_NordCat) * DatiLavoro.DatiRotazioneRaster.alfa) + ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].EstCatast - CoG_EstCat) * DatiLavoro.DatiRotazioneRaster.beta) - (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].NordLib - CoG_NordLib);
+                    // Residual per point: the transformed centred image coordinate minus the
+                    // centred map coordinate, as in the fit above (CoG_*Cat holds the centroid of
+                    // the *Lib values and CoG_*Lib that of the *Catast values). d is the east
+                    // component and c the north component.
+                    d = ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].EstLib - CoG_EstCat) * DatiLavoro.DatiRotazioneRaster.alfa) - ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].NordLib - CoG_NordCat) * DatiLavoro.DatiRotazioneRaster.beta) - (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].EstCatast - CoG_EstLib);
+                    c = ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].NordLib - CoG_NordCat) * DatiLavoro.DatiRotazioneRaster.alfa) + ((DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].EstLib - CoG_EstCat) * DatiLavoro.DatiRotazioneRaster.beta) - (DatiLavoro.DatiRotazioneRaster.DatiRototRaster[i].NordCatast - CoG_NordLib);
 
 
                     ErrTotN += d;

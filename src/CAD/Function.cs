@@ -192,7 +192,7 @@ namespace welveVan.CAD
 				angZenith1 = angZenith - daz0; if (angZenith1 < 0) angZenith1 += 2 * Math.PI;//opposto zenith
 				angZenith = 2 * Math.PI - angZenith1;//complementare zenith
 
-				T = String.Format(Trd.Trad("Delta Zenith (angolo verticale) = {0:F4}g.\n£Delta Zenith (vertical angle) = {0:F4}g.\n"), Solutore.RadToDeg(Math.Min(angZenith1, angZenith)));
+				T = String.Format(Trd.Trad("Delta Zenith (angolo verticale) = {0:F4}g.\n£Delta Zenith (vertical angle) = {0:F4}g.\n"), Solutore.RadToDeg(Math.Min(angZenith1, angZenith)) / 360d * 400);
 				// Degrees × 400 / 360 gives gons, so 90° shows as 100. The smaller of the two is
 				// reported as internal and the larger as external.
 				T += String.Format(Trd.Trad("Angolo interno = {0:F4}g.\nAngolo esterno = {1:F4}g£Internal angle = {0:F4}g.\nExternal angle = {1:F4}g"), Solutore.RadToDeg(Math.Min(angAzim1, angAzim)) / 360d * 400, Solutore.RadToDeg(Math.Max(angAzim1, angAzim)) / 360d * 400);
@@ -1308,6 +1308,14 @@ namespace welveVan.CAD
 								POSCODELAY = "";
 								POSCODECOL = "";
 								POSLineType = "";
+							}
+							// Any other entity type ends the one before it, so its coordinates
+							// are not read into the point, line or text just stored.
+							else if (Codice.ToString() == "0" && BlockPOLYLINE == false)
+							{
+								BlockPOINT = false;
+								BlockLINE = false;
+								BlockTEXT = false;
 							}
 							else if (BlockPOINT == true)
 							{

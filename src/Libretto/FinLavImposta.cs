@@ -448,11 +448,11 @@ namespace welveVan.Libretto
 						// The date is the second '|' field of Lin0. Eight or more characters are
 						// shown as dd/mm/yy taking characters 6-7 as the year, e.g. "15032021"
 						// becomes "15/03/21"; exactly six, e.g. "150321", becomes "15/03/21";
-						// shorter strings are shown unchanged.
+						// other lengths are shown unchanged.
 						Data	 = Stringhe.TokenF(Linea0_tmp,"|", 2);
 						if (Data != "")
 						{
-							if (Data.Length > 6) 			Data= Data.Substring(0,2)+"/"+Data.Substring(2,2)+"/"+Data.Substring(6,2);
+							if (Data.Length > 7) 			Data= Data.Substring(0,2)+"/"+Data.Substring(2,2)+"/"+Data.Substring(6,2);
 							else if (Data.Length == 6)		Data= Data.Substring(0,2)+"/"+Data.Substring(2,2)+"/"+Data.Substring(4,2);
 						}
 

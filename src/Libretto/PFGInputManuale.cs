@@ -693,6 +693,11 @@ namespace welveVan.Libretto
             0,
             0,
             0});
+      this.NUD_Intervallo.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
       this.NUD_Intervallo.Name = "NUD_Intervallo";
       this.NUD_Intervallo.Size = new System.Drawing.Size(54, 29);
       this.NUD_Intervallo.TabIndex = 5;
@@ -1518,12 +1523,14 @@ namespace welveVan.Libretto
 
       if (!IsStation)
       {
-        DatiLavoro.Libretto[i].Dato1 = Convert.ToDouble(Tb_ACamp.Text);
-        DatiLavoro.Libretto[i].Dato2 = Convert.ToDouble(Tb_Zen.Text);
+        // The angles are read from the labels that CaricaLBSalvataggio fills with decimal
+        // values, since the boxes hold "D° M' S''" text when sexagesimal display is on.
+        DatiLavoro.Libretto[i].Dato1 = Convert.ToDouble(LB_Dato1Cent.Text);
+        DatiLavoro.Libretto[i].Dato2 = Convert.ToDouble(LB_Dato2Cent.Text);
         DatiLavoro.Libretto[i].Dato3 = Convert.ToDouble(Tb_DInc.Text);
 
         DatiLavoro.Libretto[i].HPrisma = Convert.ToDouble(Tb_Hpris.Text);
-        DatiLavoro.Libretto[i].HStazione = Convert.ToDouble(TB_HStaz.Text);
+        DatiLavoro.Libretto[i].HStazione = Convert.ToDouble(TB_HStaz.Text == "" ? "0" : TB_HStaz.Text);
 
         // Measured points get no coordinates here. Only Dato1–3 and the raw readings are stored.
         DatiLavoro.Libretto[i].EST_LOC = 0;
@@ -1533,10 +1540,10 @@ namespace welveVan.Libretto
 
         DatiLavoro.Libretto[i].QUOTA_PAR = 0;
 
-        DatiLavoro.Libretto[i].AngCampagna = Convert.ToDouble(Tb_ACamp.Text);
+        DatiLavoro.Libretto[i].AngCampagna = Convert.ToDouble(LB_Dato1Cent.Text);
         DatiLavoro.Libretto[i].DistInclinata = Convert.ToDouble(Tb_DInc.Text);
         DatiLavoro.Libretto[i].DistRidotta = Convert.ToDouble(TB_DistR.Text);
-        DatiLavoro.Libretto[i].Zenith = Convert.ToDouble(Tb_Zen.Text);
+        DatiLavoro.Libretto[i].Zenith = Convert.ToDouble(LB_Dato2Cent.Text);
       }
 
       DatiLavoro.NumPtRil++;
@@ -1946,7 +1953,7 @@ namespace welveVan.Libretto
 
     private void NUD_Intervallo_ValueChanged(object sender, EventArgs e)
     {
-      // NUD_Intervallo ranges from 0 to 60 s, and the timer takes milliseconds.
+      // NUD_Intervallo ranges from 1 to 60 s, and the timer takes milliseconds.
       Tmr_Intervallo.Interval = Convert.ToInt32(NUD_Intervallo.Value) * 1000;
     }
 
@@ -2083,6 +2090,8 @@ namespace welveVan.Libretto
               MessageBox.Show(Trd.Trad("Impossibile completare l'operazione: verificare i dati e riprovare£Unable to complete the operation: check the data and try again"), Trd.Trad("Tipo non corrispondente£Type mismatch"));
               return;
             }
+            // The readings go to the labels that SalvaDatiAttuali reads, as the save buttons do.
+            CaricaLBSalvataggio();
             if (Protezione.Demo == 1)
             {
               if (!(DatiLavoro.NumPtRil < Protezione.MaxPointLoad))

@@ -363,13 +363,14 @@ namespace welveVan.Libretto
         {
             Lb_Marche.SelectedItem = 0;
 
-            // The file object is built before the existence check. The parse below still runs on
-            // the same call after Close.
+            // The file object is built before the existence check. A missing file closes the
+            // window and leaves the instrument list as it was.
             FileIni DatiStrumento = new FileIni(Path, 5100);
             if (!File.Exists(Path))
             {
                 MessageBox.Show(Trd.Trad("Attenzione: file mancante. Si consiglia di reinstallare il programma (643)£Caution: missing file. We recommend you to reinstall the program (643)"), "selviTra Mobile");
                 Close();
+                return;
             }
 
             Int32 NSezione = 0;

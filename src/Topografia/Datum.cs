@@ -162,10 +162,9 @@ namespace welveVan.Topografia
             // The northing is measured from the origin parallel, so its meridian arc is subtracted
             // before the false north is added.
             ElabPnt_Nord = Proi_FO_Nord + Proi_Scala * (ArcoMeridiano - ArcoParalleloOrigine + Ni * Math.Tan(Latit) * qq);
-            // Setting UTMSettore to 1 mirrors the easting sign, and this is applied after the
-            // false east is added.
+            // Setting UTMSettore to 1 mirrors the easting about the false east.
             if (UTMSettore == 1)
-                ElabPnt_Est = -ElabPnt_Est;
+                ElabPnt_Est = 2 * Proi_FO_Est - ElabPnt_Est;
         }
 
         public static double ConvInRadianti(string SAngolo, int Tipo, out string UM)

@@ -637,12 +637,13 @@ namespace welveVan.Topografia
 				if (e.KeyCode.ToString() == "Up")
 				{
 					// Up raises YInq because image rows count from the bottom. Each step is 100
-					// reference pixels, scaled to the screen.
+					// reference pixels, scaled to the screen. Down and Left stop at zero, as a
+					// click on the preview does.
 					YInq = YInq + 100*DatiApplicazione.SchermoAltezza/320;
 				}
 				if (e.KeyCode.ToString() == "Down")
 				{
-					YInq = YInq - 100 * DatiApplicazione.SchermoAltezza / 320;
+					YInq = Math.Max(0, YInq - 100 * DatiApplicazione.SchermoAltezza / 320);
 				}
 				if (e.KeyCode.ToString() == "Right")
 				{
@@ -650,7 +651,7 @@ namespace welveVan.Topografia
 				}
 				if (e.KeyCode.ToString() == "Left")
 				{
-					XInq = XInq - 110 * DatiApplicazione.SchermoLarghezza / 240;
+					XInq = Math.Max(0, XInq - 110 * DatiApplicazione.SchermoLarghezza / 240);
 				}
 				DisegnaRaster(XInq,YInq);
 				SaltaCaso = true;

@@ -1131,6 +1131,8 @@ namespace welveVan.Topografia
                         DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = Tip2Not(Nota);
                         DatiLavoro.Libretto[DatiLavoro.NumPtRil].Tipologia = Nota;
                     }
+                    // With TrasfPF set, a note starting with "PF" becomes the point name; the
+                    // reading is stored either way.
                     if (Stringhe.SubStringa(Nota, 0, 2).ToUpper() == "PF" & TrasfPF)
                         DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nome = Nota;
                     else
@@ -1139,14 +1141,14 @@ namespace welveVan.Topografia
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nome = NomePr.Trim();
                         else
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nome = ContC(NomePr.Trim(), false, DatiLavoro.NumPtRil);
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Dato1 = Dr;
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Dato2 = Az;
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Dato3 = Ze;
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Tipo = "2";
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Origine = "S";
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].melab = modal.ToString();
-                        DatiLavoro.NumPtRil++;
                     }
+                    DatiLavoro.Libretto[DatiLavoro.NumPtRil].Dato1 = Dr;
+                    DatiLavoro.Libretto[DatiLavoro.NumPtRil].Dato2 = Az;
+                    DatiLavoro.Libretto[DatiLavoro.NumPtRil].Dato3 = Ze;
+                    DatiLavoro.Libretto[DatiLavoro.NumPtRil].Tipo = "2";
+                    DatiLavoro.Libretto[DatiLavoro.NumPtRil].Origine = "S";
+                    DatiLavoro.Libretto[DatiLavoro.NumPtRil].melab = modal.ToString();
+                    DatiLavoro.NumPtRil++;
                 }
             }
             reader.Close();

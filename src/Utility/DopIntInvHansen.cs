@@ -999,16 +999,24 @@ public class DopIntInvHansen : System.Windows.Forms.Form
     private void button1_Click(object sender, System.EventArgs e)
     {
         double EstA, NordA, EstB, NordB, Angap1p2, Angp1p2a, Angbp1p2, Angp1p2b, dE, dN, Angp1p2, AngAp1, AngBp2, AngAp2, m, k, q, NordP1A, EstP1A, NordP2A, EstP2A, NordP1, NordP2, EstP1, EstP2, AngNP1, AngNP2, AngBNP1, AngBNP2;
-        EstA = System.Convert.ToDouble(TB_AEst.Text);
-        NordA = System.Convert.ToDouble(TB_ANord.Text);
-        EstB = System.Convert.ToDouble(TB_BEst.Text);
-        NordB = System.Convert.ToDouble(TB_BNord.Text);
-        // Angles are entered in gons (400 per full turn), so multiplying by π/200 converts to
-        // radians; for example 100 gon becomes π/2.
-        Angap1p2 = System.Convert.ToDouble(TB_Angap1p2.Text.Trim()) * Math.PI / 200;
-        Angp1p2a = System.Convert.ToDouble(TB_Angp1p2a.Text.Trim()) * Math.PI / 200;
-        Angbp1p2 = System.Convert.ToDouble(TB_Angbp1p2.Text.Trim()) * Math.PI / 200;
-        Angp1p2b = System.Convert.ToDouble(TB_Angp1p2b.Text.Trim()) * Math.PI / 200;
+        try
+        {
+            EstA = System.Convert.ToDouble(TB_AEst.Text);
+            NordA = System.Convert.ToDouble(TB_ANord.Text);
+            EstB = System.Convert.ToDouble(TB_BEst.Text);
+            NordB = System.Convert.ToDouble(TB_BNord.Text);
+            // Angles are entered in gons (400 per full turn), so multiplying by π/200 converts to
+            // radians; for example 100 gon becomes π/2.
+            Angap1p2 = System.Convert.ToDouble(TB_Angap1p2.Text.Trim()) * Math.PI / 200;
+            Angp1p2a = System.Convert.ToDouble(TB_Angp1p2a.Text.Trim()) * Math.PI / 200;
+            Angbp1p2 = System.Convert.ToDouble(TB_Angbp1p2.Text.Trim()) * Math.PI / 200;
+            Angp1p2b = System.Convert.ToDouble(TB_Angp1p2b.Text.Trim()) * Math.PI / 200;
+        }
+        catch
+        {
+            MessageBox.Show(Trd.Trad("Il valore non è corretto; verificarlo e riprovare£The value is incorrect, check it and try again"));
+            return;
+        }
         dE = EstB - EstA;
         dN = NordB - NordA;
         // Angle at P1 between the directions toward A and toward B, taken as the difference of the

@@ -456,13 +456,22 @@ namespace welveVan.Utility
         private void button1_Click(object sender, EventArgs e)
         {
             double EP, NP;
-            double NA = Convert.ToDouble(TB_ANord.Text), EA = Convert.ToDouble(TB_AEst.Text);
-            double NB = Convert.ToDouble(TB_BNord.Text), EB = Convert.ToDouble(TB_BEst.Text);
-            double NC = Convert.ToDouble(TB_CNord.Text), EC = Convert.ToDouble(TB_CEst.Text);
-            // Gon to radians: 100 gon is π/2.
-            Solutore.Pothenot(EA, NA, EB, NB, EC, NC, Convert.ToDouble(TB_AngAPB.Text) * Math.PI / 200, Convert.ToDouble(TB_AngBPC.Text) * Math.PI / 200, out EP, out NP);
-            TB_Risultati.Text = string.Format(Trd.Trad("Punto P:\r\nNord = {0:F3}\r\nEst = {1:F3}\r\n\r\nDistanza PA = {2:F3}\r\nDistanza PB = {3:F3}\r\nDistanza PC = {4:F3}£Point P:\r\nNorth = {0:F3}\r\nEast = {1:F3}\r\n\r\nDistance PA = {2:F3}\r\nDistance PB = {3:F3}\r\nDistance PC = {4:F3}"),
-                                              NP, EP, Solutore.Distanza2D(EP, NP, EA, NA), Solutore.Distanza2D(EP, NP, EB, NB), Solutore.Distanza2D(EP, NP, EC, NC));
+            // A box that does not hold a number stops the calculation with a warning.
+            try
+            {
+                double NA = Convert.ToDouble(TB_ANord.Text), EA = Convert.ToDouble(TB_AEst.Text);
+                double NB = Convert.ToDouble(TB_BNord.Text), EB = Convert.ToDouble(TB_BEst.Text);
+                double NC = Convert.ToDouble(TB_CNord.Text), EC = Convert.ToDouble(TB_CEst.Text);
+                // Gon to radians: 100 gon is π/2.
+                Solutore.Pothenot(EA, NA, EB, NB, EC, NC, Convert.ToDouble(TB_AngAPB.Text) * Math.PI / 200, Convert.ToDouble(TB_AngBPC.Text) * Math.PI / 200, out EP, out NP);
+                TB_Risultati.Text = string.Format(Trd.Trad("Punto P:\r\nNord = {0:F3}\r\nEst = {1:F3}\r\n\r\nDistanza PA = {2:F3}\r\nDistanza PB = {3:F3}\r\nDistanza PC = {4:F3}£Point P:\r\nNorth = {0:F3}\r\nEast = {1:F3}\r\n\r\nDistance PA = {2:F3}\r\nDistance PB = {3:F3}\r\nDistance PC = {4:F3}"),
+                                                  NP, EP, Solutore.Distanza2D(EP, NP, EA, NA), Solutore.Distanza2D(EP, NP, EB, NB), Solutore.Distanza2D(EP, NP, EC, NC));
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show(Trd.Trad("Il valore non è corretto; verificarlo e riprovare£The value is incorrect, check it and try again"));
+                return;
+            }
 
             SalvaSezione(SettaggiGlobali.DirTMP + "intinv_smepot.tmp", NomeProblema, Chiavi, Campi);
         }

@@ -450,13 +450,22 @@ namespace welveVan.Utility
         private void button1_Click(object sender, EventArgs e)
         {
             double EP1, NP1, EP2, NP2;
-            // Gon to radians: 100 gon is π/2.
-            Solutore.SnelliusAmpli(Convert.ToDouble(TB_AEst.Text), Convert.ToDouble(TB_ANord.Text), Convert.ToDouble(TB_BEst.Text), Convert.ToDouble(TB_BNord.Text),
-                                   Convert.ToDouble(TB_CEst.Text), Convert.ToDouble(TB_CNord.Text),
-                                   Convert.ToDouble(TB_AngAP1B.Text) * Math.PI / 200, Convert.ToDouble(TB_AngBP1P2.Text) * Math.PI / 200,
-                                   Convert.ToDouble(TB_AngP1P2B.Text) * Math.PI / 200, Convert.ToDouble(TB_AngBP2C.Text) * Math.PI / 200, out EP1, out NP1, out EP2, out NP2);
-            TB_Risultati.Text = string.Format(Trd.Trad("Punto P1:\r\nNord = {0:F3}\r\nEst = {1:F3}\r\n\r\nPunto P2:\r\nNord = {2:F3}\r\nEst = {3:F3}\r\n\r\nDistanza P1P2 = {4:F3}£Point P1:\r\nNorth = {0:F3}\r\nEast = {1:F3}\r\n\r\nPoint P2:\r\nNorth = {2:F3}\r\nEast = {3:F3}\r\n\r\nDistance P1P2 = {4:F3}"),
-                                              NP1, EP1, NP2, EP2, Solutore.Distanza2D(EP1, NP1, EP2, NP2));
+            // A box that does not hold a number stops the calculation with a warning.
+            try
+            {
+                // Gon to radians: 100 gon is π/2.
+                Solutore.SnelliusAmpli(Convert.ToDouble(TB_AEst.Text), Convert.ToDouble(TB_ANord.Text), Convert.ToDouble(TB_BEst.Text), Convert.ToDouble(TB_BNord.Text),
+                                       Convert.ToDouble(TB_CEst.Text), Convert.ToDouble(TB_CNord.Text),
+                                       Convert.ToDouble(TB_AngAP1B.Text) * Math.PI / 200, Convert.ToDouble(TB_AngBP1P2.Text) * Math.PI / 200,
+                                       Convert.ToDouble(TB_AngP1P2B.Text) * Math.PI / 200, Convert.ToDouble(TB_AngBP2C.Text) * Math.PI / 200, out EP1, out NP1, out EP2, out NP2);
+                TB_Risultati.Text = string.Format(Trd.Trad("Punto P1:\r\nNord = {0:F3}\r\nEst = {1:F3}\r\n\r\nPunto P2:\r\nNord = {2:F3}\r\nEst = {3:F3}\r\n\r\nDistanza P1P2 = {4:F3}£Point P1:\r\nNorth = {0:F3}\r\nEast = {1:F3}\r\n\r\nPoint P2:\r\nNorth = {2:F3}\r\nEast = {3:F3}\r\n\r\nDistance P1P2 = {4:F3}"),
+                                                  NP1, EP1, NP2, EP2, Solutore.Distanza2D(EP1, NP1, EP2, NP2));
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show(Trd.Trad("Il valore non è corretto; verificarlo e riprovare£The value is incorrect, check it and try again"));
+                return;
+            }
 
             IntInversaSmelliusPothenot.SalvaSezione(SettaggiGlobali.DirTMP + "intmet_smeamp.tmp", NomeProblema, Chiavi, Campi);
         }

@@ -347,6 +347,22 @@ namespace welveVan.Tests
         }
 
         [Fact]
+        public void CalibraBmp_FrecceGiuESinistraAllOrigine_RestanoNellImmagine()
+        {
+            Raster.DirRaster = Dir + "/mappa.bmp";
+            Assert.Equal(0, Fin.CaricaAnteprimaRaster(Raster.DirRaster, false));
+            Fin.PreviewRasterOK = true;
+            using (Raster R = new Raster())
+            {
+                R.Show();
+                // Every other key press moves the view: Down, (skipped), Left.
+                foreach (Keys K in new[] { Keys.Down, Keys.Left, Keys.Left })
+                    R.GetType().GetMethod("Raster_KeyDown", Tutti).Invoke(R, new object[] { R, new KeyEventArgs(K) });
+                Assert.Equal(new[] { 0, 0 }, new[] { Campo<int>(R, "XInq"), Campo<int>(R, "YInq") });
+            }
+        }
+
+        [Fact]
         public void RasterGeoriferitoDaMos_ParametriDelMosaicoERasterAlSuoPostoAncheIngrandito()
         {
             Tocca(Fin, Centro(Campo<Rectangle>(Fin, "DDMenuRaster")));
@@ -358,6 +374,8 @@ namespace welveVan.Tests
             Assert.Equal(0.02, DatiLavoro.DatiRotazioneRaster.scala, 9);
             Assert.Equal(996, DatiLavoro.DatiRotazioneRaster.e0, 9);
             Assert.Equal(1986, DatiLavoro.DatiRotazioneRaster.n0, 9);
+            // Three points that fit exactly: no deviation beyond the centroids' rounding to mm.
+            Assert.Equal(0, DatiLavoro.DatiRotazioneRaster.DatiRototRaster[2].Scarto, 3);
             // The side at pixel 700 (E 1010, 10 cm wide) seen whole and in a 4 m window that
             // starts inside the image.
             Assert.True(Disegnato(Nero, 1010, 1995));

@@ -45,6 +45,22 @@ namespace welveVan.Tests
             o.GetType().GetMethod(Metodo, Tutti).Invoke(o, new object[] { o, EventArgs.Empty });
         }
 
+        /// <summary>Runs an action and answers each message box it shows; returns how many it showed.</summary>
+        internal static int Messaggi(Action Azione)
+        {
+            int N = 0;
+            Timer T = new Timer { Interval = 50 };
+            T.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None) { N++; f.DialogResult = DialogResult.OK; }
+            };
+            T.Start();
+            try { Azione(); }
+            finally { T.Dispose(); }
+            return N;
+        }
+
         /// <summary>
         /// The main window with only the members these jobs touch (its full construction needs the
         /// whole screen set-up), put where the forms look for it.
@@ -136,8 +152,13 @@ namespace welveVan.Tests
                 Assert.True(DatiApplicazione.SelPtTopografico);
                 Assert.True(Fin.Pnl_ConfermaPtTopografico.Visible);
 
-                ((TextBox)Campo(Fin, "TB_PtTopEst")).Text = "0";
+                // East left empty: a warning, and the panel stays open for the coordinates.
                 ((TextBox)Campo(Fin, "TB_PtTopNord")).Text = "10";
+                Assert.Equal(1, Messaggi(() => Esegui(Fin, "button2_Click")));
+                Assert.Equal(2, DatiLavoro.NumPtRil);
+                Assert.True(Fin.Pnl_ConfermaPtTopografico.Visible);
+
+                ((TextBox)Campo(Fin, "TB_PtTopEst")).Text = "0";
                 ((TextBox)Campo(Fin, "TB_PtTopQuota")).Text = "99";
                 Esegui(Fin, "button2_Click");
 
@@ -260,6 +281,22 @@ namespace welveVan.Tests
                 // Load went through: the model index is set back in range.
                 Assert.Equal(0, SettaggiGlobali.StrumImpostato);
             }
+
+            // Without REGISTRA.INI the choice warns and closes, and the instruments read before stay.
+            IterazioneStrumento.ListaStrumenti[0].Titolo = "Serie DTM 700";
+            typeof(PFGInputStrumento).GetField("Path", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Dir + "MANCA.INI");
+            File.Delete(Dir + "MANCA.INI");
+            try
+            {
+                using (PFGInputStrumento f = new PFGInputStrumento())
+                    Assert.NotEqual(0, Messaggi(f.Show));
+            }
+            finally
+            {
+                typeof(PFGInputStrumento).GetField("Path", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, SettaggiGlobali.DirDrv + "REGISTRA.INI");
+            }
+            Assert.Equal("Serie DTM 700", IterazioneStrumento.ListaStrumenti[0].Titolo);
+            Assert.False(File.Exists(Dir + "MANCA.INI"));
         }
     }
 }

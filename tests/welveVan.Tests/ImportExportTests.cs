@@ -201,6 +201,11 @@ namespace welveVan.Tests
             SettaggiGlobali.DatiExportDXF.DatiExpDXF[0].Nome = 0.3;
             SettaggiGlobali.DatiExportDXF.DatiExpDXF[2].Nome = 1;
             using (new Risposte()) Esporta(new ExportDXF());
+            // A circle, which the reader does not keep, right after the first point's six groups.
+            List<string> Dxf = File.ReadAllLines(SettaggiGlobali.DirDisegni + "PROVA.DXF").ToList();
+            Dxf.InsertRange(Dxf.IndexOf("POINT") + 11,
+                new[] { "0", "CIRCLE", "8", "PUNTI", "10", "1.0", "20", "2.0", "30", "0.0", "40", "1.0" });
+            File.WriteAllLines(SettaggiGlobali.DirDisegni + "PROVA.DXF", Dxf);
             CAD.Function.LoadDXF(SettaggiGlobali.DirDisegni + "PROVA.DXF");
             Assert.Equal(4, DatiLavoro.DatiRotazioneDXF.DXFPointList.Count);
             Assert.Equal("PUNTI|1020.000|2005.000|50.250|0,0,0|", DatiLavoro.DatiRotazioneDXF.DXFPointList[2]);
@@ -346,6 +351,22 @@ namespace welveVan.Tests
                 Colonne(1, "02TP", 5, "100", 37, "1.550", 49, "STAZIONE"),
                 "03NM1.300",
                 Colonne(1, "09F1", 9, "1", 13, "123.4567", 23, "99.1234", 33, "25.3450000", 46, "SPIGOLO"));
+        }
+
+        /// <summary>With "PF note as name", the reading noted PF01 is named PF01 and kept whole.</summary>
+        [Fact]
+        public void InstrumentFile_Separators_Topcon_NotaPFComeNome()
+        {
+            TracciatiTopcon7 F = new TracciatiTopcon7 { ParSet = "TOP7" };
+            F.Show();
+            F.Controls.Find("CarSep", true).Single().Text = "#44";
+            ((CheckBox)F.Controls.Find("TrasfPF", true).Single()).Checked = true;
+            ((Button)F.Controls.Find("BT_Imposta", true).Single()).PerformClick();
+            SettaggiGlobali.ECodeTracciato = SettaggiGlobali.ParamTracciato = "TOP7";
+            File.WriteAllLines(SettaggiGlobali.DirTMP + "raw.txt", new[] { "S,100,STAZIONE,1.55", "P,1,PF01,1.30,123.4567,99.1234,25.345", "P,2,SPIGOLO,1.30,1,2,3" });
+            using (new Risposte()) TracciatiImportazione1.CaricaFile(SettaggiGlobali.DirTMP + "raw.txt");
+            Assert.Equal("1|100;2|PF01;2|2", Righe());
+            Assert.Equal(new[] { 123.4567, 99.1234, 25.345 }, new[] { DatiLavoro.Libretto[1].Dato1, DatiLavoro.Libretto[1].Dato2, DatiLavoro.Libretto[1].Dato3 });
         }
 
         [Fact]

@@ -136,11 +136,14 @@ namespace welveVan.Tests
         public void ElencoLavori_MostraDataEPuntiDelFileSalvato()
         {
             Lavoro.SalvaDatiLavoro(Lavoro.FileLavoro(), false);
+            // A date of seven characters is listed as it stands.
+            File.WriteAllText(SettaggiGlobali.DirLavori + "ALTRO.PGC", File.ReadAllText(Lavoro.FileLavoro()).Replace("15032021", "1503202"));
 
             FinLavImposta f = new FinLavImposta();
             f.Show();
-            DataRow r = ((DataTable)Campo(f, "dtElencoLavori")).Rows[0];
-            Assert.Equal(new object[] { "PROVA", "15/03/21", "2" }, r.ItemArray);
+            DataRow[] r = ((DataTable)Campo(f, "dtElencoLavori")).Rows.Cast<DataRow>().OrderBy(x => (string)x[0]).ToArray();
+            Assert.Equal(new object[] { "ALTRO", "1503202", "2" }, r[0].ItemArray);
+            Assert.Equal(new object[] { "PROVA", "15/03/21", "2" }, r[1].ItemArray);
             f.Close();
         }
 
@@ -270,10 +273,26 @@ namespace welveVan.Tests
             ((TextBox)Campo(f, "Tb_Zen")).Text = "98.7654";
             ((TextBox)Campo(f, "Tb_DInc")).Text = "45.678";
             Esegui(f, "PB_SalvaMisura_Click");
+            // Sexagesimal display, station height left empty: the point is saved with the decimal
+            // angles and height 0.
+            SettaggiGlobali.VisualizzaSessagesimali = true;
+            typeof(PFGInputManuale).GetField("InEdit", Tutti).SetValue(f, true);
+            ((TextBox)Campo(f, "Tb_NomePunto")).Text = "104";
+            ((TextBox)Campo(f, "Tb_ACamp")).Text = "12° 30' 36''";
+            ((TextBox)Campo(f, "TB_HStaz")).Text = "";
+            typeof(PFGInputManuale).GetField("InEdit", Tutti).SetValue(f, false);
+            Esegui(f, "PB_SalvaMisura_Click");
+            SettaggiGlobali.VisualizzaSessagesimali = false;
+            // The polling interval goes down to 1 s, not to 0.
+            NumericUpDown Intervallo = (NumericUpDown)Campo(f, "NUD_Intervallo");
+            Intervallo.Value = 1;
+            Intervallo.DownButton();
+            Assert.Equal(1000, ((Timer)Campo(f, "Tmr_Intervallo")).Interval);
             f.Close();
             DatiLavoro.DatiPunto[] L = DatiLavoro.Libretto;
             Assert.Equal("103", L[3].Nome);
             Assert.StartsWith("12.3456§98.7654§45.6780§", L[3].DatiInputBackup);
+            Assert.Equal(new object[] { "104", 12.51, 12.51, 0.0 }, new object[] { L[4].Nome, L[4].Dato1, L[4].AngCampagna, L[4].HStazione });
 
             L[3].Dato1 = L[3].Dato2 = L[3].Dato3 = 1;
             PFGRipristinaDatiInput r = new PFGRipristinaDatiInput();

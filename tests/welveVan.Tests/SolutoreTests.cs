@@ -163,6 +163,13 @@ namespace welveVan.Tests
             return f;
         }
 
+        /// <summary>Empties one box and presses "Calculate" again; returns the warnings shown.</summary>
+        private static int CalcolaConCampoVuoto(Form f, string Campo)
+        {
+            ((TextBox)f.GetType().GetField(Campo, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "";
+            return FormsTests.Messaggi(() => f.GetType().GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty }));
+        }
+
         private static string Testo(Form f, string Campo)
         {
             return ((Control)f.GetType().GetField(Campo, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text;
@@ -183,6 +190,7 @@ namespace welveVan.Tests
             Vicino(100, Numero(R, "Nord ="));
             Vicino(100, Numero(R, "Est ="));
             Assert.Contains("APB=100", File.ReadAllText(SettaggiGlobali.DirTMP + "intinv_smepot.tmp"));
+            Assert.Equal(1, CalcolaConCampoVuoto(f, "TB_AngAPB"));
         }
 
         [Fact]
@@ -196,6 +204,7 @@ namespace welveVan.Tests
             string P2 = R.Substring(R.IndexOf("P2:"));
             Vicino(0, Numero(R, "Nord =")); Vicino(0, Numero(R, "Est ="));
             Vicino(0, Numero(P2, "Nord =")); Vicino(100, Numero(P2, "Est ="));
+            Assert.Equal(1, CalcolaConCampoVuoto(f, "TB_CNord"));
         }
 
         [Fact]
@@ -207,6 +216,8 @@ namespace welveVan.Tests
                 "AN=0\r\nAE=0\r\nBN=100\r\nBE=0\r\nAP1P2=134.7375\r\nP1P2A=30.4529\r\nBP1P2=46.0752\r\nP1P2B=109.9696\r\n", "IntInversaSmelliusPothenot_Load");
             Vicino(20, Convert.ToDouble(Testo(f, "LB_NordP1"))); Vicino(50, Convert.ToDouble(Testo(f, "LB_EstP1")));
             Vicino(80, Convert.ToDouble(Testo(f, "LB_NordP2"))); Vicino(60, Convert.ToDouble(Testo(f, "LB_EstP2")));
+            Assert.Equal(1, CalcolaConCampoVuoto(f, "TB_AEst"));
+            Vicino(20, Convert.ToDouble(Testo(f, "LB_NordP1")));
         }
 
         [Fact]
