@@ -1111,9 +1111,7 @@ namespace welveVan
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
                 if (System.IO.Directory.Exists(SD) == false) System.IO.Directory.CreateDirectory(SD);
-                // File.Copy without overwrite throws if Note.txt already exists in the target
-                // folder.
-                System.IO.File.Copy(SettaggiGlobali.DirProgramma + "Note.txt", SD + "\\Note.txt");
+                System.IO.File.Copy(SettaggiGlobali.DirProgramma + "Note.txt", SD + "\\Note.txt", true);
                 //Cartelle backup
                 System.IO.Directory.Move(welveVan.Stringhe.SubStringa(SettaggiGlobali.DirLavoriBackup, 0, SettaggiGlobali.DirLavoriBackup.Length - 1), @"\Scheda di memoria\selviTra Mobile\BAK");
                 SettaggiGlobali.DirLavoriBackup = @"\Scheda di memoria\selviTra Mobile\BAK\";
@@ -1130,7 +1128,7 @@ namespace welveVan
                 //TAF
                 if (System.IO.Directory.Exists(@"\Scheda di memoria\selviTra Mobile\TAF")) System.IO.Directory.Delete(@"\Scheda di memoria\selviTra Mobile\TAF");
                 System.IO.Directory.Move(Stringhe.SubStringa(SettaggiGlobali.DirTAF, 0, SettaggiGlobali.DirTAF.Length - 1), @"\Scheda di memoria\selviTra Mobile\TAF");
-                SettaggiGlobali.DirTAF = @"\Scheda di memoria\selviTra Mobile\TAF";
+                SettaggiGlobali.DirTAF = @"\Scheda di memoria\selviTra Mobile\TAF\";
                 //Disegni
                 if (System.IO.Directory.Exists(@"\Scheda di memoria\selviTra Mobile\Disegni")) System.IO.Directory.Delete(@"\Scheda di memoria\selviTra Mobile\Disegni");
                 System.IO.Directory.Move(Stringhe.SubStringa(SettaggiGlobali.DirDisegni, 0, SettaggiGlobali.DirDisegni.Length - 1), @"\Scheda di memoria\selviTra Mobile\Disegni");

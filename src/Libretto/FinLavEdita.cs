@@ -74,9 +74,10 @@ namespace welveVan.Libretto
         // CLEAN UP RESOURCES
         protected override void Dispose(bool disposing)
         {
-            // Releases the Graphics created in the constructor before the base form disposes its
-            // controls.
+            // Releases the Graphics created in the constructor, and the timer, before the base form
+            // disposes its controls.
             e.Dispose();
+            if (disposing && components != null) components.Dispose();
             base.Dispose(disposing);
         }
 
@@ -1153,9 +1154,9 @@ namespace welveVan.Libretto
         {
             if (TC_Menu.SelectedIndex == 0)
             {
-                // With zero rows there is nothing to remove. The flag is still set, so closing the
-                // window will offer to save.
-                if (dtLibretto.Rows.Count > 0)
+                // With zero rows, or on the grid's blank new row, there is nothing to remove. The
+                // flag is still set, so closing the window will offer to save.
+                if (dtLibretto.Rows.Count > 0 && dataGrid1.CurrentRowIndex < dtLibretto.Rows.Count)
                     if (MessageBox.Show(Trd.Trad("Cancellare la linea selezionata?£Delete selected line?"), Trd.Trad("Conferma£Confirm"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
                         dtLibretto.Rows.RemoveAt(dataGrid1.CurrentRowIndex);
 
@@ -1163,7 +1164,7 @@ namespace welveVan.Libretto
             }
             else if (TC_Menu.SelectedIndex == 2)
             {
-                if (dtContorni.Rows.Count > 0)
+                if (dtContorni.Rows.Count > 0 && DG_Contorni.CurrentRowIndex < dtContorni.Rows.Count)
                     if (MessageBox.Show(Trd.Trad("Cancellare il contorno selezionato?£Delete selected border?"), Trd.Trad("Conferma£Confirm"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
                     {
                         // The raw record is removed before the row so both lists keep the same

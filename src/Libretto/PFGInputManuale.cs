@@ -59,6 +59,7 @@ namespace welveVan.Libretto
     protected override void Dispose(bool disposing)
     {
       g.Dispose();                                  //EFFETTUATO INCONDIZIONATAMENTE IN CASO DI EWENTUALI ERRORI:  OCCHIO....
+      if (disposing && components != null) components.Dispose();
       base.Dispose(disposing);
     }
     //APERTURA DATI 

@@ -716,6 +716,8 @@ namespace welveVan.Topografia
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+			// Only a point picked in the zoom window has a proposed name, and it is used once.
+			if (TB_NomePunto.Text == "") return;
 			// The new point is written at index NumPtXRotazRaster before the count is raised.
 			// Convert.ToInt32 throws if a label does not hold an integer.
 			DatiLavoro.DatiRotazioneRaster.DatiRototRaster[DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster].Numero = TB_NomePunto.Text;
@@ -723,6 +725,7 @@ namespace welveVan.Topografia
 			DatiLavoro.DatiRotazioneRaster.DatiRototRaster[DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster].EstLib = Convert.ToInt32(LB_pxX.Text);
 			DatiLavoro.DatiRotazioneRaster.DatiRototRaster[DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster].NordLib = Convert.ToInt32(LB_pxY.Text);
 			DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster++;
+			TB_NomePunto.Text = "";
 			this.Refresh();
 			this.Focus();
 			DisegnaRaster(XInq,YInq);

@@ -1511,9 +1511,11 @@ namespace welveVan.Topografia
                             // A text field runs up to the next literal. If that literal is not
                             // found, the record ends and the fields filled so far are kept.
                             posSep = Stringhe.AT(Stringa, prossimo);
-                            app1 = Stringa.Substring(0, posSep);
                             if (posSep >= 0)
+                            {
+                                app1 = Stringa.Substring(0, posSep);
                                 Stringa = Stringa.Substring(posSep, Stringa.Length - posSep);
+                            }
                             else
                             {
                                 break;
@@ -2342,6 +2344,12 @@ namespace welveVan.Topografia
                     TrovatoCaso = true;
                     while (linePntr < Istruzioni.Nodes[linetipo].Nodes.Count)
                     {
+                        // A pattern with more words than the line does not match it.
+                        if (linea2.Length < (dd + 1) * Len_Par)
+                        {
+                            TrovatoCaso = false;
+                            break;
+                        }
                         st = linea2.Substring(dd * Len_Par, Len_Par);
                         strline = st.Substring(Len_Par - Len_Val - 1, Len_Val);
                         app = Stringhe.TokenF(Istruzioni.Nodes[linetipo].Nodes[linePntr].Text, "-", 1);
@@ -2399,7 +2407,7 @@ namespace welveVan.Topografia
                             app = Stringhe.TokenF(app, ";", 2);
                             CodRic = (int)Stringhe.lval(app);
                             CodLetto = (int)Stringhe.lval(strline);
-                            if (CodRic != -1 || CodRic != CodLetto)
+                            if (CodRic != -1 && CodRic != CodLetto)
                             {
                                 break;
                             }
@@ -2420,17 +2428,19 @@ namespace welveVan.Topografia
                             if (UsaContC) st = ContC(st, TrovatoCampi, DatiLavoro.NumPtRil);
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil - 1].Nome = st;
                         }
+                        // A line that makes a record takes its own note and type; a line of
+                        // another type leaves them for the record that follows.
                         if (Linea == "NOTA" || Linea == "+NOTA")
                         {
                             strline = st.Substring(Len_Par - Len_Val, Len_Val);
                             strline = Stringhe.togli0in(strline);
-                            DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = strline.Trim();
+                            DatiLavoro.Libretto[tipo == 1 || tipo == 2 ? DatiLavoro.NumPtRil - 1 : DatiLavoro.NumPtRil].Nota = strline.Trim();
                         }
                         if (Linea == "TIPO")
                         {
                             strline = st.Substring(Len_Par - Len_Val, Len_Val);
                             strline = Stringhe.togli0in(strline);
-                            DatiLavoro.Libretto[DatiLavoro.NumPtRil].Tipologia = strline.Trim();
+                            DatiLavoro.Libretto[tipo == 1 || tipo == 2 ? DatiLavoro.NumPtRil - 1 : DatiLavoro.NumPtRil].Tipologia = strline.Trim();
                         }
                         if (Linea == "ANG_CAMP")
                         {
@@ -3007,7 +3017,7 @@ namespace welveVan.Topografia
                         appa = Stringhe.SubStringa(Linea, i1i - 1, i1f).Trim();
                     if (UseTp & Stringhe.AllDigit(appa))
                     {
-                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = appa;
+                        DatiLavoro.Libretto[DatiLavoro.NumPtRil].Tipologia = appa;
                         appa = Tip2Not(appa);
                     }
                     DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = appa;
@@ -3162,6 +3172,7 @@ namespace welveVan.Topografia
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil].Stazione = st1;
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil].Nota = appk;
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil].Tipologia = appx;
+                            DatiLavoro.NumPtRil++;
                         }
                     }
                 }
@@ -3193,7 +3204,7 @@ namespace welveVan.Topografia
                             appx = appk;
                             appk = Tip2Not(appx).Trim();
                         }
-                        if (TrasfPF) if (appk.Substring(1, 2).ToUpper() == "PF") pr1 = appk;
+                        if (TrasfPF) if (Stringhe.SubStringa(appk, 0, 2).ToUpper() == "PF") pr1 = appk;
                         n1 = Stringhe.fval(linea.Substring(d1I, d1L));
                         n2 = Stringhe.fval(linea.Substring(d2I, d2L));
                         n3 = Stringhe.fval(linea.Substring(d3I, d3L));
@@ -3408,7 +3419,7 @@ namespace welveVan.Topografia
                 app = ArrayLinee[c11].ToString();
                 App1 = Stringhe.SubStringa(app, 0, c1);
                 App2 = Stringhe.SubStringa(app, c1, c1);
-                Quest4 = Stringhe.SubStringa(App1, 1, 2);
+                Quest4 = Stringhe.SubStringa(App1, 0, 2);
                 appn = Stringhe.SubStringa(App2, c1 - 7, 8);
                 AppO = Stringhe.SubStringa(App2, 0, 2);
                 if (Quest4 == "41" & Stringhe.lval(appn) == px)

@@ -318,8 +318,11 @@ namespace welveVan.Tests
             {
                 R.GetType().GetField("g", Tutti).SetValue(R, Graphics.FromImage(Vista));
                 R.Show();
+                // Confirm before any point is picked stores nothing.
+                Esegui(R, "button1_Click");
                 // Each corner: a tap on the preview centres the enlargement on it, then the tap
-                // goes on the vertical side as drawn there, at the corner's row.
+                // goes on the vertical side as drawn there, at the corner's row; confirmed twice,
+                // it is stored once.
                 foreach (int x in new[] { 200, 700 })
                 {
                     Tocca(R, new Point(Raster.Img_Raster.Left + Raster.XInqPrew + (int)(x / Raster.RapportoPixel), Raster.Img_Raster.Bottom - Raster.YInqPrew - (int)(200 / Raster.RapportoPixel)));
@@ -330,7 +333,9 @@ namespace welveVan.Tests
                     Tocca(R, new Point((Neri.First() + Neri.Last()) / 2, Angolo));
                     Assert.Equal(new[] { x.ToString(), "200" }, new[] { Campo<Label>(R, "LB_pxX").Text, Campo<Label>(R, "LB_pxY").Text });
                     Esegui(R, "button1_Click");
+                    Esegui(R, "button1_Click");
                 }
+                Assert.Equal(2, DatiLavoro.DatiRotazioneRaster.NumPtXRotazRaster);
                 Risposte.Compila["Calibrazione"] = f => Associa(f, "102", 1990.0, 1000.0, "103", 1990.0, 1010.0);
                 Esegui(R, "pictureBox1_Click");
                 Assert.True(R.IsDisposed);

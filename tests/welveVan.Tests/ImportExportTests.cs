@@ -306,10 +306,10 @@ namespace welveVan.Tests
         }
 
         /// <summary>
-        /// Saves Valori (key, text) through the brand dialog F on section ECode, then imports
-        /// the lines Grezzo through TracciatiImportazione1 with that format.
+        /// Saves Valori (key, text) through the brand dialog F on section ECode and picks that
+        /// format for the import.
         /// </summary>
-        private static void Importa(Form F, string CampoParSet, string ECode, string[] Valori, params string[] Grezzo)
+        private static void Imposta(Form F, string CampoParSet, string ECode, params string[] Valori)
         {
             F.GetType().GetField(CampoParSet).SetValue(F, ECode);
             F.Show();
@@ -318,11 +318,28 @@ namespace welveVan.Tests
                 Control Input = F.Controls.Find(Valori[i], true).Single();
                 if (Input is NumericUpDown) ((NumericUpDown)Input).Value = int.Parse(Valori[i + 1]);
                 else if (Input is ComboBox) ((ComboBox)Input).SelectedIndex = ((ComboBox)Input).FindString(Valori[i + 1]);
+                else if (Input is CheckBox) ((CheckBox)Input).Checked = Valori[i + 1] == "1";
                 else Input.Text = Valori[i + 1];
             }
             ((Button)F.Controls.Find("BT_Imposta", true).Single()).PerformClick();
             SettaggiGlobali.ECodeTracciato = ECode;
             SettaggiGlobali.ParamTracciato = ECode;
+        }
+
+        /// <summary>Imports the lines Grezzo with the format set by Imposta.</summary>
+        private static void Importa(params string[] Grezzo)
+        {
+            File.WriteAllLines(SettaggiGlobali.DirTMP + "raw.txt", Grezzo);
+            using (new Risposte()) TracciatiImportazione1.CaricaFile(SettaggiGlobali.DirTMP + "raw.txt");
+        }
+
+        /// <summary>
+        /// Saves Valori through the brand dialog F on section ECode, then imports the lines
+        /// Grezzo through TracciatiImportazione1 with that format.
+        /// </summary>
+        private static void Importa(Form F, string CampoParSet, string ECode, string[] Valori, params string[] Grezzo)
+        {
+            Imposta(F, CampoParSet, ECode, Valori);
             SettaggiGlobali.ModalitaInput = 0;
             File.WriteAllLines(SettaggiGlobali.DirTMP + "raw.txt", Grezzo);
             using (Risposte R = new Risposte())
@@ -367,6 +384,73 @@ namespace welveVan.Tests
             using (new Risposte()) TracciatiImportazione1.CaricaFile(SettaggiGlobali.DirTMP + "raw.txt");
             Assert.Equal("1|100;2|PF01;2|2", Righe());
             Assert.Equal(new[] { 123.4567, 99.1234, 25.345 }, new[] { DatiLavoro.Libretto[1].Dato1, DatiLavoro.Libretto[1].Dato2, DatiLavoro.Libretto[1].Dato3 });
+        }
+
+        /// <summary>
+        /// Zeiss: a line coded ST is a station of its own, a PF note names its reading and a
+        /// one-letter note is only a note. Sokkia with "Notes from types": a numeric note is the
+        /// reading's type.
+        /// </summary>
+        [Fact]
+        public void InstrumentFile_FixedColumns_StationLineAndNotes()
+        {
+            Imposta(new TracciatiZeiss9(), "ParSet", "ZSS9", "UseTp", "0", "TrasfPF", "1", "CdStaz", "ST", "CStazL", "2");
+            string[] Zeiss = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drv", "Zeiss", "ZSS9.TXT"));
+            Importa(Zeiss[0], "ST" + new string(' ', 20) + "100" + new string(' ', 20), Zeiss[1].Remove(34, 3).Insert(34, "PF1"), Zeiss[2], "");
+            Assert.Equal("1|100;2|PF1;2|2", Righe());
+
+            Svuota();
+            Imposta(new TracciatiSokkia12(), "ParSet", "SOK12", "InizLeNota", "46", "UseTp", "1");
+            Importa(Colonne(1, "02TP", 5, "100", 37, "1.550"), "03NM1.300", Colonne(1, "09F1", 9, "1", 13, "123.4567", 23, "99.1234", 33, "25.3450000", 46, "3"));
+            Assert.Equal("1|100;2|1", Righe());
+            Assert.Equal("3", DatiLavoro.Libretto[1].Tipologia);
+        }
+
+        /// <summary>
+        /// Topcon with an instruction file whose readings end on a text field: each reading ends
+        /// there and the next one is read.
+        /// </summary>
+        [Fact]
+        public void InstrumentFile_InstructionFile_Topcon_LastTextFieldEndsTheRecord()
+        {
+            SettaggiGlobali.DirProgramma = Radice;
+            File.WriteAllLines(Radice + "top9.ist", new[] { "5", "0|0|0||", "$STAZIONE-1", "ST, -", "(STR) -NOME STAZ", ", -", "(V) -H STAZ",
+                "$LETTURA-2", "PT, -", "(STR) -NUM PT", ", -", "(V) -H PRISMA", ", -", "(V) -ANG CAMP", ", -", "(V) -ZENITH", ", -", "(V) -DIST INCL", ", -", "(STR) -NOTA" });
+            Imposta(new TracciatiTopcon9(), "ParSet", "TOP9", "FileSet", "top9.ist");
+            Importa("ST,100,1.550", "PT,1,1.300,123.4567,99.1234,25.345,SPIGOLO", "PT,2,1.300,223.4567,100.8766,18.720,SPIGOLO");
+            Assert.Equal("1|100;2|1;2|2", Righe());
+        }
+
+        /// <summary>
+        /// Leica with an instruction file: a station pattern opened by a code word (41 = 1), a
+        /// reading pattern with a note word and a shorter one for angle-only readings. The
+        /// station keeps its name and height, the note stays on its reading, and the short line
+        /// is read by the short pattern.
+        /// </summary>
+        [Fact]
+        public void InstrumentFile_InstructionFile_Leica_CodeWordNoteAndShortLine()
+        {
+            SettaggiGlobali.DirProgramma = Radice;
+            File.WriteAllLines(Radice + "leica.ist", new[] { "5", "0|0|1|16|8|0|3", "$STAZIONE-1", "41;1-", "11-STAZ", "88-H_STAZ",
+                "$LETTURA-2", "11-NUM", "21-ANG_CAMP", "22-ZENITH", "31-DIST_INCL", "71-NOTA", "$LETTURA-2", "11-NUM", "21-ANG_CAMP", "22-ZENITH" });
+            Imposta(new TracciatiLeica12(), "ParSet", "WLD12", "FileSet", "leica.ist");
+            Importa("410001+00000001 110002+00000100 88..10+00001550 ",
+                "110003+00000001 21.324+02345670 22.324+09912340 31..00+00025345 71....+00000042 ",
+                "110004+00000002 21.324+06234560 22.324+09087660 ");
+            Assert.Equal("1|100;2|1;2|2", Righe());
+            Assert.Equal(1.55, DatiLavoro.Libretto[0].HStazione);
+            Assert.Equal(new[] { "42", "" }, new[] { DatiLavoro.Libretto[1].Nota, DatiLavoro.Libretto[2].Nota });
+        }
+
+        /// <summary>Wild: a 41 line whose value is the discarded-lines code (9) drops itself and the reading before it.</summary>
+        [Fact]
+        public void InstrumentFile_Wild_DiscardedLinesCodeDropsTheReading()
+        {
+            SettaggiGlobali.ECodeTracciato = SettaggiGlobali.ParamTracciato = "WLD4";
+            List<string> Righe4 = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Drv", "Wild", "WLD.TXT")).ToList();
+            Righe4.InsertRange(4, new[] { "110005+00000003 21.324+02345670 22.324+09912340 31..00+02534500 87..10+00001300 ", "410006+00000009 42....+00000009 " });
+            Importa(Righe4.ToArray());
+            Assert.Equal("1|100;2|1;2|2", Righe());
         }
 
         [Fact]

@@ -240,6 +240,26 @@ namespace welveVan.Tests
             Assert.Equal(new[] { "100", "101", "102" }, new[] { DatiLavoro.Libretto[0].Nome, DatiLavoro.Libretto[2].Nome, DatiLavoro.Libretto[3].Nome });
         }
 
+        /// <summary>
+        /// "Delete line" on the grid's blank new row asks nothing and removes nothing; after a
+        /// cell visit has started the overlay's timer, saving and closing stops it.
+        /// </summary>
+        [Fact]
+        public void Editor_EliminaSullaRigaNuova_NonCancellaEChiudendoFermaIlTimer()
+        {
+            FinLavEdita f = Editor();
+            DataGrid Griglia = (DataGrid)Campo(f, "dataGrid1");
+            Griglia.CurrentRowIndex = 1;
+            Timer T = (Timer)Campo(f, "timer1");
+            Assert.True(T.Enabled);
+            Griglia.CurrentRowIndex = 3;
+            Assert.Null(TitoloMessaggio(() => Esegui(f, "PB_EliminaRiga_Click"), DialogResult.OK));
+            Esegui(f, "PB_Salva_Click");
+
+            Assert.Equal(3, DatiLavoro.NumPtRil);
+            Assert.False(T.Enabled);
+        }
+
         [Fact]
         public void Editor_EliminaTuttiIContorni_SalvaSenzaContorni()
         {
@@ -288,7 +308,11 @@ namespace welveVan.Tests
             Intervallo.Value = 1;
             Intervallo.DownButton();
             Assert.Equal(1000, ((Timer)Campo(f, "Tmr_Intervallo")).Interval);
-            f.Close();
+            // Continuous polling stops when the window is closed.
+            ((RadioButton)Campo(f, "RB_Continuo")).Checked = true;
+            Assert.True(((Timer)Campo(f, "Tmr_Intervallo")).Enabled);
+            Esegui(f, "PB_Chiudi_Click");
+            Assert.False(((Timer)Campo(f, "Tmr_Intervallo")).Enabled);
             DatiLavoro.DatiPunto[] L = DatiLavoro.Libretto;
             Assert.Equal("103", L[3].Nome);
             Assert.StartsWith("12.3456§98.7654§45.6780§", L[3].DatiInputBackup);
