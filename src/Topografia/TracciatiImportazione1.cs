@@ -2400,7 +2400,7 @@ namespace welveVan.Topografia
                     while (linePntr < Istruzioni.Nodes[linetipo].Nodes.Count)
                     {
                         st = linea2.Substring(dd * Len_Par, Len_Par);
-                        strline = st.Substring(Len_Par - Len_Val, Len_Val);
+                        strline = st.Substring(Len_Par - Len_Val - 1, Len_Val);
                         app = Stringhe.TokenF(Istruzioni.Nodes[linetipo].Nodes[linePntr].Text, "-", 1);
                         if (!(app.IndexOf(";") < 0))
                         {
@@ -2424,7 +2424,7 @@ namespace welveVan.Topografia
                         TrovatoCampi = false;
                         if (Linea == "STAZ" || Linea == "NUM")
                         {
-                            st = Stringhe.togli0in(st.Substring(Len_Par - Len_Val, Len_Val));
+                            st = Stringhe.togli0in(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (UsaContC) st = ContC(st, TrovatoCampi, DatiLavoro.NumPtRil);
                             DatiLavoro.Libretto[DatiLavoro.NumPtRil - 1].Nome = st;
                         }
@@ -2432,19 +2432,19 @@ namespace welveVan.Topografia
                         // another type leaves them for the record that follows.
                         if (Linea == "NOTA" || Linea == "+NOTA")
                         {
-                            strline = st.Substring(Len_Par - Len_Val, Len_Val);
+                            strline = st.Substring(Len_Par - Len_Val - 1, Len_Val);
                             strline = Stringhe.togli0in(strline);
                             DatiLavoro.Libretto[tipo == 1 || tipo == 2 ? DatiLavoro.NumPtRil - 1 : DatiLavoro.NumPtRil].Nota = strline.Trim();
                         }
                         if (Linea == "TIPO")
                         {
-                            strline = st.Substring(Len_Par - Len_Val, Len_Val);
+                            strline = st.Substring(Len_Par - Len_Val - 1, Len_Val);
                             strline = Stringhe.togli0in(strline);
                             DatiLavoro.Libretto[tipo == 1 || tipo == 2 ? DatiLavoro.NumPtRil - 1 : DatiLavoro.NumPtRil].Tipologia = strline.Trim();
                         }
                         if (Linea == "ANG_CAMP")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             // With AutoRic 0, the character at position 5 of each word picks the
                             // decimals through LeicaPrec. That choice also becomes the default for
                             // later words that have no digit of their own.
@@ -2465,7 +2465,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "ZENITH")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2479,7 +2479,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "DIST_RID")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2493,7 +2493,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "DIST_INCL")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2506,7 +2506,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "E_ASS")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2518,7 +2518,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "N_ASS")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2530,7 +2530,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "Q_ASS")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2541,7 +2541,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "DQ")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2552,7 +2552,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "H_PRISMA")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);
@@ -2563,7 +2563,7 @@ namespace welveVan.Topografia
                         }
                         if (Linea == "H_STAZ")
                         {
-                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val, Len_Val));
+                            num = Stringhe.fval(st.Substring(Len_Par - Len_Val - 1, Len_Val));
                             if (AutoRic == 0 && st.Length >= 6) DecDefault = LeicaPrec(st[5], DecDefault);
                             if (DecCampo < 0) DecCampo = DecDefault;
                             num /= System.Math.Pow(10, DecCampo);

@@ -424,8 +424,8 @@ namespace welveVan.Tests
         /// <summary>
         /// Leica with an instruction file: a station pattern opened by a code word (41 = 1), a
         /// reading pattern with a note word and a shorter one for angle-only readings. The
-        /// station keeps its name and height, the note stays on its reading, and the short line
-        /// is read by the short pattern.
+        /// station keeps its name and height, the angle keeps its first digit (5 decimals), the
+        /// note stays on its reading, and the short line is read by the short pattern.
         /// </summary>
         [Fact]
         public void InstrumentFile_InstructionFile_Leica_CodeWordNoteAndShortLine()
@@ -435,10 +435,10 @@ namespace welveVan.Tests
                 "$LETTURA-2", "11-NUM", "21-ANG_CAMP", "22-ZENITH", "31-DIST_INCL", "71-NOTA", "$LETTURA-2", "11-NUM", "21-ANG_CAMP", "22-ZENITH" });
             Imposta(new TracciatiLeica12(), "ParSet", "WLD12", "FileSet", "leica.ist");
             Importa("410001+00000001 110002+00000100 88..10+00001550 ",
-                "110003+00000001 21.324+02345670 22.324+09912340 31..00+00025345 71....+00000042 ",
+                "110003+00000001 21.324+12345670 22.324+09912340 31..00+00025345 71....+00000042 ",
                 "110004+00000002 21.324+06234560 22.324+09087660 ");
             Assert.Equal("1|100;2|1;2|2", Righe());
-            Assert.Equal(1.55, DatiLavoro.Libretto[0].HStazione);
+            Assert.Equal(new[] { 1.55, 123.4567 }, new[] { DatiLavoro.Libretto[0].HStazione, DatiLavoro.Libretto[1].Dato1 });
             Assert.Equal(new[] { "42", "" }, new[] { DatiLavoro.Libretto[1].Nota, DatiLavoro.Libretto[2].Nota });
         }
 
